@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Clicking does nothing.
+/// </summary>
+public class AchievementButton : MonoBehaviour {
+	
+	void OnClick(){
+	}
+	
+}

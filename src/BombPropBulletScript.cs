@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class BombPropBulletScript : MonoBehaviour
+{
+	private GameCube targetObj;
+	// Use this for initialization
+	void Start ()
+	{
+		// SetTargetCube must run before Start, or the null target throws here.
+		iTween.MoveTo (gameObject, iTween.Hash (
+			"position", new Vector3 (targetObj.transform.position.x, targetObj.transform.position.y, targetObj.transform.position.z-0.2f), 
+			"time", 0.9f, 
+			"islocal", false, 
+			"onComplete", "OnTweenComplete", 
+			"onCompleteTarget", gameObject));
+	}
+
+	void OnTweenComplete ()
+	{
+		Destroy (gameObject);
+
+		// The target is still read after Destroy, which is allowed because destruction is deferred
+		// to the end of the frame.
+		GameEngine.GetInstance ().Shake (5);
+		// Explodes at the target's grid cell after the flight ends.
+		GameEngine.GetInstance().InvokeBombSquare(targetObj.GetCOX(),targetObj.GetCOY());
+	}
+
+	public void SetTargetCube (GameCube t) {
+		targetObj = t;	
+	}	
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Clicking does nothing.
+/// </summary>
+public class CharacterChooseButton : MonoBehaviour {
+	
+	void OnClick(){
+	}
+}

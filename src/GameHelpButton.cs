@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GameHelpButton : MonoBehaviour 
+{
+	/// <summary>
+	/// Clicking does nothing.
+	/// </summary>
+	void OnClick()
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class HighScoreValueLabel : MonoBehaviour {
+	private UILabel _label;
+	
+	void Start () {
+		_label = transform.GetComponent(typeof(UILabel)) as UILabel;
+	}
+
+	void Update () {
+		// Read from UserManager every frame.
+		_label.text = UserManager.GetInstance().GetHighScore().ToString();
+	}
+}

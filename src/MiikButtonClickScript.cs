@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class MiikButtonClickScript : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		
+	}
+
+	void OnClick () {
+
+		// Plays the sound and takes no other action.
+		MusicManager.GetInstance().PlayButtonClickSound();
+
+	}
+	
+	
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Clicking does nothing.
+/// </summary>
+public class OptionsButton : MonoBehaviour {
+
+	void OnClick(){
+	}
+}

@@ -1660,6 +1660,14 @@ public class GameCube : MonoBehaviour
 		{
 			this.InvokeDestroyEffect(false);
 		}
+		// The piece's FruitScore is added to the game score and shown where the piece was.
+		gameObject = (UnityEngine.Object.Instantiate(this.FruitScorePrefab) as GameObject);
+		gameObject.transform.parent = base.transform.parent;
+		gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
+		UILabel scoreLabel = gameObject.GetComponent(typeof(UILabel)) as UILabel;
+		scoreLabel.text = this._fruitScore.ToString();
+		scoreLabel.MakePixelPerfect();
+		GameView.GetInstance().AddScore(this._fruitScore);
 		if (type == 15 || this.HaveDestroyedByPower || type == 26 || type == 52)
 		{
 			if (type == 26)

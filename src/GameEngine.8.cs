@@ -114,6 +114,7 @@ public partial class GameEngine : MonoBehaviour
                         // one of the two cells made a match. A swap that matches nothing is undone
                         // by ReSwitch and costs nothing.
                         StageManager.GetInstance().StageMoves -= 1;
+                        ComboManager.GetInstance().Action();
                         this._bugDestroyed = false;
                         this._checkFruitsMovingFlag = true;
                     }

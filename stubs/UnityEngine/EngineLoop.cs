@@ -47,6 +47,8 @@ namespace UnityEngine
 			FrameCount = 0;
 			Time.time = 0;
 			Input.ClearTouch();
+			Application.quitRequested = false;
+			Application.openedURLs.Clear();
 			PlayerPrefs.Reload();
 			Cleared?.Invoke();
 		}

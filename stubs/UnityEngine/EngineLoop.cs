@@ -245,7 +245,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(EngineLoop).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 					if (!engine && !(f.IsPublic || f.IsDefined(typeof(SerializeField))) ) continue;
 					if (!engine && !Serializable(f.FieldType)) continue;
 					f.SetValue(dst, Remap(f.GetValue(src), map));

@@ -57,12 +57,13 @@ public class BoardTests : GameTest
 		WaitStill();
 	}
 
-	static int[,] Types()
+	// The board's plain piece types (1-6), -1 for other pieces and, with free, for pieces that can't move.
+	static int[,] Types(bool free = true)
 	{
 		int[,] t = new int[Engine.row, Engine.colum];
 		foreach (GameCube p in Pieces())
 		{
-			bool plain = p.GetCubeType() >= 1 && p.GetCubeType() <= 6 && !p.Covered && !p.IsChained() && !p.Trapped && !p.IsPowerCube();
+			bool plain = p.GetCubeType() >= 1 && p.GetCubeType() <= 6 && !p.IsPowerCube() && !(free && (p.Covered || p.IsChained() || p.Trapped));
 			if (p.GetCOX() >= 0 && p.GetCOX() < Engine.row && p.GetCOY() >= 0 && p.GetCOY() < Engine.colum)
 				t[p.GetCOX(), p.GetCOY()] = plain ? p.GetCubeType() : -1;
 		}
@@ -100,15 +101,20 @@ public class BoardTests : GameTest
 				{
 					int r2 = dir == "up" ? r + 1 : r, c2 = dir == "right" ? c + 1 : c;
 					if (r2 >= t.GetLength(0) || c2 >= t.GetLength(1) || t[r, c] <= 0 || t[r2, c2] <= 0 || t[r, c] == t[r2, c2]) continue;
-					int a = t[r, c];
-					t[r, c] = t[r2, c2];
-					t[r2, c2] = a;
-					bool line = InLine(t, r, c) || InLine(t, r2, c2);
-					t[r2, c2] = t[r, c];
-					t[r, c] = a;
-					if (line == match) return "swipe " + r + " " + c + " " + dir;
+					if (MakesLine(t, r, c, r2, c2) == match) return "swipe " + r + " " + c + " " + dir;
 				}
 		return null;
+	}
+
+	static bool MakesLine(int[,] t, int r, int c, int r2, int c2)
+	{
+		int a = t[r, c];
+		t[r, c] = t[r2, c2];
+		t[r2, c2] = a;
+		bool line = InLine(t, r, c) || InLine(t, r2, c2);
+		t[r2, c2] = t[r, c];
+		t[r, c] = a;
+		return line;
 	}
 
 	// Whether the piece is seen to move in the frames after the swipe.
@@ -152,7 +158,7 @@ public class BoardTests : GameTest
 		Assert.Equal(2, above.GetCOX());
 		Assert.Null(PieceAt(2, 2));
 		Assert.Equal(pieces - 1, Pieces().Length);
-		Assert.False(AnyLine(Types()));
+		Assert.False(AnyLine(Types(false)));
 		int score = GameView.GetInstance().Score;
 		Assert.True(score >= 6 * 100, "score " + score);
 		WaitUntil(() => ScoreLabel() == "GameScore-Label \"" + score + "\"", 5);
@@ -220,19 +226,10 @@ public class BoardTests : GameTest
 
 		GameCube hint = Assert.Single(hinted());
 		int[,] t = Types();
-		bool partOfAMove = false;
-		foreach (int[] d in new[] { new[] { 1, 0 }, new[] { -1, 0 }, new[] { 0, 1 }, new[] { 0, -1 } })
-		{
-			int r = hint.GetCOX(), c = hint.GetCOY(), r2 = r + d[0], c2 = c + d[1];
-			if (r2 < 0 || c2 < 0 || r2 >= t.GetLength(0) || c2 >= t.GetLength(1) || t[r2, c2] <= 0) continue;
-			int a = t[r, c];
-			t[r, c] = t[r2, c2];
-			t[r2, c2] = a;
-			partOfAMove |= InLine(t, r, c) || InLine(t, r2, c2);
-			t[r2, c2] = t[r, c];
-			t[r, c] = a;
-		}
-		Assert.True(partOfAMove, "the hinted piece makes no line");
+		int r = hint.GetCOX(), c = hint.GetCOY();
+		Assert.True(new[] { new[] { r + 1, c }, new[] { r - 1, c }, new[] { r, c + 1 }, new[] { r, c - 1 } }
+			.Any(n => n[0] >= 0 && n[1] >= 0 && n[0] < t.GetLength(0) && n[1] < t.GetLength(1) && t[n[0], n[1]] > 0 && MakesLine(t, r, c, n[0], n[1])),
+			"the hinted piece makes no line");
 	}
 
 	[Fact]

@@ -97,6 +97,8 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Live())
 				if (b.started && b.enabled) Call(b, "OnGUI", null);
 			DestroyPending();
+			// What this frame made starts before the player can touch it.
+			StartPending();
 			Input.EndFrame();
 		}
 

@@ -1,6 +1,7 @@
 // Runs the game as the host joins it, frames stepped as fast as they run, with its own data folder.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -43,6 +44,19 @@ public abstract class GameTest : IDisposable
 			Assert.True(t < seconds, "still waiting after " + seconds + " s of frames");
 			Player.Frame();
 		}
+	}
+
+	/// <summary>The board's pieces.</summary>
+	protected static GameCube[] Cubes()
+	{
+		Transform panel = GameEngine.GetInstance().GamePanel.transform;
+		return Enumerable.Range(0, panel.childCount).Select(i => panel.GetChild(i).GetComponent<GameCube>()).Where(c => c != null).ToArray();
+	}
+
+	/// <summary>Nothing on the board moves, falls or is being destroyed.</summary>
+	protected static bool Settled()
+	{
+		return Cubes().Length > 0 && !Cubes().Any(c => c.IsMoving() || c.IsFalling() || c.IsDestroying());
 	}
 
 	public void Dispose()

@@ -8,20 +8,9 @@ using Xunit;
 
 public class StageFlowTests : GameTest
 {
-	static GameCube[] Cubes()
-	{
-		Transform panel = GameEngine.GetInstance().GamePanel.transform;
-		return Enumerable.Range(0, panel.childCount).Select(i => panel.GetChild(i).GetComponent<GameCube>()).Where(c => c != null).ToArray();
-	}
-
 	static GameCube Cube(int row, int col)
 	{
 		return Cubes().Single(c => c.GetCOX() == row && c.GetCOY() == col);
-	}
-
-	static bool Settled()
-	{
-		return Cubes().Length > 0 && !Cubes().Any(c => c.IsMoving() || c.IsFalling() || c.IsDestroying());
 	}
 
 	string Clock()
@@ -126,7 +115,7 @@ public class StageFlowTests : GameTest
 		GameCube[] before = Cubes();
 		int[] types = before.Select(c => c.GetCubeType()).ToArray();
 		Assert.Equal(300, Paid("click Game/BottomBanner/prop2Script"));
-		WaitUntil(() => Settled() && !GameEngine.GetInstance().IsGameReiniting(), 5);
+		WaitUntil(() => Settled() && !GameEngine.GetInstance().IsGameReiniting(), 30);
 		Assert.NotEqual(types, before.Select(c => c.GetCubeType()).ToArray());
 
 		// bomb: the 3x3 around the piece

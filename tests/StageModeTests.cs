@@ -47,6 +47,7 @@ public class StageModeTests : GameTest
 	// One move toward the stage's target, as the player makes it: a swipe, or a prop fired at a piece.
 	void Step(int stage, int i)
 	{
+		WaitUntil(Settled, 10); // a piece is aimed at where it rests
 		int[,] b = Board();
 		(int r, int c) p;
 		switch (stage)

@@ -138,10 +138,11 @@ public class TitleTests : GameTest
 	[Fact]
 	public void ALifeComesBackEachHourAlsoAfterARestart()
 	{
-		// Two lives of five, the last life counted almost three hours ago, stored as LifeManager stores it.
+		// Two lives of five, the last life counted almost three hours ago (the stored time drops its
+		// fraction of a second), stored as LifeManager stores it.
 		PlayerPrefs.SetInt("LifeMaxCountRecord", 5);
 		PlayerPrefs.SetInt("LifeCountRecord", 2);
-		PlayerPrefs.SetString("LastLifeTimeRecord", DateTime.Now.AddMinutes(-180).AddSeconds(1).ToString());
+		PlayerPrefs.SetString("LastLifeTimeRecord", DateTime.Now.AddMinutes(-180).AddSeconds(3).ToString());
 		PlayerPrefs.Save();
 		Restart();
 		Do("click Title/Play");

@@ -59,6 +59,17 @@ public abstract class GameTest : IDisposable
 		return Cubes().Length > 0 && !Cubes().Any(c => c.IsMoving() || c.IsFalling() || c.IsDestroying());
 	}
 
+	/// <summary>From a fresh title: stages up to n open, stage n started and its board settled.</summary>
+	protected void PlayStage(int n)
+	{
+		Do("click Title/Play");
+		StageManager.GetInstance().SetStageRecordsTo(n);
+		MapPanel.GetInstance().UpdateAllStageStatus();
+		Do("click Map/MapPanel/AAATempO/Stage" + n);
+		Do("click MessageWindow/StageDesc(Clone)/Play");
+		WaitUntil(() => GameEngine.GetInstance().GameTimePlaying() && Settled(), 10);
+	}
+
 	public void Dispose()
 	{
 		if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);

@@ -19,17 +19,6 @@ public class StageFlowTests : GameTest
 		return line.Substring(line.IndexOf('"') + 1, 5);
 	}
 
-	// From a fresh title: stages up to n open, stage n started and its board settled.
-	void PlayStage(int n)
-	{
-		Do("click Title/Play");
-		StageManager.GetInstance().SetStageRecordsTo(n);
-		MapPanel.GetInstance().UpdateAllStageStatus();
-		Do("click Map/MapPanel/AAATempO/Stage" + n);
-		Do("click MessageWindow/StageDesc(Clone)/Play");
-		WaitUntil(() => GameEngine.GetInstance().GameTimePlaying() && Settled(), 10);
-	}
-
 	// The stage clock runs on DateTime.Now from a private start time; nothing public moves it.
 	static void ClockStartedSecondsAgo(double seconds)
 	{

@@ -33,6 +33,7 @@ public class StageModeTests : GameTest
 	public void TheBannerCountsTheTargetAndMeetingItWinsTheStage(int stage, string before, string after)
 	{
 		PlayStage(stage);
+		Player.Wait(1); // the banner slides in
 		Assert.Contains(before, Show("Game/TopBanner"));
 		UserManager.GetInstance().AddCorns(20000); // for the props
 		for (int i = 0; StageManager.HighestStage < stage; i++)
@@ -77,17 +78,6 @@ public class StageModeTests : GameTest
 			break;
 		case 31: Prop(3, 1 + 3 * (i / 3 % 3), new[] { 1, 4, 6 }[i % 3]); break; // nine bombs cover the board
 		}
-	}
-
-	void PlayStage(int n)
-	{
-		Do("click Title/Play");
-		StageManager.GetInstance().SetStageRecordsTo(n);
-		MapPanel.GetInstance().UpdateAllStageStatus();
-		Do("click Map/MapPanel/AAATempO/Stage" + n);
-		Do("click MessageWindow/StageDesc(Clone)/Play");
-		WaitUntil(() => GameEngine.GetInstance().GameTimePlaying(), 10);
-		Player.Wait(1);
 	}
 
 	// prop 1 is the hammer, 3 the bomb: armed by its button, fired when the piece is let go.

@@ -11,28 +11,16 @@ public class BoardTests : GameTest
 {
 	static GameEngine Engine { get { return GameEngine.GetInstance(); } }
 
-	static GameCube[] Pieces()
-	{
-		Transform panel = Engine.GamePanel.transform;
-		List<GameCube> pieces = new List<GameCube>();
-		for (int i = 0; i < panel.childCount; i++)
-		{
-			GameCube cube = panel.GetChild(i).GetComponent<GameCube>();
-			if (cube != null) pieces.Add(cube);
-		}
-		return pieces.ToArray();
-	}
-
 	static GameCube PieceAt(int row, int col)
 	{
-		return Pieces().FirstOrDefault(p => p.GetCOX() == row && p.GetCOY() == col);
+		return Cubes().FirstOrDefault(p => p.GetCOX() == row && p.GetCOY() == col);
 	}
 
 	static bool Busy()
 	{
 		GameEngine e = Engine;
 		return e.DestroyingCubes || e.IsGameReiniting() || e.IsViewWindowMoving() || e.WhiteJewelsFlying || e.HaveGatherBulletFlying()
-			|| Pieces().Any(p => p.IsMoving() || p.IsFalling() || p.IsDestroying());
+			|| Cubes().Any(p => p.IsMoving() || p.IsFalling() || p.IsDestroying());
 	}
 
 	// Runs frames until nothing on the board has moved for 40 frames (or the stage is ending).
@@ -53,7 +41,7 @@ public class BoardTests : GameTest
 		Do("click Title/" + titleButton);
 		Do("click Map/MapPanel/AAATempO/Stage" + stage);
 		Do("click MessageWindow/StageDesc(Clone)/Play");
-		WaitUntil(() => Engine.GameTimePlaying() && Pieces().Length > 0);
+		WaitUntil(() => Engine.GameTimePlaying() && Cubes().Length > 0);
 		WaitStill();
 	}
 
@@ -61,7 +49,7 @@ public class BoardTests : GameTest
 	static int[,] Types(bool free = true)
 	{
 		int[,] t = new int[Engine.row, Engine.colum];
-		foreach (GameCube p in Pieces())
+		foreach (GameCube p in Cubes())
 		{
 			bool plain = p.GetCubeType() >= 1 && p.GetCubeType() <= 6 && !p.IsPowerCube() && !(free && (p.Covered || p.IsChained() || p.Trapped));
 			if (p.GetCOX() >= 0 && p.GetCOX() < Engine.row && p.GetCOY() >= 0 && p.GetCOY() < Engine.colum)
@@ -149,7 +137,7 @@ public class BoardTests : GameTest
 		Assert.All(line, p => Assert.Equal(3, p.GetCubeType()));
 		Assert.All(cascade, p => Assert.Equal(4, p.GetCubeType()));
 		GameCube above = PieceAt(3, 4);
-		int pieces = Pieces().Length;
+		int pieces = Cubes().Length;
 
 		Do("swipe 3 3 down");
 		WaitStill();
@@ -157,7 +145,7 @@ public class BoardTests : GameTest
 		Assert.All(line.Concat(cascade), p => Assert.True(p == null, "a piece of a line is still on the board"));
 		Assert.Equal(2, above.GetCOX());
 		Assert.Null(PieceAt(2, 2));
-		Assert.Equal(pieces - 1, Pieces().Length);
+		Assert.Equal(pieces - 1, Cubes().Length);
 		Assert.False(AnyLine(Types(false)));
 		int score = GameView.GetInstance().Score;
 		Assert.True(score >= 6 * 100, "score " + score);
@@ -217,7 +205,7 @@ public class BoardTests : GameTest
 	public void AfterAWhileWithoutAMoveAHintShows()
 	{
 		PlayStage(2);
-		Func<GameCube[]> hinted = () => Pieces().Where(p => p.transform.Find("tile(Clone)") != null).ToArray();
+		Func<GameCube[]> hinted = () => Cubes().Where(p => p.transform.Find("tile(Clone)") != null).ToArray();
 		Assert.Empty(hinted());
 		// The hint waits 4 s of wall clock since the last match (GameEngine.lastMatchTime, private).
 		typeof(GameEngine).GetField("lastMatchTime", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -238,7 +226,7 @@ public class BoardTests : GameTest
 		PlayStage(2);
 		// No player can bring this about on purpose: the pieces are set through the game's own API
 		// to a pattern with no move, then a swipe that matches nothing lets the board settle.
-		foreach (GameCube p in Pieces())
+		foreach (GameCube p in Cubes())
 		{
 			int type = 1 + (p.GetCOY() + 2 * p.GetCOX()) % 4;
 			p.SetCubeType(type);
@@ -284,14 +272,14 @@ public class BoardTests : GameTest
 		Assert.False(StageManager.StageLocked(3));
 		Assert.Equal(2, StageManager.HighestStage);
 
-		GameCube first = Pieces()[0];
+		GameCube first = Cubes()[0];
 		float y = first.transform.localPosition.y;
 		WaitUntil(() => first == null || first.transform.localPosition.y < y - 80, 5);
 		int coins = UserManager.GetInstance().Corns;
 
 		WaitUntil(() => UserManager.GetInstance().Stage == 3, 30);
 		Assert.InRange(UserManager.GetInstance().Corns - coins, secondsLeft - 1, secondsLeft + 1);
-		WaitUntil(() => Engine.GameTimePlaying() && Pieces().Length > 0);
+		WaitUntil(() => Engine.GameTimePlaying() && Cubes().Length > 0);
 		Assert.Contains("\"Stage 3\"", Show("Game/Stage"));
 		Assert.Equal(StageManager.STAGE_MODE_MUD_CLEAR, StageManager.GetInstance().StageMode);
 	}
@@ -319,7 +307,7 @@ public class BoardTests : GameTest
 		WaitStill();
 		Assert.False(Engine.WhiteJewelsFlying);
 		Assert.Equal(0, flying());
-		Assert.Contains(Pieces(), p => p.GetCubeType() == 6);
+		Assert.Contains(Cubes(), p => p.GetCubeType() == 6);
 
 		Do(FindSwipe(true));
 		WaitStill();

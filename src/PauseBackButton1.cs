@@ -9,7 +9,8 @@ public class PauseBackButton1 : MonoBehaviour {
 	}
 	
 	void OnClick (){
-		// Destroys the game before the view changes, and switches the music to BGM 3.
+		// Closes the pause window and destroys the game before the view changes, and switches the music to BGM 3.
+		MessageWindow.GetInstance().ClosePauseWindow();
 		GameEngine.GetInstance().GameDestroy();
 		GameView.GetInstance().BackMainMenuEx();
 		MusicManager.GetInstance().PlayBGM(3,100);

@@ -67,6 +67,15 @@ public class StageFlowTests : GameTest
 		Assert.Matches("^(05:00|04:5.)$", Clock());
 
 		Do("click Game/Pause");
+		System.Threading.Thread.Sleep(1100);
+		Do("click MessageWindow/Pause(Clone)/Map");
+		Assert.DoesNotContain("Pause(Clone)", Show("MessageWindow"));
+		Do("click Map/MapPanel/AAATempO/Stage1");
+		Do("click MessageWindow/StageDesc(Clone)/Play");
+		WaitUntil(() => GameEngine.GetInstance().GameTimePlaying() && Settled(), 10);
+		Assert.Matches("^(05:00|04:5.)$", Clock()); // the time spent paused is not given back to the next stage
+
+		Do("click Game/Pause");
 		Do("click MessageWindow/Pause(Clone)/Map");
 		for (int i = 0; i < 5; i++) LifeManager.GetInstance().UseLife();
 		Do("click Map/MapPanel/AAATempO/Stage1");

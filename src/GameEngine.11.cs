@@ -35,6 +35,7 @@ public partial class GameEngine : MonoBehaviour
 	{
 		_gamePause = false;
 		_gamePlaying = false;
+		_pendingGameVictory = false;
 		
 		
 		GameTopBannerView.GetInstance().HideWindowIM();

@@ -275,6 +275,10 @@ public class BoardTests : GameTest
 		GameCube first = Cubes()[0];
 		float y = first.transform.localPosition.y;
 		WaitUntil(() => first == null || first.transform.localPosition.y < y - 80, 5);
+		// a prop used while the pieces fall away changes nothing about the next stage
+		UserManager.GetInstance().AddCorns(300);
+		Do("click Game/BottomBanner/prop1Script");
+		Do("swipe 4 4 up");
 		int coins = UserManager.GetInstance().Corns;
 
 		WaitUntil(() => UserManager.GetInstance().Stage == 3, 30);
@@ -282,6 +286,9 @@ public class BoardTests : GameTest
 		WaitUntil(() => Engine.GameTimePlaying() && Cubes().Length > 0);
 		Assert.Contains("\"Stage 3\"", Show("Game/Stage"));
 		Assert.Equal(StageManager.STAGE_MODE_MUD_CLEAR, StageManager.GetInstance().StageMode);
+		Player.Wait(3);
+		Assert.False(Engine.GamePendingEnd());
+		Assert.True(StageManager.StageLocked(4));
 	}
 
 	[Fact]

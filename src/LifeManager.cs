@@ -171,7 +171,7 @@ public class LifeManager : MonoBehaviour {
 			return;
 		}
 		currentLives=PlayerPrefs.GetInt(LIFE_COUNT_RECORD);
-		// Clamps stored lives to max, then adds lives earned while the app was closed.
+		// Clamps stored lives to max, then adds and keeps lives earned while the app was closed.
 		if(currentLives>maxLivesCount){
 			currentLives=maxLivesCount;
 		}else if(currentLives<maxLivesCount){
@@ -179,6 +179,8 @@ public class LifeManager : MonoBehaviour {
 			if(currentLives>maxLivesCount){
 				currentLives=maxLivesCount;
 			}
+			PlayerPrefs.SetInt(LIFE_COUNT_RECORD,currentLives);
+			PlayerPrefs.Save();
 		}
 		noLifeLimit=PlayerPrefs.GetInt(NO_LIFE_LIMIT_RECORD,0);
 	}

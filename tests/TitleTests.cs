@@ -148,6 +148,9 @@ public class TitleTests : GameTest
 		Do("click Title/Play");
 		Assert.Contains("Lives \"4\"", Show("Map/Lives"));
 		Assert.Matches("LifeTime \"00:[0-9][0-9]\"", Show("Map/LifeTime"));
+		Restart(); // the lives that grew are kept
+		Do("click Title/Play");
+		Assert.Contains("Lives \"4\"", Show("Map/Lives"));
 		// The fifth comes while the game runs, when the wall clock passes the hour.
 		DateTime until = DateTime.Now.AddSeconds(5);
 		while (LifeManager.GetInstance().CurrentLives < 5 && DateTime.Now < until)

@@ -294,8 +294,8 @@ public class BoardTests : GameTest
 	[Fact]
 	public void WhiteMineHitThreeTimesSendsItsJewelsAndTheBoardGoesOn()
 	{
-		// No stage layout holds a white mine (codes 80-82), so a piece of a running stage is made
-		// one through the game's API and hit by power as a line or bomb hits it.
+		// Only stage 151's tutorial holds a white mine (codes 80-82), so a piece of a running stage is
+		// made one through the game's API and hit by power as a line or bomb hits it.
 		PlayStage(2);
 		GameCube mine = PieceAt(4, 4);
 		mine.EnableWhiteMine1();

@@ -199,6 +199,11 @@ public class StageFlowTests : GameTest
 		Assert.Contains("Title", Show());
 	}
 
+	static int Chains(GameCube c)
+	{
+		return c.IsChain3() ? 3 : c.IsChain2() ? 2 : c.IsChain1() ? 1 : 0;
+	}
+
 	// Each tutorial stage's hinted moves (row, column, way), as its banners point them out.
 	[Theory]
 	[InlineData(1, "3 3 down", "2 1 right")]
@@ -215,6 +220,7 @@ public class StageFlowTests : GameTest
 	public void TutorialStagesDarkenAllButTheHintedMoveWhichTakesThemOn(int stage, params string[] moves)
 	{
 		PlayStage(stage);
+		Assert.Equal(stage == 51, Cubes().Any(c => c.IsSpreadIce()));
 		foreach (string move in moves)
 		{
 			// the board settles before the next step darkens it
@@ -223,8 +229,13 @@ public class StageFlowTests : GameTest
 			int[] at = move.Split(' ').Take(2).Select(int.Parse).ToArray();
 			Assert.False(Cube(at[0], at[1]).Covered, move);
 			Assert.True(Cubes().Count(c => c.Covered) > Cubes().Length / 2);
+			// the rock on a lit cell of 11, 21 and 71 loses a chain to the hinted match
+			GameCube rock = Cubes().SingleOrDefault(c => !c.Covered && Chains(c) > 0);
+			Assert.Equal(stage == 11 || stage == 21 || stage == 71, rock != null);
+			int chains = rock == null ? 0 : Chains(rock);
 			Do("swipe " + move);
 			WaitUntil(() => banner == null, 15);
+			if (rock != null) Assert.True(Chains(rock) < chains);
 		}
 		// the last step's banner goes by itself and leaves the board lit
 		WaitUntil(() => Scene.Find("MessageWindow/StageTarget(Clone)") != null, 15);

@@ -97,15 +97,15 @@ public class StageFlowTests : GameTest
 	[Fact]
 	public void PropsTakeTheirCoinsAndWithoutThemOpenTheCoinStore()
 	{
-		PlayStage(3); // clear the mud: not won by what the props break here
+		PlayStage(3); // clear the mud (rows 2-4): the props break pieces above it, so they do not win it
 		Do("click Game/BottomBanner/prop1Script");
 		Assert.Contains("Coins(Clone)", Show("MessageWindow"));
 		Do("click MessageWindow/Coins(Clone)/windowCloseButton");
 		UserManager.GetInstance().AddCorns(2000);
 
 		// hammer: armed by its button, fired at the piece the player lets go of
-		GameCube hit = Cube(4, 4);
-		Assert.Equal(300, Paid("click Game/BottomBanner/prop1Script", "swipe 4 4 up"));
+		GameCube hit = Cube(7, 4);
+		Assert.Equal(300, Paid("click Game/BottomBanner/prop1Script", "swipe 7 4 up"));
 		WaitUntil(() => hit == null, 3);
 		WaitUntil(Settled, 10);
 
@@ -117,9 +117,9 @@ public class StageFlowTests : GameTest
 		Assert.NotEqual(types, before.Select(c => c.GetCubeType()).ToArray());
 
 		// bomb: the 3x3 around the piece
-		GameCube[] square = Cubes().Where(c => Math.Abs(c.GetCOX() - 4) <= 1 && Math.Abs(c.GetCOY() - 4) <= 1).ToArray();
+		GameCube[] square = Cubes().Where(c => Math.Abs(c.GetCOX() - 7) <= 1 && Math.Abs(c.GetCOY() - 4) <= 1).ToArray();
 		Assert.Equal(9, square.Length);
-		Assert.Equal(500, Paid("click Game/BottomBanner/prop3Script", "swipe 4 4 up"));
+		Assert.Equal(500, Paid("click Game/BottomBanner/prop3Script", "swipe 7 4 up"));
 		WaitUntil(() => square.All(c => c == null), 5);
 
 		// +time: a minute more on the clock

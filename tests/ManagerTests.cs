@@ -100,6 +100,8 @@ public class ManagerTests : GameTest
 		// The tutorial move lines up three coin jewels (type 3): each flies to the count, a coin each.
 		Do("swipe 3 3 down");
 		WaitUntil(() => int.Parse(Text("Game/TopBanner/coinsBulletTargetObj")) >= 2003, 5);
+		WaitUntil(Settled, 10);
+		Player.Wait(2); // the coins of any cascade arrive too
 		int corns = UserManager.GetInstance().Corns;
 		Do("click Game/BottomBanner/prop4Script");
 		Assert.Equal((corns - GameBottomViewBanner.PROP_COINS_4).ToString(), Text("Game/TopBanner/coinsBulletTargetObj"));

@@ -259,15 +259,18 @@ public class BoardTests : GameTest
 	public void ClearedStageUnlocksTheNextPaysTheSecondsLeftAndStartsTheNext()
 	{
 		PlayStage(2);
+		Player.Settle = 0; // every frame after a swipe is watched, so the win is seen while it is pending
 		for (int i = 0; i < 40 && !Engine.GamePendingEnd(); i++)
 		{
 			Do(FindSwipe(true));
 			WaitStill(true);
 		}
+		Player.Settle = 0.5f;
 		Assert.True(Engine.GamePendingEnd(), "stage 2 not won");
 		int secondsLeft = (int)TimeSpan.Parse("00:" + Show("Game/Clock/Label").Split('"')[1]).TotalSeconds;
 
-		WaitUntil(() => Show("Game/gameoverPanel").Contains("[Text-Win]"), 5);
+		// the win words wait for the last cascade to come to rest
+		WaitUntil(() => Show("Game/gameoverPanel").Contains("[Text-Win]"), 15);
 		Assert.Contains("[Text-You]", Show("Game/gameoverPanel"));
 		Assert.False(StageManager.StageLocked(3));
 		Assert.Equal(2, StageManager.HighestStage);

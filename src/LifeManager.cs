@@ -44,7 +44,7 @@ public class LifeManager : MonoBehaviour {
 				currentLives+=1;
 				lastLifeTime=currentTime;
 				PlayerPrefs.SetInt(LIFE_COUNT_RECORD,currentLives);
-				PlayerPrefs.SetString(LAST_LIFE_TIME_RECORD,lastLifeTime.ToString());
+				PlayerPrefs.SetString(LAST_LIFE_TIME_RECORD,lastLifeTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
 				PlayerPrefs.Save();
 			}
 		}
@@ -160,7 +160,7 @@ public class LifeManager : MonoBehaviour {
 	}
 	void SaveLastLifeTime(){
 		lastLifeTime=System.DateTime.Now;
-		PlayerPrefs.SetString(LAST_LIFE_TIME_RECORD,lastLifeTime.ToString());
+		PlayerPrefs.SetString(LAST_LIFE_TIME_RECORD,lastLifeTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 	}
 	public void ReadRecords(){
@@ -201,14 +201,14 @@ public class LifeManager : MonoBehaviour {
 		if(lastLifeTimeString.Equals(string.Empty)){
 			return 0;
 		}
-		lastLifeTime=System.DateTime.Parse(lastLifeTimeString);
+		lastLifeTime=System.DateTime.Parse(lastLifeTimeString,System.Globalization.CultureInfo.InvariantCulture);
 		System.DateTime currentTime=System.DateTime.Now;
 		System.TimeSpan ts=currentTime.Subtract(lastLifeTime);
 		int minutes=(int)(ts.TotalMinutes);
 		int growCount=minutes/LIFE_GROW_TIME_MINUTE;
 		if(growCount>0){
 			lastLifeTime=lastLifeTime.AddMinutes(growCount*LIFE_GROW_TIME_MINUTE);
-			PlayerPrefs.SetString(LAST_LIFE_TIME_RECORD,lastLifeTime.ToString());
+			PlayerPrefs.SetString(LAST_LIFE_TIME_RECORD,lastLifeTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			PlayerPrefs.Save();
 		}
 		return growCount;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Tracks the once per day share and a 30 minute free continue window, persisting both start times
@@ -55,8 +56,8 @@ public class ShareManager : MonoBehaviour {
 		//set 2000 year
 		shareTime = new DateTime(2000,1,1);
 		freeContinueStartTime = new DateTime(2000,1,1);
-		PlayerPrefs.SetString(DAILY_SHARE_TIME_PREFIX,shareTime.ToString());
-		PlayerPrefs.SetString(FREE_CONTINUE_TIME_PREFIX,freeContinueStartTime.ToString());
+		PlayerPrefs.SetString(DAILY_SHARE_TIME_PREFIX,shareTime.ToString(CultureInfo.InvariantCulture));
+		PlayerPrefs.SetString(FREE_CONTINUE_TIME_PREFIX,freeContinueStartTime.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 	}
 
@@ -68,8 +69,8 @@ public class ShareManager : MonoBehaviour {
 			//set 2000 year
 			shareTime = new DateTime(2000,1,1);
 		}else{
-			// Parsed with the same current culture that ToString used when saving.
-			shareTime = DateTime.Parse(time);
+			// Parsed with the invariant culture that ToString used when saving.
+			shareTime = DateTime.Parse(time,CultureInfo.InvariantCulture);
 		}
 
 		time = PlayerPrefs.GetString(FREE_CONTINUE_TIME_PREFIX,string.Empty);
@@ -77,7 +78,7 @@ public class ShareManager : MonoBehaviour {
 			//set 2000 year
 			freeContinueStartTime = new DateTime(2000,1,1);
 		}else{
-			freeContinueStartTime = DateTime.Parse(time);
+			freeContinueStartTime = DateTime.Parse(time,CultureInfo.InvariantCulture);
 		}
 	}
 
@@ -86,7 +87,7 @@ public class ShareManager : MonoBehaviour {
 
 		DateTime timeNow = DateTime.Now;
 		freeContinueStartTime = timeNow;
-		PlayerPrefs.SetString(FREE_CONTINUE_TIME_PREFIX,freeContinueStartTime.ToString());
+		PlayerPrefs.SetString(FREE_CONTINUE_TIME_PREFIX,freeContinueStartTime.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 		// The fields are preset to 30:00 so the label is right before the next Update recomputes
 		// them.
@@ -105,7 +106,7 @@ public class ShareManager : MonoBehaviour {
 	public void UpdateShareTime(){
 		DateTime timeNow = DateTime.Now;
 		shareTime = timeNow;
-		PlayerPrefs.SetString(DAILY_SHARE_TIME_PREFIX,shareTime.ToString());
+		PlayerPrefs.SetString(DAILY_SHARE_TIME_PREFIX,shareTime.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 		if((timeNow.Year== shareTime.Year)&&(timeNow.Month==shareTime.Month)&&(timeNow.Day==shareTime.Day)){
 

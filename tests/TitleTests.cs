@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -55,6 +56,22 @@ public class TitleTests : GameTest
 		Do("click Title/Continue");
 		Assert.Equal(1, UIManager.GetInstance().CurrentView());
 		Assert.Equal(100, UserManager.GetInstance().Corns);
+		InCulture("th-TH", () =>
+		{
+			Restart(); // the free continue outlasts a restart, also when the phone's language changed meanwhile
+			Do("click Title/Continue");
+			Assert.Equal(1, UIManager.GetInstance().CurrentView());
+		});
+		Assert.Equal(100, UserManager.GetInstance().Corns);
+	}
+
+	// Runs the steps with the phone set to another language (its own calendar too), then sets it back.
+	void InCulture(string name, Action steps)
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture, uiCulture = CultureInfo.CurrentUICulture;
+		CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo(name);
+		try { steps(); }
+		finally { CultureInfo.CurrentCulture = culture; CultureInfo.CurrentUICulture = uiCulture; }
 	}
 
 	[Fact]
@@ -142,15 +159,18 @@ public class TitleTests : GameTest
 		// fraction of a second), stored as LifeManager stores it.
 		PlayerPrefs.SetInt("LifeMaxCountRecord", 5);
 		PlayerPrefs.SetInt("LifeCountRecord", 2);
-		PlayerPrefs.SetString("LastLifeTimeRecord", DateTime.Now.AddMinutes(-180).AddSeconds(3).ToString());
+		PlayerPrefs.SetString("LastLifeTimeRecord", DateTime.Now.AddMinutes(-180).AddSeconds(3).ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 		Restart();
 		Do("click Title/Play");
 		Assert.Contains("Lives \"4\"", Show("Map/Lives"));
 		Assert.Matches("LifeTime \"00:[0-9][0-9]\"", Show("Map/LifeTime"));
-		Restart(); // the lives that grew are kept
-		Do("click Title/Play");
-		Assert.Contains("Lives \"4\"", Show("Map/Lives"));
+		InCulture("th-TH", () =>
+		{
+			Restart(); // the lives that grew are kept, also when the phone's language changed meanwhile
+			Do("click Title/Play");
+			Assert.Contains("Lives \"4\"", Show("Map/Lives"));
+		});
 		// The fifth comes while the game runs, when the wall clock passes the hour.
 		DateTime until = DateTime.Now.AddSeconds(5);
 		while (LifeManager.GetInstance().CurrentLives < 5 && DateTime.Now < until)

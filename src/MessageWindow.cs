@@ -26,6 +26,7 @@ public class MessageWindow : MonoBehaviour
 	private GameObject _stageFailedWindow=null;
 	private GameObject _stagePlayDialog=null;
 	private GameObject _friendAppRequestWindow=null;
+	private Material _friendProfileMaterial=null;
 	private GameObject _backupDialog=null;
 	private GameObject _settingWindow=null;
 	private GameObject _houseAdWindow=null;
@@ -711,6 +712,7 @@ public class MessageWindow : MonoBehaviour
 	{
 		if(_stageTargetBanner == null)
 			return;
+		_trainingBannerShow = false;
 		iTween.MoveTo(_stageTargetBanner, iTween.Hash("position",new Vector3(0,0-boundValue,-11),"time",tweenTime,"islocal",true,"onComplete","OnCloseBannerComplete1","onCompleteTarget",gameObject));
 	}
 	
@@ -997,6 +999,11 @@ public class MessageWindow : MonoBehaviour
 			Destroy(_friendAppRequestWindow);
 			_friendAppRequestWindow = null;
 		}
+		if(_friendProfileMaterial != null)
+		{
+			Destroy(_friendProfileMaterial);
+			_friendProfileMaterial = null;
+		}
 		CloseDialog();
 	}
 	
@@ -1034,10 +1041,11 @@ public class MessageWindow : MonoBehaviour
 		message_Label.text = appRequestMessage;
 		Texture2D t = UserProfileImageManager.GetInstance().GetProfile(fid);
 		// A downloaded profile texture gets its own material, so the shared default material is
-		// never changed. Without a texture the default player material is used as is.
+		// never changed; CloseFriendAppRequest destroys it. Without a texture the default player
+		// material is used as is.
 		if(t)
 		{
-			profile.material = new Material(Shader.Find("Unlit/Transparent Colored"));	
+			profile.material = _friendProfileMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));	
 			profile.material.mainTexture = t;
 		}
 		else
@@ -1239,7 +1247,7 @@ public class MessageWindow : MonoBehaviour
 	
 	/// <summary>
 	/// True from the moment a training banner is requested until it is closed through
-	/// CloseTrainingBanner or CloseTrainingBannerIM.
+	/// CloseTrainingBanner or CloseTrainingBannerIM, or for a timed one CloseStageTargetBanner.
 	/// </summary>
 	public bool IsTrainingWindowOn()
 	{

@@ -138,10 +138,11 @@ public class ShareManager : MonoBehaviour {
 		if((timeNow.Year== shareTime.Year)&&(timeNow.Month==shareTime.Month)&&(timeNow.Day==shareTime.Day)){
 			//not ready
 			isShareReady = false;
-			// Time left until midnight, for example 14:20:10 gives 09:39:50.
-			nextTimeH = 23-timeNow.Hour;
-			nextTimeM = 59- timeNow.Minute;
-			nextTimeS = 60-timeNow.Second;
+			// Time left until midnight, for example 14:20:10 gives 09:39:50 and 14:20:00 gives 09:40:00.
+			int left = 24*3600-(int)timeNow.TimeOfDay.TotalSeconds;
+			nextTimeH = left/3600;
+			nextTimeM = left/60%60;
+			nextTimeS = left%60;
 		}else{
 			isShareReady = true;
 			nextTimeH =0;
@@ -157,9 +158,11 @@ public class ShareManager : MonoBehaviour {
 		}else{
 			isFreeContinue = true;
 			nextFREECTimeH = 0;
-			// Counts down within the 30 minutes; at 5 minutes 10 seconds elapsed it shows 24:50.
-			nextFREECTimeM = ((FREE_CONTINUE_REWARD_TIME-1)-(int)timeNow.Subtract(freeContinueStartTime).TotalMinutes);
-			nextFREECTimeS = 60 - (int)(timeNow.Subtract(freeContinueStartTime).TotalSeconds%60.0);
+			// Counts down within the 30 minutes; at 5 minutes 10 seconds elapsed it shows 24:50, at 5
+			// minutes 25:00.
+			int left = FREE_CONTINUE_REWARD_TIME*60-(int)gap.TotalSeconds;
+			nextFREECTimeM = left/60;
+			nextFREECTimeS = left%60;
 		}
 	}
 

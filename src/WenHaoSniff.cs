@@ -47,12 +47,12 @@ public class WenHaoSniff : MonoBehaviour
 
 	void MoveUpFinish ()
 	{
-		// Turning sniff off stops the bob loop at the next tween end, which may leave the sprite
-		// raised.
+		// Turning sniff off stops the bob loop at the next tween end; a raised sprite still moves
+		// back.
 		if (sniff) {
 			iTween.MoveTo (gameObject, iTween.Hash ("position", origPosition, "time", tweenTime, "islocal", true, "onComplete", "MoveDownFinish", "onCompleteTarget", gameObject));
 		} else {
-			return;
+			iTween.MoveTo (gameObject, iTween.Hash ("position", origPosition, "time", tweenTime, "islocal", true));
 		}
 	}
 

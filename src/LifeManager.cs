@@ -63,10 +63,9 @@ public class LifeManager : MonoBehaviour {
 			return;
 		}else{
 			currentTime=System.DateTime.Now;
-			m=(int)(currentTime.Subtract(lastLifeTime).TotalMinutes);
-			s=(int)(currentTime.Subtract(lastLifeTime).TotalSeconds%LIFE_GROW_TIME_MINUTE);
-			m=LIFE_GROW_TIME_MINUTE-m-1;
-			s=LIFE_GROW_TIME_MINUTE-s;
+			s=LIFE_GROW_TIME_MINUTE*60-(int)(currentTime.Subtract(lastLifeTime).TotalSeconds);
+			m=s/60;
+			s=s%60;
 		}
 	}
 	public string GetTimeSinceLastGame(){
@@ -75,10 +74,9 @@ public class LifeManager : MonoBehaviour {
 			return "Full";
 		}else{
 			currentTime=System.DateTime.Now;
-			m=(int)(currentTime.Subtract(lastLifeTime).TotalMinutes);
-			s=(int)(currentTime.Subtract(lastLifeTime).TotalSeconds%LIFE_GROW_TIME_MINUTE);
-			m=LIFE_GROW_TIME_MINUTE-m-1;
-			return m.ToString("00")+":"+(LIFE_GROW_TIME_MINUTE-s).ToString("00");
+			s=LIFE_GROW_TIME_MINUTE*60-(int)(currentTime.Subtract(lastLifeTime).TotalSeconds);
+			m=s/60;
+			return m.ToString("00")+":"+(s%60).ToString("00");
 		}
 	}
 	public bool LifeFull{

@@ -557,10 +557,14 @@ public partial class GameEngine : MonoBehaviour
 		if(StageManager.GetInstance().BackgroundBlockBlank(xCo,yCo))
 		{
 			StageManager.GetInstance().SetBackgroundGold(xCo,yCo);
-			UISprite tile = (UISprite)_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
-			tile.spriteName = "cubeBackground1";
-			tile.alpha=1;
-			tile.MarkAsChanged();
+			// A blank cell's sprite may be gone: destroyed at build or by a mud or wall clear.
+			if(_backgroundBlock[xCo,yCo] != null)
+			{
+				UISprite tile = (UISprite)_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
+				tile.spriteName = "cubeBackground1";
+				tile.alpha=1;
+				tile.MarkAsChanged();
+			}
             MusicManager.GetInstance().PlaySE(SE.se_020_18_pickaxe, 100, 3);
 			return;
 		}

@@ -84,8 +84,7 @@ public partial class GameEngine : MonoBehaviour {
         }
 
         // The fallback scan uses a different filter from the random pass. It skips spread ice, but
-        // it does not skip black holes, eggs or white mines. It also never sets targetCube, so a
-        // tile found here still leaves targetCube null and the caller drops the jewel.
+        // it does not skip black holes, eggs or white mines.
         if (!b) {
             foreach (GameObject obj in allCubes) {
                 script = obj.GetComponent<GameCube>() as GameCube;
@@ -123,6 +122,7 @@ public partial class GameEngine : MonoBehaviour {
 
                 xCo = script.GetCOX();
                 yCo = script.GetCOY();
+                targetCube = script;
                 return obj;
             }
         }
@@ -887,20 +887,23 @@ public partial class GameEngine : MonoBehaviour {
     /// <summary>
     /// Recurses until it draws a cube that is not an enemy, egg, pig, bug, flower or chained cube
     /// (spread ice counts as allowed even when chained) and whose row is within
-    /// [_currentWindowStartRow, row). No depth limit: if allCubes is empty, Random.Range(0, 0)
-    /// returns 0 and allCubes[0] throws; if no cube qualifies, the recursion never ends.
+    /// [_currentWindowStartRow, row). Like the random passes above it gives up after 1000 draws,
+    /// and returns null then or when allCubes is empty.
     /// </summary>
-    private GameObject GetARandomFruitR() {
+    private GameObject GetARandomFruitR(int tries = 1000) {
         GameCube script;
 
+        if (allCubes.Count == 0 || tries <= 0) {
+            return null;
+        }
         int r = UnityEngine.Random.Range(0, allCubes.Count);
 
         script = ((allCubes[r] as GameObject).GetComponent(typeof(GameCube)) as GameCube);
         if (script.IsEnemyCube() || script.IsEggCube() || script.IsPigCube() || script.IsBugCube() || (script.IsChained() && !script.IsSpreadIce()) || script.IsFlowerCube()) {
-            return GetARandomFruitR();
+            return GetARandomFruitR(tries - 1);
         }
         else if (script.GetCOX() >= row || script.GetCOX() < _currentWindowStartRow) {
-            return GetARandomFruitR();
+            return GetARandomFruitR(tries - 1);
         }
         else {
             return allCubes[r] as GameObject;

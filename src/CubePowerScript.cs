@@ -203,11 +203,12 @@ public class CubePowerScript : MonoBehaviour
 
         targetCubeObj = GameEngine.GetInstance().GetARandomFruit(out xCo, out yCo);
 
-        // When no fruit is available this method returns and this object is left in place.
-        // NotifyCubePowerFlyStopped is never called on this path.
+        // When no fruit is available the effect ends here, and the flight is reported stopped.
         if (targetCubeObj == null)
         {
-            Destroy(targetCubeObj);
+            GameEngine.GetInstance().NotifyCubePowerFlyStopped();
+
+            Destroy(gameObject);
 
             return;
         }
@@ -229,6 +230,8 @@ public class CubePowerScript : MonoBehaviour
     {
         if (targetCubeObj == null)
         {
+            GameEngine.GetInstance().NotifyCubePowerFlyStopped();
+
             Destroy(gameObject);
 
             return;

@@ -123,7 +123,8 @@ public class FruitHerosCubePowerScript : MonoBehaviour {
 		int row,colum;
 		targetCubeObj=GameEngine.GetInstance().GetARandomFruit(out row,out colum);
 		if(targetCubeObj==null){
-			Object.Destroy(targetCubeObj);
+			GameEngine.GetInstance().NotifyCubePowerFlyStopped();
+			Object.Destroy(this.gameObject);
 			return;
 		}
 		iTween.MoveTo(gameObject,iTween.Hash("position",GameEngine.GetInstance().GetCubePosition(row,colum),"time",FLY_DOWN_TWEEN_TIME,"islocal",true,"easetype",iTween.EaseType.linear,"onComplete","FlyDownTweenCompleteHandle","onCompleteTarget",this.gameObject));
@@ -135,6 +136,7 @@ public class FruitHerosCubePowerScript : MonoBehaviour {
 	/// </summary>
 	private void FlyDownTweenCompleteHandle(){
 		if(targetCubeObj==null){
+			GameEngine.GetInstance().NotifyCubePowerFlyStopped();
 			Object.Destroy(this.gameObject);
 			return;
 		}

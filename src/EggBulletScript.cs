@@ -20,8 +20,6 @@ public class EggBulletScript : MonoBehaviour
     {
         _sprite = GetComponent (typeof(UISprite)) as UISprite;
 
-        _sprite.MakePixelPerfect();
-
         // Type 31 selects the first egg sprite, and every other type uses the second.
         if (targetType == 31)
         {
@@ -31,6 +29,8 @@ public class EggBulletScript : MonoBehaviour
         {
             _sprite.spriteName = "cubeEgg2";
         }
+
+        _sprite.MakePixelPerfect();
 
         // FlyTo must be called before Start, or the egg destroys itself without being counted in
         // FlyEggNumber.

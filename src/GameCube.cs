@@ -1215,8 +1215,6 @@ public class GameCube : MonoBehaviour
 						{
 							this.sniffFallJumpScaleTimes = 2;
 							this.sniffFallJumpDirection = true;
-							this.StopSniff();
-							return;
 						}
 						break;
 					case 2:

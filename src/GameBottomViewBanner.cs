@@ -212,6 +212,17 @@ public class GameBottomViewBanner : MonoBehaviour {
             break;
 
         }
+
+        // Corns spent by reshuffle or time may leave too few for an armed hammer or bomb, which is
+        // then disarmed.
+        if (_chuiPressed && UserManager.GetInstance().Corns < PROP_COINS_1) {
+            _chuiPressed = false;
+            prop1Script.DisableFocus();
+        }
+        if (_bombPressed && UserManager.GetInstance().Corns < PROP_COINS_3) {
+            _bombPressed = false;
+            prop3Script.DisableFocus();
+        }
     }
 
     void Start() {

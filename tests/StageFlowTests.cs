@@ -132,6 +132,12 @@ public class StageFlowTests : GameTest
 		UserManager.GetInstance().UseCorns(UserManager.GetInstance().Corns);
 		Do("click Game/BottomBanner/prop3Script");
 		Assert.Contains("Coins(Clone)", Show("MessageWindow"));
+
+		// a hammer armed, then +time bought with the coins it needs: the hammer is disarmed
+		Do("click MessageWindow/Coins(Clone)/windowCloseButton");
+		WaitUntil(Settled, 10);
+		UserManager.GetInstance().AddCorns(350);
+		Assert.Equal(120, Paid("click Game/BottomBanner/prop1Script", "click Game/BottomBanner/prop4Script", "swipe 7 4 up"));
 	}
 
 	[Fact]

@@ -275,12 +275,12 @@ public class GameView : MonoBehaviour {
 			MessageWindow.GetInstance().CloseStageDescWindow();
 			MessageWindow.GetInstance().ShowWarning("Congratulations! You finished all levels! New levels is coming soon!");
 		}else{
-			// Stage is raised before reloading stage data and before reporting, so FinishLevel is
-			// logged under the new stage number.
+			// Stage is raised before reloading stage data and before reporting, so FinishLevel
+			// reports the stage before it, the one just cleared.
 			UserManager.GetInstance().Stage += 1;
 			StageManager.GetInstance().ReInitStageData(UserManager.GetInstance().Stage);
 			UIManager.GetInstance().ShowView(2);
-			Umeng.GA.FinishLevel("Level "+UserManager.GetInstance().Stage);
+			Umeng.GA.FinishLevel("Level "+(UserManager.GetInstance().Stage-1));
 		}
 		
 	}

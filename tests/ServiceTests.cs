@@ -82,7 +82,7 @@ public class ServiceTests : GameTest
 		});
 		Assert.Contains("FirebaseAnalytics.LogEvent level_finish stage=2", log);
 		Assert.Contains("DataServer: user upload highestStage=2", log);
-		Assert.Contains("Umeng.GA.FinishLevel Level 3", log);
+		Assert.Contains("Umeng.GA.FinishLevel Level 2", log);
 		Assert.Contains("Umeng.GA.FailLevel Level 3", log);
 	}
 

@@ -176,7 +176,7 @@ public class GameTopBannerView : MonoBehaviour {
         _scoreFill.fillAmount = 0;
         _stageScoreLabel.text = StageManager.GetInstance().TargetScore.ToString();
 
-        _scoreSLider.transform.localPosition = new Vector3(_scoreSLider.transform.localScale.x / 2, _scoreSLider.transform.localPosition.y, _scoreSLider.transform.localPosition.z);
+        _scoreSLider.transform.localPosition = new Vector3(-_scoreSLider.transform.localScale.x / 2, _scoreSLider.transform.localPosition.y, _scoreSLider.transform.localPosition.z);
 
         var t = iTween.Hash("position", new Vector3(this.transform.localPosition.x, (SHOW_POS_Y + MyUIRoot.GetInstance().GetMagicHeight()), this.transform.localPosition.z), "time", tweenTime, "islocal", true, "onComplete", "OnWindowShowComplete", "onCompleteTarget", this.gameObject);
         iTween.MoveTo(this.gameObject, t);

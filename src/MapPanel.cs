@@ -167,9 +167,8 @@ public class MapPanel : MonoBehaviour
 
 	public void UpdateAllStageStatus ()
 	{
-		// Starts at 1 and stops before STAGE_NUM, so the last stage number is never refreshed
-		// here.
-		for (int i=1; i<STAGE_NUM; i++) {
+		// Refreshes stages 1 to STAGE_NUM, the last one included.
+		for (int i=1; i<=STAGE_NUM; i++) {
 			UpdateStageStatus (i);
 		}
 	}

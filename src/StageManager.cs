@@ -1177,6 +1177,8 @@ public class StageManager
 				_gatherNum2 ++;
 			}
 
+			_eggNum ++;
+
 			GameTopBannerView.GetInstance().UpdateTargetObj ();
 
 			if (CheckVictory())
@@ -1202,6 +1204,8 @@ public class StageManager
 			{
 				_gatherNum2 ++;
 			}
+
+			_pigNum ++;
 			
 			GameTopBannerView.GetInstance().UpdateTargetObj ();
 			
@@ -1213,10 +1217,6 @@ public class StageManager
 			{
 				GameEngine.GetInstance().GameLosePending ();
 			}
-
-			// The pig count goes up only after the win and lose checks above, so those checks see
-			// the count from before this pig.
-			_pigNum ++;
 			
 			return;
 		}

@@ -73,7 +73,17 @@ public class StageModeTests : GameTest
 		case 8: Prop(1, 0, i % 4 < 2 ? 1 : 6); break; // the fruits trapped in mud, (0,1) and (0,6)
 		case 10: // pigs come on the board after a move
 			p = Find(b, 52);
-			if (p.r >= 0) Prop(1, p.r, p.c);
+			if (p.r >= 0 && StageManager.GetInstance().PigNum == 5)
+			{
+				// the last pig wins the stage as it is caught: every frame is watched until it lands
+				Player.Settle = 0;
+				Do("click Game/BottomBanner/prop1Script");
+				Do("swipe " + p.r + " " + p.c + " up");
+				WaitUntil(() => StageManager.GetInstance().PigNum == 6, 5);
+				Assert.True(GameEngine.GetInstance().GamePendingEnd(), "the last pig caught did not win the stage");
+				Player.Settle = 0.5f;
+			}
+			else if (p.r >= 0) Prop(1, p.r, p.c);
 			else Swipe(b);
 			break;
 		case 31: Prop(3, 1 + 3 * (i / 3 % 3), new[] { 1, 4, 6 }[i % 3]); break; // nine bombs cover the board

@@ -1301,9 +1301,9 @@ public partial class StageData
         {
             return 0;
         }
-        for (int i = 0; i < BACKGROUND_BLANK_NO_FRUIT; i++)
+        for (int i = 0; i < GetStageRow(); i++)
         {
-            for (int j = 0; j < 9; j++)
+            for (int j = 0; j < GetStageColum(); j++)
             {
                 if ((1 == _data[i, j]) || (8 == _data[i, j]) || (BACKGROUND_MUSHROOM_1 == _data[i, j]) || 
                     (BACKGROUND_MUSHROOM_2 == _data[i, j]) || (9 == _data[i, j]))

@@ -117,8 +117,8 @@ public class StageManager
 
 		Debug.Log("StageManager   start   check  stage  data +++++++++++++++++++");
 		// Debug pass over stage 250 only; it reloads that stage into the same fields and
-		// GameEngine row and column. It logs a stage whose green case count is above zero while
-		// slot 2 gathers case cubes.
+		// GameEngine row and column, so the current stage is loaded again after it. It logs a
+		// stage whose green case count is above zero while slot 2 gathers case cubes.
 		for(int k=250; k<=250; k++)
 		{
 			StageData.GetInstance().GetStageData (k, ref _stageData, out _stageMode, out _stageMoves);
@@ -138,6 +138,11 @@ public class StageManager
 				Debug.Log("Stage["+k+"]  green case number wrong");
 			}
 		}
+
+		wallNum = StageData.GetInstance().GetStageData (_currentStage, ref _stageData, out _stageMode, out _stageMoves);
+		row = GameEngine.GetInstance().row = StageData.GetInstance().GetStageRow ();
+		colum = GameEngine.GetInstance().colum =  StageData.GetInstance().GetStageColum ();
+		GetStageParams ();
 	}
 
 	public int ColorSeqCount

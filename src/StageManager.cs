@@ -139,10 +139,7 @@ public class StageManager
 			}
 		}
 
-		wallNum = StageData.GetInstance().GetStageData (_currentStage, ref _stageData, out _stageMode, out _stageMoves);
-		row = GameEngine.GetInstance().row = StageData.GetInstance().GetStageRow ();
-		colum = GameEngine.GetInstance().colum =  StageData.GetInstance().GetStageColum ();
-		GetStageParams ();
+		ReInitStageData (_currentStage);
 	}
 
 	public int ColorSeqCount

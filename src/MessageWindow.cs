@@ -712,7 +712,6 @@ public class MessageWindow : MonoBehaviour
 	{
 		if(_stageTargetBanner == null)
 			return;
-		_trainingBannerShow = false;
 		iTween.MoveTo(_stageTargetBanner, iTween.Hash("position",new Vector3(0,0-boundValue,-11),"time",tweenTime,"islocal",true,"onComplete","OnCloseBannerComplete1","onCompleteTarget",gameObject));
 	}
 	
@@ -1247,7 +1246,7 @@ public class MessageWindow : MonoBehaviour
 	
 	/// <summary>
 	/// True from the moment a training banner is requested until it is closed through
-	/// CloseTrainingBanner or CloseTrainingBannerIM, or for a timed one CloseStageTargetBanner.
+	/// CloseTrainingBanner or CloseTrainingBannerIM.
 	/// </summary>
 	public bool IsTrainingWindowOn()
 	{

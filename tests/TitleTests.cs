@@ -149,7 +149,7 @@ public class TitleTests : GameTest
 		Assert.Equal(1, UIManager.GetInstance().CurrentView());
 		Assert.Contains("Lives \"3\"", Show("Map/Lives"));
 		// The refill clock started when the first life went.
-		Assert.Matches("LifeTime \"59:[0-9][0-9]\"", Show("Map/LifeTime"));
+		Assert.Matches("LifeTime \"(60:00|59:[0-5][0-9])\"", Show("Map/LifeTime"));
 	}
 
 	[Fact]

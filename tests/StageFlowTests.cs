@@ -225,6 +225,9 @@ public class StageFlowTests : GameTest
 	[InlineData(251, "0 2 right")]
 	public void TutorialStagesDarkenAllButTheHintedMoveWhichTakesThemOn(int stage, params string[] moves)
 	{
+		// Only the first board is set; the pieces that fall in are random, and some refills leave a
+		// later hinted line without a match (on 151 and 201). A fixed seed makes every run the same.
+		UnityEngine.Random.InitState(stage);
 		PlayStage(stage);
 		Assert.Equal(stage == 51, Cubes().Any(c => c.IsSpreadIce()));
 		foreach (string move in moves)

@@ -39,7 +39,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		grid.Reposition();
 
 
-		GameObject item = (GameObject)Instantiate(adsItemPrefab);
+		GameObject item = Instantiate(adsItemPrefab);
 		
 		UILabel nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		UILabel priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -59,7 +59,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		
 		
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel  = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -84,7 +84,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appClickScript.SetAppID(6);
 
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -108,7 +108,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
 		appClickScript.SetAppID(1);
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -132,7 +132,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
 		appClickScript.SetAppID(2);
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -156,7 +156,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
 		appClickScript.SetAppID(3);
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -180,7 +180,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
 		appClickScript.SetAppID(4);
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;

@@ -28,7 +28,7 @@ public class PauseWindow : MonoBehaviour
 			_currentWindow = null;
 		}
 		
-		_currentWindow = Instantiate (pauseWindowPrefab) as GameObject;
+		_currentWindow = Instantiate (pauseWindowPrefab);
 	}
 	
 	public void Hide ()

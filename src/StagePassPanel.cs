@@ -45,7 +45,7 @@ public class StagePassPanel : MonoBehaviour {
 			return;
 		}
 		Transform star = transform.Find("Star" + (_starsShown + 1));
-		GameObject starObj = Instantiate(GameEngine.GetInstance().starScaleInPrefab) as GameObject;
+		GameObject starObj = Instantiate(GameEngine.GetInstance().starScaleInPrefab);
 		starObj.transform.parent = transform;
 		starObj.transform.localPosition = new Vector3(star.localPosition.x, star.localPosition.y, star.localPosition.z - 1);
 		StarScaleInEffect effect = starObj.GetComponent(typeof(StarScaleInEffect)) as StarScaleInEffect;

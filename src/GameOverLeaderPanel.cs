@@ -81,7 +81,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "new arrival";
 		
 		AdsAppClick appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(6);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_HEX_MAZE);
 
 
 		item = Instantiate(adsItemPrefab);
@@ -106,7 +106,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "free";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(1);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_POP_STONE);
 
 		item = Instantiate(adsItemPrefab);
 		
@@ -130,7 +130,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "hot";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(2);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_POP_STAR);
 
 		item = Instantiate(adsItemPrefab);
 		
@@ -154,7 +154,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "new arrival";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(3);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_GALACTIC_GEM);
 
 		item = Instantiate(adsItemPrefab);
 		
@@ -178,7 +178,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "free";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(4);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_SUPER_JEWEL_QUEST);
 
 		item = Instantiate(adsItemPrefab);
 		
@@ -202,7 +202,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "hot";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(5);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_JEWELSQUEST);
 		
 		grid.Reposition();
 	}

@@ -15,8 +15,8 @@ public class ChapterLabel : MonoBehaviour
 	{
 		// Integer division by 8 after adding 2, so stage 6 gives chapter 1 and stage 14 gives
 		// chapter 2.
-		int stage = (UserManager.GetInstance ().Stage + 2) / 8;
-		_label.text = "Chapter " + stage.ToString () + "\nComplete!";
+		int chapter = (UserManager.GetInstance ().Stage + 2) / 8;
+		_label.text = "Chapter " + chapter.ToString () + "\nComplete!";
 	}
 
 

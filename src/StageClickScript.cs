@@ -14,10 +14,9 @@ public class StageClickScript : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		string thisName = gameObject.name;
 		// The name must be five characters followed by a number, like "stage12"; otherwise
 		// int.Parse throws.
-		_stage = int.Parse(thisName.Substring(5));
+		_stage = int.Parse(gameObject.name.Substring(5));
 		_label = transform.Find("stageLabel").GetComponent(typeof(UILabel)) as UILabel;
 		_sprite = transform.Find("stageBg").GetComponent(typeof(UISprite)) as UISprite;
 		_label.text = _stage.ToString();
@@ -27,11 +26,8 @@ public class StageClickScript : MonoBehaviour {
 	}
 	
 	public void UpdateStatus(){
-		bool locked = StageManager.StageLocked(_stage);
-		int stars = StageManager.StageStars(_stage);
-		
-		_locked = locked;
-		_stars = stars;
+		_locked = StageManager.StageLocked(_stage);
+		_stars = StageManager.StageStars(_stage);
 		
 		if(_locked){
 			_sprite.spriteName = "StageOff";

@@ -36,8 +36,8 @@ public class AutoScrollLabel : MonoBehaviour {
 	void Update () {
 		if (scrolling)
 		{
-			Vector3 newPos = transform.parent.localPosition;
-			if(newPos.y > scrollYLevel)
+			Vector3 currentPos = transform.parent.localPosition;
+			if(currentPos.y > scrollYLevel)
 			{
 				transform.parent.localPosition = new Vector3(transform.parent.localPosition.x, scrollYLevel ,transform.parent.localPosition.z);
 				scrolling = false;

@@ -46,12 +46,12 @@ public class NextStageClick : MonoBehaviour {
 	public void SetStage(int stage){
 		UISprite num1 = transform.Find("Number1").GetComponent(typeof(UISprite)) as UISprite;
 		UISprite num2 = transform.Find("Number2").GetComponent(typeof(UISprite)) as UISprite;
-		int n1 = (stage -1)/8+1;
-		int n2 = stage%8;
-		if(n2==0){
-			n2 = 8;
+		int groupNumber = (stage -1)/8+1;
+		int numberInGroup = stage%8;
+		if(numberInGroup==0){
+			numberInGroup = 8;
 		}
-		num1.spriteName =  n1.ToString();
-		num2.spriteName =  n2.ToString();
+		num1.spriteName =  groupNumber.ToString();
+		num2.spriteName =  numberInGroup.ToString();
 	}
 }

@@ -39,7 +39,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		grid.Reposition();
 
 
-		GameObject item = (GameObject)Instantiate(adsItemPrefab);
+		GameObject item = Instantiate(adsItemPrefab);
 		
 		UILabel nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		UILabel priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -59,7 +59,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		
 		
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel  = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -81,10 +81,10 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "new arrival";
 		
 		AdsAppClick appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(6);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_HEX_MAZE);
 
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -106,9 +106,9 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "free";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(1);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_POP_STONE);
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -130,9 +130,9 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "hot";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(2);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_POP_STAR);
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -154,9 +154,9 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "new arrival";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(3);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_GALACTIC_GEM);
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -178,9 +178,9 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "free";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(4);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_SUPER_JEWEL_QUEST);
 
-		item = (GameObject)Instantiate(adsItemPrefab);
+		item = Instantiate(adsItemPrefab);
 		
 		nameLabel = item.transform.Find ("Name-Label").GetComponent(typeof(UILabel)) as UILabel;//取得成员的名字控件
 		priceLabel = item.transform.Find ("Price-Label").GetComponent(typeof(UILabel)) as UILabel;
@@ -202,7 +202,7 @@ public class GameOverLeaderPanel : MonoBehaviour {
 		appBookmark.spriteName = "hot";
 		
 		appClickScript = item.GetComponent(typeof(AdsAppClick)) as AdsAppClick;
-		appClickScript.SetAppID(5);
+		appClickScript.SetAppID(AdsAppClick.APP_ID_JEWELSQUEST);
 		
 		grid.Reposition();
 	}

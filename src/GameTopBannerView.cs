@@ -387,19 +387,19 @@ public class GameTopBannerView : MonoBehaviour {
     /// </summary>
     public string GetGatherSpriteName(int gatherType)
     {
-        if (gatherType == StageManager.CUBE_GATHER_TYPE_FRUIT)
+        if (gatherType == ConstDef.CUBE_JEWEL)
         {
             return "FruitBg1";
         }
-        else if (gatherType == StageManager.CUBE_GATHER_TYPE_EGG_RED)
+        else if (gatherType == ConstDef.CUBE_EGG)
         {
             return "cubeEgg3";
         }
-        else if (gatherType == StageManager.CUBE_GATHER_TYPE_FRUIT_PIG)
+        else if (gatherType == ConstDef.CUBE_PIG)
         {
             return "FruitPig";
         }
-        else if (gatherType == StageManager.CUBE_GATHER_TYPE_COMBINER)
+        else if (gatherType == ConstDef.CUBE_TARGET_CASE)
         {
             return "caseFull";
         }

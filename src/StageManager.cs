@@ -26,7 +26,6 @@ public class StageManager
 	public const int STAGE_MODE_EGG = 10;
 	public const int STAGE_MODE_FLOWER = 11;
 	public const int STAGE_MODE_PIG = 12;
-	public const int CUBE_GATHER_TYPE_FRUIT = ConstDef.CUBE_JEWEL, CUBE_GATHER_TYPE_EGG_RED = ConstDef.CUBE_EGG, CUBE_GATHER_TYPE_FRUIT_PIG = ConstDef.CUBE_PIG, CUBE_GATHER_TYPE_COMBINER = ConstDef.CUBE_TARGET_CASE;
 
 	int row;
 	int colum;

@@ -82,5 +82,4 @@ public static class ConstDef
 	public const int CUBE_PIG = StageData.BACKGROUND_PIG;
 	public const int CUBE_PLANT = StageData.BACKGROUND_FLOWER_3;
 	public const int CUBE_TARGET_CASE = StageData.BACKGROUND_CASE_FULL;
-	public const int CUBE_CASE_CUBE = StageData.BACKGROUND_CASE_FULL;
 }

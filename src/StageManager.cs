@@ -131,7 +131,7 @@ public class StageManager
 			StageData.GetInstance().GetStageGatherTarget(out _gatherTarget1, out _gatherTarget2, out _gatherTarget3);
 			StageData.GetInstance().GetStageGatherType(out _gatherType1, out _gatherType2, out _gatherType3);
 			
-			if (StageData.GetInstance().GetGreenCaseNum() > 0 && _gatherType2 == ConstDef.CUBE_CASE_CUBE)
+			if (StageData.GetInstance().GetGreenCaseNum() > 0 && _gatherType2 == ConstDef.CUBE_TARGET_CASE)
 			{
 				Debug.Log("Stage["+k+"]  green case number wrong");
 			}

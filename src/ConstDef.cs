@@ -9,8 +9,6 @@ public static class ConstDef
 	public const int CUBE_BGTILE_GOLD = StageData.BACKGROUND_GOLD;
 	public const int CUBE_BGTILE_CHAIN_1 = StageData.BACKGROUND_CHAIN;
 	public const int CUBE_BGTILE_CHAIN_2 = StageData.BACKGROUND_DCHAIN;
-	// Read only by BackgroundBlockTChain, which gives the cube its third chain.
-	public const int CUBE_BGTILE_NORMAL_MUD = StageData.BACKGROUND_TCHAIN;
 	public const int CUBE_BGTILE_BLANK_WALL = StageData.BACKGROUND_W_BLANK;
 	public const int CUBE_BGTILE_GOLD_H = StageData.BACKGROUND_GOLD_H;
 	public const int CUBE_BGTILE_MUSHROOM = StageData.BACKGROUND_MUSHROOM;

@@ -1931,8 +1931,8 @@ public class StageManager
 			return false;
 		}
 		
-		// This checks the NORMAL_MUD tile, not a chain tile.
-		if(_stageData[x,y] == ConstDef.CUBE_BGTILE_NORMAL_MUD)
+		// This checks the third chain tile, not a mud tile.
+		if(_stageData[x,y] == StageData.BACKGROUND_TCHAIN)
 		{
 			return true;
 		}

@@ -16,11 +16,7 @@ public static class ConstDef
 	public const int CUBE_BGTILE_ALL_MUD = StageData.BACKGROUND_MUD;
 	public const int CUBE_BGTILE_BLANK_NORMAL_FLOWER = StageData.BACKGROUND_BLANK_NO_FRUIT;
 	public const int CUBE_BGTILE_BLANK_NORMAL_PIG = StageData.BACKGROUND_BLANK_TRAPPED_FRUIT;
-	// StageData counts the enemies down and these names count up: BackgroundBlockEnemy3 tests ENEMY_1
-	// and makes a type 13 piece.
-	public const int CUBE_BGTILE_ENEMY_1 = StageData.BACKGROUND_FRUIT_ENEMY_3;
 	public const int CUBE_BGTILE_ENEMY_2 = StageData.BACKGROUND_FRUIT_ENEMY_2;
-	public const int CUBE_BGTILE_ENEMY_3 = StageData.BACKGROUND_FRUIT_ENEMY_1;
 	public const int CUBE_BGTILE_ALL_MUD_1 = StageData.BACKGROUND_MUD_1;
 	public const int CUBE_BGTILE_ALL_MUD_2 = StageData.BACKGROUND_MUD_2;
 	public const int CUBE_BGTILE_ALL_MUD_3 = StageData.BACKGROUND_MUD_3;

@@ -1952,8 +1952,7 @@ public class StageManager
 			return false;
 		}
 		
-		// Enemy3 checks ENEMY_1 and Enemy1 checks ENEMY_3. The names and constants are crossed.
-		if(_stageData[x,y] == ConstDef.CUBE_BGTILE_ENEMY_1)
+		if(_stageData[x,y] == StageData.BACKGROUND_FRUIT_ENEMY_3)
 		{
 			return true;
 		}
@@ -1993,7 +1992,7 @@ public class StageManager
 			return false;
 		}
 		
-		if(_stageData[x,y] == ConstDef.CUBE_BGTILE_ENEMY_3)
+		if(_stageData[x,y] == StageData.BACKGROUND_FRUIT_ENEMY_1)
 		{
 			return true;
 		}

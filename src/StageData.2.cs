@@ -959,7 +959,7 @@ public partial class StageData
                 
                 // Counts cells holding 1, 8, 9 or either mushroom value. GetStageWallNum tests the
                 // same set, so keep the two lists equal when a value is added.
-                if ((1 == _data[i, j]) || (8 == _data[i, j]) || (BACKGROUND_MUSHROOM_1 == _data[i, j]) || (BACKGROUND_MUSHROOM_2 == _data[i, j]) || (9 == _data[i, j]))
+                if ((BACKGROUND_WALL == _data[i, j]) || (BACKGROUND_MUSHROOM == _data[i, j]) || (BACKGROUND_MUSHROOM_1 == _data[i, j]) || (BACKGROUND_MUSHROOM_2 == _data[i, j]) || (BACKGROUND_WALL_TYPE2 == _data[i, j]))
                 {
                     // retCount becomes the method's return value.
                     retCount++;
@@ -1072,7 +1072,7 @@ public partial class StageData
             {
                 // Counts 8 and both mushroom values but, unlike the count in GetStageData, not 1
                 // or 9.
-                if ((8 == _data[i,j]) || (BACKGROUND_MUSHROOM_1 == _data[i,j]) || (BACKGROUND_MUSHROOM_2 == _data[i,j]))
+                if ((BACKGROUND_MUSHROOM == _data[i,j]) || (BACKGROUND_MUSHROOM_1 == _data[i,j]) || (BACKGROUND_MUSHROOM_2 == _data[i,j]))
                 {
                     retNum++;
                 }
@@ -1240,7 +1240,7 @@ public partial class StageData
             {
                 // Counts every cell that is not 1, not one of the nine black-hole values and not
                 // one of the three mine values.
-                if ((1 != _data[i, j]) && (BACKGROUND_BLACK_HOLE_1 != _data[i, j]) 
+                if ((BACKGROUND_WALL != _data[i, j]) && (BACKGROUND_BLACK_HOLE_1 != _data[i, j]) 
                     && (BACKGROUND_BLACK_HOLE_2 != _data[i, j]) && (BACKGROUND_BLACK_HOLE_3 != _data[i, j]) 
                     && (BACKGROUND_BLACK_HOLE_4 != _data[i, j]) && (BACKGROUND_BLACK_HOLE_5 != _data[i, j]) 
                     && (BACKGROUND_BLACK_HOLE_6 != _data[i, j]) && (BACKGROUND_BLACK_HOLE_7 != _data[i, j]) 
@@ -1305,8 +1305,8 @@ public partial class StageData
         {
             for (int j = 0; j < GetStageColum(); j++)
             {
-                if ((1 == _data[i, j]) || (8 == _data[i, j]) || (BACKGROUND_MUSHROOM_1 == _data[i, j]) || 
-                    (BACKGROUND_MUSHROOM_2 == _data[i, j]) || (9 == _data[i, j]))
+                if ((BACKGROUND_WALL == _data[i, j]) || (BACKGROUND_MUSHROOM == _data[i, j]) || (BACKGROUND_MUSHROOM_1 == _data[i, j]) || 
+                    (BACKGROUND_MUSHROOM_2 == _data[i, j]) || (BACKGROUND_WALL_TYPE2 == _data[i, j]))
                 {
                     retNum++;
                 }

@@ -1566,7 +1566,7 @@ public class StageManager
 
 		// Setting a gold tile also reports a gather of type 53, so the banner refresh and the win
 		// or lose checks in AddGatherType run on every call.
-		AddGatherType(53);
+		AddGatherType(ConstDef.CUBE_JEWEL);
 	}
 
 	//设置横金币

@@ -411,9 +411,7 @@ public class StageManager
 			return 0;
 		}
 		
-		int ret = PlayerPrefs.GetInt(SCORE_RECORD_PREFIX + stage.ToString(), 0);
-
-		return ret;
+		return PlayerPrefs.GetInt(SCORE_RECORD_PREFIX + stage.ToString(), 0);
 	}
 
 	public static void SetStageScore(int stage, int score)
@@ -520,9 +518,7 @@ public class StageManager
 			return 0;
 		}
 		
-		int ret =  PlayerPrefs.GetInt(STAR_RECORD_PREFIX + stage.ToString(), 0);
-
-		return ret;
+		return PlayerPrefs.GetInt(STAR_RECORD_PREFIX + stage.ToString(), 0);
 	}
 
 	public static void SetStageStars(int stage, int star)

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Each stage mode the layouts use (src/StageData.3.cs): the top banner shows the target, counts it
+// Each stage mode the layouts use (src/StageData.Layouts.cs): the top banner shows the target, counts it
 // as it is met, and the stage is won when it is met.
 public class StageModeTests : GameTest
 {

@@ -9,8 +9,6 @@ public static class ConstDef
 	public const int CUBE_BGTILE_GOLD = StageData.BACKGROUND_GOLD;
 	public const int CUBE_BGTILE_CHAIN_1 = StageData.BACKGROUND_CHAIN;
 	public const int CUBE_BGTILE_CHAIN_2 = StageData.BACKGROUND_DCHAIN;
-	// Read only by BackgroundBlockTChain, which gives the cube its third chain.
-	public const int CUBE_BGTILE_NORMAL_MUD = StageData.BACKGROUND_TCHAIN;
 	public const int CUBE_BGTILE_BLANK_WALL = StageData.BACKGROUND_W_BLANK;
 	public const int CUBE_BGTILE_GOLD_H = StageData.BACKGROUND_GOLD_H;
 	public const int CUBE_BGTILE_MUSHROOM = StageData.BACKGROUND_MUSHROOM;
@@ -18,11 +16,7 @@ public static class ConstDef
 	public const int CUBE_BGTILE_ALL_MUD = StageData.BACKGROUND_MUD;
 	public const int CUBE_BGTILE_BLANK_NORMAL_FLOWER = StageData.BACKGROUND_BLANK_NO_FRUIT;
 	public const int CUBE_BGTILE_BLANK_NORMAL_PIG = StageData.BACKGROUND_BLANK_TRAPPED_FRUIT;
-	// StageData counts the enemies down and these names count up: BackgroundBlockEnemy3 tests ENEMY_1
-	// and makes a type 13 piece.
-	public const int CUBE_BGTILE_ENEMY_1 = StageData.BACKGROUND_FRUIT_ENEMY_3;
 	public const int CUBE_BGTILE_ENEMY_2 = StageData.BACKGROUND_FRUIT_ENEMY_2;
-	public const int CUBE_BGTILE_ENEMY_3 = StageData.BACKGROUND_FRUIT_ENEMY_1;
 	public const int CUBE_BGTILE_ALL_MUD_1 = StageData.BACKGROUND_MUD_1;
 	public const int CUBE_BGTILE_ALL_MUD_2 = StageData.BACKGROUND_MUD_2;
 	public const int CUBE_BGTILE_ALL_MUD_3 = StageData.BACKGROUND_MUD_3;
@@ -82,5 +76,4 @@ public static class ConstDef
 	public const int CUBE_PIG = StageData.BACKGROUND_PIG;
 	public const int CUBE_PLANT = StageData.BACKGROUND_FLOWER_3;
 	public const int CUBE_TARGET_CASE = StageData.BACKGROUND_CASE_FULL;
-	public const int CUBE_CASE_CUBE = StageData.BACKGROUND_CASE_FULL;
 }

@@ -26,8 +26,6 @@ public class StageManager
 	public const int STAGE_MODE_EGG = 10;
 	public const int STAGE_MODE_FLOWER = 11;
 	public const int STAGE_MODE_PIG = 12;
-	public const int STAGE_MODE_TARGET_SCORE = STAGE_MODE_SCORE, STAGE_MODE_MUD = STAGE_MODE_MUD_CLEAR, STAGE_MODE_CHOCOLATE = STAGE_MODE_DIAMOND, STAGE_MODE_COLOR_SEQ = STAGE_MODE_COLOR_SQE;
-	public const int CUBE_GATHER_TYPE_FRUIT = ConstDef.CUBE_JEWEL, CUBE_GATHER_TYPE_EGG_RED = ConstDef.CUBE_EGG, CUBE_GATHER_TYPE_FRUIT_PIG = ConstDef.CUBE_PIG, CUBE_GATHER_TYPE_COMBINER = ConstDef.CUBE_TARGET_CASE;
 
 	int row;
 	int colum;
@@ -133,7 +131,7 @@ public class StageManager
 			StageData.GetInstance().GetStageGatherTarget(out _gatherTarget1, out _gatherTarget2, out _gatherTarget3);
 			StageData.GetInstance().GetStageGatherType(out _gatherType1, out _gatherType2, out _gatherType3);
 			
-			if (StageData.GetInstance().GetGreenCaseNum() > 0 && _gatherType2 == ConstDef.CUBE_CASE_CUBE)
+			if (StageData.GetInstance().GetGreenCaseNum() > 0 && _gatherType2 == ConstDef.CUBE_TARGET_CASE)
 			{
 				Debug.Log("Stage["+k+"]  green case number wrong");
 			}
@@ -413,9 +411,7 @@ public class StageManager
 			return 0;
 		}
 		
-		int ret = PlayerPrefs.GetInt(SCORE_RECORD_PREFIX + stage.ToString(), 0);
-
-		return ret;
+		return PlayerPrefs.GetInt(SCORE_RECORD_PREFIX + stage.ToString(), 0);
 	}
 
 	public static void SetStageScore(int stage, int score)
@@ -522,9 +518,7 @@ public class StageManager
 			return 0;
 		}
 		
-		int ret =  PlayerPrefs.GetInt(STAR_RECORD_PREFIX + stage.ToString(), 0);
-
-		return ret;
+		return PlayerPrefs.GetInt(STAR_RECORD_PREFIX + stage.ToString(), 0);
 	}
 
 	public static void SetStageStars(int stage, int star)
@@ -1568,7 +1562,7 @@ public class StageManager
 
 		// Setting a gold tile also reports a gather of type 53, so the banner refresh and the win
 		// or lose checks in AddGatherType run on every call.
-		AddGatherType(53);
+		AddGatherType(ConstDef.CUBE_JEWEL);
 	}
 
 	//设置横金币
@@ -1933,8 +1927,8 @@ public class StageManager
 			return false;
 		}
 		
-		// This checks the NORMAL_MUD tile, not a chain tile.
-		if(_stageData[x,y] == ConstDef.CUBE_BGTILE_NORMAL_MUD)
+		// This checks the third chain tile, not a mud tile.
+		if(_stageData[x,y] == StageData.BACKGROUND_TCHAIN)
 		{
 			return true;
 		}
@@ -1954,8 +1948,7 @@ public class StageManager
 			return false;
 		}
 		
-		// Enemy3 checks ENEMY_1 and Enemy1 checks ENEMY_3. The names and constants are crossed.
-		if(_stageData[x,y] == ConstDef.CUBE_BGTILE_ENEMY_1)
+		if(_stageData[x,y] == StageData.BACKGROUND_FRUIT_ENEMY_3)
 		{
 			return true;
 		}
@@ -1995,7 +1988,7 @@ public class StageManager
 			return false;
 		}
 		
-		if(_stageData[x,y] == ConstDef.CUBE_BGTILE_ENEMY_3)
+		if(_stageData[x,y] == StageData.BACKGROUND_FRUIT_ENEMY_1)
 		{
 			return true;
 		}

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using P31RestKit;
+using Prime31;
 
 public partial class GameEngine : MonoBehaviour
 {

@@ -150,7 +150,7 @@ public class FacebookLeaderboardPannel : MonoBehaviour {
 			{
 				continue;
 			}
-			GameObject item = Instantiate(itemPrefab) as GameObject;
+			GameObject item = Instantiate(itemPrefab);
 			item.transform.parent = grid.transform;
 			item.transform.localScale = new Vector3(1,1,1);
 			UILabel nameLabel = item.transform.Find("Name-Label").GetComponent(typeof(UILabel)) as UILabel;

@@ -78,7 +78,7 @@ public static class SoundTool
 					sourceBGM.loop = false;
 				}
 				sourceBGM.clip = clip;
-				sourceBGM.volume = (float) volume/100;
+				sourceBGM.volume = volume/100;
 				sourceBGM.Play();
 				return sourceBGM;
 				
@@ -127,7 +127,7 @@ public static class SoundTool
 				sourceSE3.pitch = pitch;
 				sourceSE3.loop = false;
 				sourceSE3.clip = clip;
-				sourceSE3.volume = (float) volume/100;
+				sourceSE3.volume = volume/100;
 				sourceSE3.Play();
 				return sourceSE3;
 				
@@ -169,7 +169,7 @@ public static class SoundTool
 				sourceSE2.pitch = pitch;
 				sourceSE2.loop = false;
 				sourceSE2.clip = clip;
-				sourceSE2.volume = (float) volume/100;
+				sourceSE2.volume = volume/100;
 				sourceSE2.Play();
 				return sourceSE2;
 				
@@ -212,7 +212,7 @@ public static class SoundTool
 				sourceSE.pitch = pitch;
 				sourceSE.loop = false;
 				sourceSE.clip = clip;
-				sourceSE.volume = (float) volume/100;
+				sourceSE.volume = volume/100;
 				sourceSE.Play();
 				return sourceSE;
 				

@@ -13,7 +13,7 @@ public class FacebookPlayerRingEffect : MonoBehaviour {
 	private float alphaStep;
 	private const float ALPHA_INIT_STEP = 0.15f;
 	private const float ALPHA_MIN_STEP = 0.02f;
-	private const float ALPHA_MAGIC = 0.4f;
+	private const float ALPHA_STEP_DECAY = 0.4f;
 
 	private const float SCALE_STEP = 1.015f;
 
@@ -30,7 +30,7 @@ public class FacebookPlayerRingEffect : MonoBehaviour {
 		// The step decays 0.15, 0.06, then holds at the 0.02 floor, so alpha goes 1, 0.85, 0.79,
 		// 0.77 and on. Below 0.2 the step drops to 0.01.
 		_sprite.alpha -= alphaStep;
-		alphaStep = alphaStep * ALPHA_MAGIC;
+		alphaStep = alphaStep * ALPHA_STEP_DECAY;
 		if (alphaStep < ALPHA_MIN_STEP)
 			alphaStep = ALPHA_MIN_STEP;
 

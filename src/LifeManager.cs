@@ -99,17 +99,17 @@ public class LifeManager : MonoBehaviour {
 	/// Raises the max only, never lowers it. When full, lives fill to the new max. Otherwise lives
 	/// rise by the same amount, so 3 of 5 raised to 8 gives 6 of 8.
 	/// </summary>
-	public void ExpandMaxLivesTo(int t){
-		if(t<=maxLivesCount){
+	public void ExpandMaxLivesTo(int newMaxLives){
+		if(newMaxLives<=maxLivesCount){
 			return;
 		}
 		if(currentLives==maxLivesCount){
 			//when lives is full don't add the expanded part
-			maxLivesCount=t;
+			maxLivesCount=newMaxLives;
 			currentLives=maxLivesCount;
 		}else{
-			int delta=t-maxLivesCount;
-			maxLivesCount=t;
+			int delta=newMaxLives-maxLivesCount;
+			maxLivesCount=newMaxLives;
 			currentLives+=delta;
 		}
 		

@@ -26,7 +26,7 @@ public class CurrentLifeAddTimeLabel : MonoBehaviour
         }
         else
         {
-            _label.text = LifeManager.GetInstance().GetTimeSinceLastGame();
+            _label.text = LifeManager.GetInstance().GetTimeUntilNextLife();
         }
     }
 }

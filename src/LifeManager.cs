@@ -57,7 +57,7 @@ public class LifeManager : MonoBehaviour {
 	/// <summary>
 	/// Time left until the next life. After 10 min 15 s it gives m=49, s=45.
 	/// </summary>
-	public void GetTimeSinceLastGame(out int m,out int s){
+	public void GetTimeUntilNextLife(out int m,out int s){
 		if(currentLives>=maxLivesCount){
 			m=s=0;
 			return;
@@ -68,7 +68,7 @@ public class LifeManager : MonoBehaviour {
 			s=s%60;
 		}
 	}
-	public string GetTimeSinceLastGame(){
+	public string GetTimeUntilNextLife(){
 		int m,s;
 		if(currentLives>=maxLivesCount){
 			return "Full";

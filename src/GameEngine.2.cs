@@ -287,7 +287,7 @@ public partial class GameEngine : MonoBehaviour {
                                                                                 (SplashTimeBulletScript)powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
 
                                                     splashTimeBulletScript.SetTarget(xCo, yCo);
-                                                    MusicManager.GetInstance().PlaySE(8,point:3);
+                                                    MusicManager.GetInstance().PlaySE(8,channel:3);
                                                     // Each bullet, in either branch, adds 2000 to the
                                                     // score, so the bonus grows with the number of moves
                                                     // left.
@@ -326,7 +326,7 @@ public partial class GameEngine : MonoBehaviour {
 
                                                     splashTimeBulletScript.SetTarget(xCo, yCo);
 
-                                                    MusicManager.GetInstance().PlaySE(8,point:3);
+                                                    MusicManager.GetInstance().PlaySE(8,channel:3);
                                                     GameView.GetInstance().AddScore(2000);
                                                 }
 
@@ -357,7 +357,7 @@ public partial class GameEngine : MonoBehaviour {
                                                 // sound.
                                                 if (_timeBonusValue % _timeBonusStep == 0) {
                                                     if (_timeFrameIndex % INTERSTITIAL_GAP_FRAMES == 0) {
-                                                        MusicManager.GetInstance().PlaySE(18, point: 2);
+                                                        MusicManager.GetInstance().PlaySE(18, channel: 2);
                                                     }
                                                     UserManager.GetInstance().AddCorns(1);
                                                 }
@@ -896,7 +896,7 @@ public partial class GameEngine : MonoBehaviour {
                 }
 
                 public void NotifySplashAt(int xCo, int yCo) {
-                                MusicManager.GetInstance().PlaySE(11, point: 2);
+                                MusicManager.GetInstance().PlaySE(11, channel: 2);
                                 InvokeRowPowerAt(xCo, yCo);
                                 InvokeColumPowerAt(xCo, yCo);
                 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the game's sounds through SoundTool. Ids index the clip arrays set in the inspector;
-/// point 1, 2 or 3 picks effect channel SE, SE2 or SE3. The saved Settings switches are honoured on
+/// channel 1, 2 or 3 picks effect channel SE, SE2 or SE3. The saved Settings switches are honoured on
 /// every call.
 /// </summary>
 public class MusicManager : MonoBehaviour {
@@ -29,11 +29,11 @@ public class MusicManager : MonoBehaviour {
 		SoundTool.PlaySoundSE(buttonClickClip, 100, 1, false);
 	}
 
-	public void PlaySE(int id, int volume = 100, int point = 1){
+	public void PlaySE(int id, int volume = 100, int channel = 1){
 		if(!SettingManager.GetInstance().IsSEEnable()){
 			return;
 		}
-		switch(point){
+		switch(channel){
 		case 1:
 			SoundTool.PlaySoundSE(seClips[id], volume, 1, false);
 			break;
@@ -57,11 +57,11 @@ public class MusicManager : MonoBehaviour {
 		SoundTool.PlaySoundBGM(bgmClips[id], volume, 1, true);
 	}
 
-	public static void SetBGMVolume(int v){
-		SoundTool.setVolumeBGM(v);
+	public static void SetBGMVolume(int volume){
+		SoundTool.setVolumeBGM(volume);
 	}
 
-	public static void SetSoundVolume(int v){
-		SoundTool.setVolumeSE(v);
+	public static void SetSoundVolume(int volume){
+		SoundTool.setVolumeSE(volume);
 	}
 }

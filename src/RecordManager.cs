@@ -88,12 +88,12 @@ public class RecordManager {
 		BufferTool.CopyMemory(buffer,650,System.BitConverter.GetBytes(this.totalJewels),0,4);
 		DataManager.saveRecord(RECORD_NAME,buffer);
 	}
-	public void SaveGame(int sf,int tj, int score,int[,] cubeData,bool newC = false){
+	public void SaveGame(int scoreFactor,int totalJewels, int score,int[,] cubeData,bool cubesAllNew = false){
 		hasRecord=true;
-		_scoreFactor=sf;
+		_scoreFactor=scoreFactor;
 		lastScore=score;
-		newCubes=newC;
-		this.totalJewels=tj;
+		newCubes=cubesAllNew;
+		this.totalJewels=totalJewels;
 		
 		for(var i=0;i<TOTAL_CUBE_NUM;i++){
 			// Cells are stored row by row. With colum=8, index 19 maps to [2,3].

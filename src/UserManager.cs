@@ -40,16 +40,16 @@ public class UserManager {
 		}
 	}
 
-	public void AddCorns(int v){
-		PlayerPrefs.SetInt(CORNS_RECORD, Corns + v);
+	public void AddCorns(int amount){
+		PlayerPrefs.SetInt(CORNS_RECORD, Corns + amount);
 		PlayerPrefs.Save();
 	}
 
 	/// <summary>
 	/// Callers test Corns first; the balance still never goes below 0.
 	/// </summary>
-	public void UseCorns(int v){
-		int corns = Corns - v;
+	public void UseCorns(int amount){
+		int corns = Corns - amount;
 		if(corns < 0){
 			corns = 0;
 		}

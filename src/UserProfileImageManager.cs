@@ -28,9 +28,9 @@ public class UserProfileImageManager {
 		FB.RequestPicture(fid, OnPictureLoaded);
 	}
 
-	void OnPictureLoaded(string fid, Texture2D t)
+	void OnPictureLoaded(string fid, Texture2D picture)
 	{
-		_profiles[fid] = t;
+		_profiles[fid] = picture;
 	}
 
 	/// <summary>
@@ -38,8 +38,8 @@ public class UserProfileImageManager {
 	/// </summary>
 	public Texture2D GetProfile(string fid)
 	{
-		Texture2D t = null;
-		_profiles.TryGetValue(fid, out t);
-		return t;
+		Texture2D picture = null;
+		_profiles.TryGetValue(fid, out picture);
+		return picture;
 	}
 }

@@ -29,9 +29,9 @@ public class UserRewardManager : MonoBehaviour
 
 	public bool ReviewRewarded {
 		get {
-			int value = PlayerPrefs.GetInt (REVIEW_REWARD_RECORD, 0);
+			int stored = PlayerPrefs.GetInt (REVIEW_REWARD_RECORD, 0);
 			// Any stored value other than 1, including a missing key, reads as false.
-			return value == 1;
+			return stored == 1;
 		} 
 		set {
 			// Each set is written to disk at once, so a crash right after it does not lose the
@@ -43,8 +43,8 @@ public class UserRewardManager : MonoBehaviour
 
 	public bool FacebookLoginRewarded {
 		get {
-			int value = PlayerPrefs.GetInt (FACEBOOK_LOGIN_REWARD_RECORD, 0);
-			return value == 1;
+			int stored = PlayerPrefs.GetInt (FACEBOOK_LOGIN_REWARD_RECORD, 0);
+			return stored == 1;
 		} 
 		set {
 			PlayerPrefs.SetInt (FACEBOOK_LOGIN_REWARD_RECORD, value == false ? 0 : 1);

@@ -14,7 +14,7 @@ public class GameTipManager {
 
     public string GetRandomTip() {
         // The upper bound is exclusive for ints, so string ids 60 to 88 are used.
-        int _rand = Random.Range(60, 89);
-        return LangManager.GetInstance().GetString(_rand).Trim();
+        int tipId = Random.Range(60, 89);
+        return LangManager.GetInstance().GetString(tipId).Trim();
     }
 }

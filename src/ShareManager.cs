@@ -85,8 +85,7 @@ public class ShareManager : MonoBehaviour {
 
 	public void StartFreeContinue(){//reback from free continue, counting relief time
 
-		DateTime timeNow = DateTime.Now;
-		freeContinueStartTime = timeNow;
+		freeContinueStartTime = DateTime.Now;
 		PlayerPrefs.SetString(FREE_CONTINUE_TIME_PREFIX,freeContinueStartTime.ToString(CultureInfo.InvariantCulture));
 		PlayerPrefs.Save();
 		// The fields are preset to 30:00 so the label is right before the next Update recomputes

@@ -29,8 +29,8 @@ public class CubePowerPieceScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        _sprite = ( ( Transform )transform.Find("CubePowerPiece") ).GetComponent( typeof (UISprite)) as UISprite;
-        _sprite1 = ( ( Transform )transform.Find("powerPiece1") ).GetComponent( typeof (UISprite)) as UISprite;
+        _sprite = transform.Find("CubePowerPiece").GetComponent( typeof (UISprite)) as UISprite;
+        _sprite1 = transform.Find("powerPiece1").GetComponent( typeof (UISprite)) as UISprite;
 
         origBodyScale = _sprite.transform.localScale;
 

@@ -40,10 +40,10 @@ public class CubePowerScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        spriteLight1 = ( ( Transform )transform.Find("powerLight1") ).GetComponent( typeof (UISprite)) as UISprite;
-        spriteLight2 = ( ( Transform )transform.Find("powerLight2") ).GetComponent( typeof (UISprite)) as UISprite;
-        spriteLight3 = ( ( Transform )transform.Find("powerLight3") ).GetComponent( typeof (UISprite)) as UISprite;
-        spriteLight4 = ( ( Transform )transform.Find("powerLight4") ).GetComponent( typeof (UISprite)) as UISprite;
+        spriteLight1 = transform.Find("powerLight1").GetComponent( typeof (UISprite)) as UISprite;
+        spriteLight2 = transform.Find("powerLight2").GetComponent( typeof (UISprite)) as UISprite;
+        spriteLight3 = transform.Find("powerLight3").GetComponent( typeof (UISprite)) as UISprite;
+        spriteLight4 = transform.Find("powerLight4").GetComponent( typeof (UISprite)) as UISprite;
 
         spriteLight1.depth = 0;
         spriteLight2.depth = 0;
@@ -157,10 +157,10 @@ public class CubePowerScript : MonoBehaviour
     public void FlyToRandomFruit()
     {
 
-        spriteLight1 = ((Transform)transform.Find("powerLight1")).GetComponent(typeof(UISprite)) as UISprite;
-        spriteLight2 = ((Transform)transform.Find("powerLight2")).GetComponent(typeof(UISprite)) as UISprite;
-        spriteLight3 = ((Transform)transform.Find("powerLight3")).GetComponent(typeof(UISprite)) as UISprite;
-        spriteLight4 = ((Transform)transform.Find("powerLight4")).GetComponent(typeof(UISprite)) as UISprite;
+        spriteLight1 = transform.Find("powerLight1").GetComponent(typeof(UISprite)) as UISprite;
+        spriteLight2 = transform.Find("powerLight2").GetComponent(typeof(UISprite)) as UISprite;
+        spriteLight3 = transform.Find("powerLight3").GetComponent(typeof(UISprite)) as UISprite;
+        spriteLight4 = transform.Find("powerLight4").GetComponent(typeof(UISprite)) as UISprite;
 
         spriteLight1.depth = 60;
         spriteLight2.depth = 60;

@@ -10,7 +10,7 @@ public class CubeTestScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        _label = ( ( Transform )transform).GetComponent( typeof (UILabel)) as UILabel;
+        _label = transform.GetComponent( typeof (UILabel)) as UILabel;
     }
 
     // Update is called once per frame

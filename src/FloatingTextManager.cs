@@ -20,7 +20,7 @@ public class FloatingTextManager : MonoBehaviour {
     public void DisplayTextAt(Transform parent, float x, float y, string message, float scale, float floatSpeed) {
         // Each call creates a new instance parented under the given transform; nothing here
         // destroys it, so the FloatingText component on the prefab must handle its own lifetime.
-        _currentText = Instantiate(floatingTextPrefab) as GameObject;
+        _currentText = Instantiate(floatingTextPrefab);
         _currentText.transform.parent = parent;
         _currentText.transform.localScale = new Vector3(scale, scale, scale);
         // z of -2 places the text in front of the board layer so it is not hidden behind tiles.
@@ -64,7 +64,7 @@ public class FloatingTextManager : MonoBehaviour {
     /// messages yellow, unlike the overload above.
     /// </summary>
     public void DisplayTextAt(Transform parent, float x, float y, string message) {
-        _currentText = Instantiate(floatingTextPrefab) as GameObject;
+        _currentText = Instantiate(floatingTextPrefab);
 
         _currentText.transform.parent = parent;
         _currentText.transform.localScale = new Vector3(1,1,1);

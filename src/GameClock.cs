@@ -32,10 +32,10 @@ public class GameClock : MonoBehaviour {
         // Fill goes from 0 to 1 as time elapses; mSecs is elapsed milliseconds and totalTime is in
         // seconds. Example: 15000 ms of 60 s gives 0.25.
         _fillSprite.fillAmount = (float)(mSecs/(totalTime*1000));
-        int sec =(int)(totalTime - (float)Mathf.Floor((float)(mSecs/1000)));
+        int sec =(int)(totalTime - Mathf.Floor((float)(mSecs/1000)));
         // Example: 75 seconds left is shown as "01:15".
         _timeLabel.text = (sec/60).ToString("00")+":"+(sec%60).ToString("00");
-        int s = (int)(totalTime - (float)Mathf.Floor((float)(mSecs / 1000)));
+        int s = (int)(totalTime - Mathf.Floor((float)(mSecs / 1000)));
         // In the last 30 seconds a warning plays on every even second, once per second, and not at
         // zero; the per-second check relies on _lastSecond starting above 30.
         if (s <= 30 && s != _lastSecond) {
@@ -51,7 +51,7 @@ public class GameClock : MonoBehaviour {
     /// </summary>
     public void UpdateTimeEx(double mSecs, int totalTime) {
         _fillSprite.fillAmount = (float)(mSecs / (totalTime * 1000));
-        int sec = (int)(totalTime - (float)Mathf.Floor((float)(mSecs / 1000)));
+        int sec = (int)(totalTime - Mathf.Floor((float)(mSecs / 1000)));
         _timeLabel.text = (sec / 60).ToString("00") + ":" + (sec % 60).ToString("00");
     }
 

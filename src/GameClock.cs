@@ -35,12 +35,11 @@ public class GameClock : MonoBehaviour {
         int sec =(int)(totalTime - Mathf.Floor((float)(mSecs/1000)));
         // Example: 75 seconds left is shown as "01:15".
         _timeLabel.text = (sec/60).ToString("00")+":"+(sec%60).ToString("00");
-        int s = (int)(totalTime - Mathf.Floor((float)(mSecs / 1000)));
         // In the last 30 seconds a warning plays on every even second, once per second, and not at
         // zero; the per-second check relies on _lastSecond starting above 30.
-        if (s <= 30 && s != _lastSecond) {
-            _lastSecond = s;
-            if (s % 2 == 0 && s != 0) {
+        if (sec <= 30 && sec != _lastSecond) {
+            _lastSecond = sec;
+            if (sec % 2 == 0 && sec != 0) {
                 MusicManager.GetInstance().PlaySE(17, 100, 2);
             }
         }

@@ -177,7 +177,7 @@ public class CubePowerScript : MonoBehaviour
 
         // Normally rises 100 units, but near the top (above 9 rows, adjusted by the panel offset,
         // less 60) it dips down instead so it stays on screen.
-        float nextY = transform.localPosition.y + 100;
+        float nextY = transform.localPosition.y + FLY_OFFSET_Y;
 
         if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * 9 - GameEngine.GetInstance().GamePanel.transform.localPosition.y - 60)
         {

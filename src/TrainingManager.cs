@@ -33,15 +33,15 @@ public class TrainingManager : MonoBehaviour {
 	{
 		switch(step)
 		{
-		case 1:
+		case TRAINING_STEP_1:
 			break;
-		case 2:
+		case TRAINING_STEP_1_EXT:
 
 			break;
-		case 3:
+		case TRAINING_STEP_2:
 			
 			break;
-		case 4:
+		case TRAINING_STEP_2_EXT:
 			
 			break;
 		}

@@ -56,10 +56,10 @@ public class ArrowSniff : MonoBehaviour {
 		iTween.ColorTo(gameObject, iTween.Hash("color", new Color(1, 1, 1, 0.6f), "time", tweenTime, "onComplete", "FadeInFinish", "onCompleteTarget", gameObject));
 	}
 	
-	public void Sniff(bool f){
-		sniff = f;
+	public void Sniff(bool on){
+		sniff = on;
 		// Turning off restores the resting alpha of 0.6.
-		if ( !f ) {
+		if ( !on ) {
 			_sprite.alpha = alphaLevel;
 		}
 	}

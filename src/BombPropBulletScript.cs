@@ -26,8 +26,8 @@ public class BombPropBulletScript : MonoBehaviour
 		GameEngine.GetInstance().InvokeBombSquare(targetObj.GetCOX(),targetObj.GetCOY());
 	}
 
-	public void SetTargetCube (GameCube t) {
-		targetObj = t;	
+	public void SetTargetCube (GameCube target) {
+		targetObj = target;	
 	}	
 
 }

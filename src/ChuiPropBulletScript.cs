@@ -25,8 +25,8 @@ public class ChuiPropBulletScript : MonoBehaviour
 		MusicManager.GetInstance().PlaySE(3,100,1);
 	}
 	
-	public void SetTargetCube (GameCube t)
+	public void SetTargetCube (GameCube target)
 	{
-		targetObj = t;	
+		targetObj = target;	
 	}	
 }

@@ -70,9 +70,9 @@ public class EggBulletScript : MonoBehaviour
         GameEngine.GetInstance().FlyEggNumber -= 1;
     }
 
-    public void SetType(int t)
+    public void SetType(int type)
     {
-        targetType = t;
+        targetType = type;
     }
 
     // Update is called once per frame

@@ -22,9 +22,9 @@ public class FloatingText : MonoBehaviour {
 		_label = transform.Find("textLabel").GetComponent(typeof(UILabel)) as UILabel;
 	}
 
-	public void SetXStep(float f)
+	public void SetXStep(float step)
 	{
-		X_STEP = f;
+		X_STEP = step;
 	}
 	
 	// Update is called once per frame

@@ -24,8 +24,8 @@ public class ScoreBulet : MonoBehaviour {
 		scaleFactor*=SCALE_STEP;
 	}
 	
-	public void SetScore(int v){
-		_score=v;
+	public void SetScore(int score){
+		_score=score;
 	}
 	public int GetScore(){
 		return _score;

@@ -33,7 +33,7 @@ public class ScoreFactorSplash : MonoBehaviour {
 	}
 	
 	
-	public void Splash(bool v){
-		_splash = v;
+	public void Splash(bool on){
+		_splash = on;
 	}
 }

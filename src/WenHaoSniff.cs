@@ -65,10 +65,10 @@ public class WenHaoSniff : MonoBehaviour
 		}
 	}
 
-	public void Sniff (bool f)
+	public void Sniff (bool on)
 	{
-		sniff = f;
-		if (f) {
+		sniff = on;
+		if (on) {
 
 			// Calling this with true while a loop is already running starts a second move chain on
 			// the same object.

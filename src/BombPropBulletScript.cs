@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class BombPropBulletScript : MonoBehaviour
 {
-	private GameCube targetObj;
+	private GameCube targetCube;
 	// Use this for initialization
 	void Start ()
 	{
 		// SetTargetCube must run before Start, or the null target throws here.
 		iTween.MoveTo (gameObject, iTween.Hash (
-			"position", new Vector3 (targetObj.transform.position.x, targetObj.transform.position.y, targetObj.transform.position.z-0.2f), 
+			"position", new Vector3 (targetCube.transform.position.x, targetCube.transform.position.y, targetCube.transform.position.z-0.2f), 
 			"time", 0.9f, 
 			"islocal", false, 
 			"onComplete", "OnTweenComplete", 
@@ -23,11 +23,11 @@ public class BombPropBulletScript : MonoBehaviour
 		// to the end of the frame.
 		GameEngine.GetInstance ().Shake (5);
 		// Explodes at the target's grid cell after the flight ends.
-		GameEngine.GetInstance().InvokeBombSquare(targetObj.GetCOX(),targetObj.GetCOY());
+		GameEngine.GetInstance().InvokeBombSquare(targetCube.GetCOX(),targetCube.GetCOY());
 	}
 
 	public void SetTargetCube (GameCube target) {
-		targetObj = target;	
+		targetCube = target;	
 	}	
 
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ChuiPropBulletScript : MonoBehaviour
 {
-	private GameCube targetObj;
+	private GameCube targetCube;
 	
 	// Use this for initialization
 	void Start ()
@@ -15,8 +15,8 @@ public class ChuiPropBulletScript : MonoBehaviour
 
 		// The null check only catches a target that was never set; a destroyed target may still
 		// get through.
-		if (targetObj != null) {
-			targetObj.DestroyMe (0);
+		if (targetCube != null) {
+			targetCube.DestroyMe (0);
 		}
 		Destroy (gameObject);
 		
@@ -27,6 +27,6 @@ public class ChuiPropBulletScript : MonoBehaviour
 	
 	public void SetTargetCube (GameCube target)
 	{
-		targetObj = target;	
+		targetCube = target;	
 	}	
 }

@@ -51,10 +51,10 @@ public class ClockBulet : MonoBehaviour
                 // Each frame moves the pickup a growing share of the remaining distance, 1% then
                 // 2% and onward, so it eases in and accelerates toward the target.
                 _speedFacter += 0.01f;
-                float nextX = (_targetPos.x - transform.localPosition.x) * _speedFacter;
-                float nextY = (_targetPos.y - transform.localPosition.y) * _speedFacter;
+                float stepX = (_targetPos.x - transform.localPosition.x) * _speedFacter;
+                float stepY = (_targetPos.y - transform.localPosition.y) * _speedFacter;
 
-                transform.localPosition = new Vector3(transform.localPosition.x + nextX, transform.localPosition.y + nextY, transform.localPosition.z);
+                transform.localPosition = new Vector3(transform.localPosition.x + stepX, transform.localPosition.y + stepY, transform.localPosition.z);
             }
             else
             {

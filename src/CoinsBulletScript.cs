@@ -26,10 +26,10 @@ public class CoinsBulletScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		Vector3 v = this.transform.localScale;
+		Vector3 scale = this.transform.localScale;
 		// Shrinks by 2 percent each frame until it reaches 40; this depends on frame rate.
 		// Example: from 100 it takes about 45 frames.
-		if (v.x <= 40) {
+		if (scale.x <= 40) {
 			this.transform.localScale = new Vector3 (40, 40, 1);
 		} else {
 			this.transform.localScale = new Vector3 (this.transform.localScale.x * 0.98f, this.transform.localScale.x * 0.98f, 1);

@@ -42,13 +42,13 @@ public class FruitTrappedBulletScript : MonoBehaviour {
 			Object.Destroy(this.gameObject);
 			return;
 		}
-		Vector3 d;
+		Vector3 toTarget;
 		
-		d=this.targetCubeObj.transform.localPosition-this.transform.localPosition;
+		toTarget=this.targetCubeObj.transform.localPosition-this.transform.localPosition;
 		
 		// Snaps onto the target when this frame's step would reach or pass it, so it never
 		// overshoots.
-		if(d.magnitude<=this.speed*Time.deltaTime){
+		if(toTarget.magnitude<=this.speed*Time.deltaTime){
 			//reach the target
 			this.transform.localPosition=this.targetCubeObj.transform.localPosition;
 			GameCube cubeComponent=this.targetCubeObj.GetComponent(typeof(GameCube)) as GameCube;

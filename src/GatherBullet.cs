@@ -26,9 +26,9 @@ public class GatherBullet : MonoBehaviour {
 			// Covers a growing share of the remaining distance each frame: 0.4% on frame 1, 15.6%
 			// on frame 39.
 			_speedFacter+=0.004f;
-			float cs=(targetTransform.position.x-transform.position.x)*_speedFacter;
-			float rs=(targetTransform.position.y-transform.position.y)*_speedFacter;
-			transform.position=new Vector3(transform.position.x+cs,transform.position.y+rs,transform.position.z);
+			float stepX=(targetTransform.position.x-transform.position.x)*_speedFacter;
+			float stepY=(targetTransform.position.y-transform.position.y)*_speedFacter;
+			transform.position=new Vector3(transform.position.x+stepX,transform.position.y+stepY,transform.position.z);
 			
 			// Scale falls from 1.2 toward 0.6, for example 1.185 on frame 1 and 0.615 on frame 39.
 			transform.localScale=new Vector3((FLY_FRAMES-_frames)*0.6f/FLY_FRAMES+0.6f,(FLY_FRAMES-_frames)*0.6f/FLY_FRAMES+0.6f,(FLY_FRAMES-_frames)*0.6f/FLY_FRAMES+0.6f);

@@ -250,10 +250,10 @@ public class CubePowerScript : MonoBehaviour
 
         GameCube targetCube = targetCubeObj.GetComponent(typeof(GameCube)) as GameCube;
 
-        // Random.Range(1, 21) gives 1 to 20, so changeFinal is 1 or 2 with even odds.
-        int grownType = UnityEngine.Random.Range(1, 21);
+        // Random.Range(1, 21) gives 1 to 20, so variant is 1 or 2 with even odds.
+        int roll = UnityEngine.Random.Range(1, 21);
 
-        int changeFinal = grownType % 2 == 0 ? 1 : 2;
+        int variant = roll % 2 == 0 ? 1 : 2;
 
         Debug.Log ("FlyDownTweenCompleteHandle   stage=" + UserManager.GetInstance ().Stage);
         Debug.Log ("FlyDownTweenCompleteHandle   stage=" + GameEngine.GetInstance ().Stage3PowerFlag);
@@ -261,11 +261,11 @@ public class CubePowerScript : MonoBehaviour
         // On stage 3, when Stage3PowerFlag is set, the result is forced to the rotated variant.
         if (UserManager.GetInstance().Stage == 3 && GameEngine.GetInstance ().Stage3PowerFlag )
         {
-            changeFinal = 2;
+            variant = 2;
         }
 
         // Turning light 4 by 90 degrees is the only visible difference between the two variants.
-        if (changeFinal == 2)
+        if (variant == 2)
         {
             spriteLight4.transform.Rotate(new Vector3(0, 0, 1), 90);
         }

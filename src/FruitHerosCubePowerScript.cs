@@ -151,9 +151,9 @@ public class FruitHerosCubePowerScript : MonoBehaviour {
 		
 		GameCube targetCubeComponent=targetCubeObj.GetComponent(typeof(GameCube)) as GameCube;
 		// Range gives 1 to 20, ten even and ten odd, so types 1 and 2 are equally likely.
-		int r= Random.Range(1,21);
+		int roll= Random.Range(1,21);
 		int type;
-		if(r%2==0){
+		if(roll%2==0){
 			type=1;
 		}else{
 			type=2;

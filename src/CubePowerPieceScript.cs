@@ -14,10 +14,10 @@ public class CubePowerPieceScript : MonoBehaviour
     private const float scaleStep = 3.0f;
     private const float alphaStep = 0.008f;
 
-    private const int MAGIC_NUM = 500;
+    private const int BOUNDS_MARGIN = 500;
 
     private UISprite _sprite;
-    private UISprite _sprite1;
+    private UISprite _frameSprite;
 
     private int frameIndex;
     private const int FRAME_GAP = 4;
@@ -30,12 +30,12 @@ public class CubePowerPieceScript : MonoBehaviour
     void Start()
     {
         _sprite = transform.Find("CubePowerPiece").GetComponent( typeof (UISprite)) as UISprite;
-        _sprite1 = transform.Find("powerPiece1").GetComponent( typeof (UISprite)) as UISprite;
+        _frameSprite = transform.Find("powerPiece1").GetComponent( typeof (UISprite)) as UISprite;
 
         origBodyScale = _sprite.transform.localScale;
 
         _sprite.depth = 61;
-        _sprite1.depth = 62;
+        _frameSprite.depth = 62;
 
         transform.localScale = new Vector3(1, 1, 1);
     }
@@ -74,40 +74,40 @@ public class CubePowerPieceScript : MonoBehaviour
             switch ((frameIndex / FRAME_GAP) % 4)
             {
                  case 0:
-                    _sprite1.spriteName = "powerPiece2";
+                    _frameSprite.spriteName = "powerPiece2";
                     break;
                 case 1:
-                    _sprite1.spriteName = "powerPiece1";
+                    _frameSprite.spriteName = "powerPiece1";
                     break;
                 case 2:
-                    _sprite1.spriteName = "powerPiece3";
+                    _frameSprite.spriteName = "powerPiece3";
                     break;
                 case 3:
-                    _sprite1.spriteName = "powerPiece1";
+                    _frameSprite.spriteName = "powerPiece1";
                     break;
             }
         }
 
         // Destroy is deferred to the end of the frame, so the tile hit below still runs even on
         // the frame the piece leaves the bounds.
-        if (transform.localPosition.x < (0 - MAGIC_NUM) )
+        if (transform.localPosition.x < (0 - BOUNDS_MARGIN) )
         {
             Destroy(gameObject);
         }
 
-        if (transform.localPosition.x > (GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + MAGIC_NUM))
+        if (transform.localPosition.x > (GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + BOUNDS_MARGIN))
         {
             Destroy(gameObject);
         }
 
         // The lower y bound follows the visible window start row, not row 0, so pieces are culled
         // once they pass the shown part of the board.
-        if (transform.localPosition.y < (GameEngine.GetInstance().tileHeight * GameEngine.GetInstance ().CurrentWindowStartRow - MAGIC_NUM))
+        if (transform.localPosition.y < (GameEngine.GetInstance().tileHeight * GameEngine.GetInstance ().CurrentWindowStartRow - BOUNDS_MARGIN))
         {
             Destroy(gameObject);
         }
 
-        if (transform.localPosition.y > (GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + MAGIC_NUM))
+        if (transform.localPosition.y > (GameEngine.GetInstance().tileHeight * GameEngine.GetInstance().row + BOUNDS_MARGIN))
         {
             Destroy(gameObject);
         }

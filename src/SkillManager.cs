@@ -21,7 +21,7 @@ public class SkillManager : MonoBehaviour {
 	ArrayList _skills;
 	int[] _tempArray;
 	DateTime _lastAddTime;
-	private const int MAGIC_TIME_NUMBER = 100;
+	private const int MIN_ADD_INTERVAL = 100;
 	/**
 	 * 	技能管理队列
 	 * 
@@ -65,7 +65,7 @@ public class SkillManager : MonoBehaviour {
 
 	public bool AddTypeEx(int type) {
 		DateTime now = DateTime.Now;
-		if (now.Subtract(_lastAddTime).TotalMilliseconds < MAGIC_TIME_NUMBER) {
+		if (now.Subtract(_lastAddTime).TotalMilliseconds < MIN_ADD_INTERVAL) {
 			return false;
 		}
 		_lastAddTime = now;
@@ -121,8 +121,8 @@ public class SkillManager : MonoBehaviour {
 		int index = 0;
 		int type;
 		
-		foreach (int i in _queue) {
-			_tempArray[index++] = i;
+		foreach (int queuedType in _queue) {
+			_tempArray[index++] = queuedType;
 		}
 		type = _tempArray[_queue.Count - 1];
 		
@@ -153,14 +153,14 @@ public class SkillManager : MonoBehaviour {
 		
 		
 		
-		public Skill(int skillID, int count, params int[] arr) {
+		public Skill(int skillID, int count, params int[] types) {
 			_skillID = skillID;
 			_typeCount = count;
 			_skillTypes = new int[QUEUE_SIZE];
 			_tempArray = new int[QUEUE_SIZE];
 			
 			for (int i = 0; i < count; i++) {
-				_skillTypes[i] = arr[i];
+				_skillTypes[i] = types[i];
 			}
 		}
 		
@@ -172,16 +172,16 @@ public class SkillManager : MonoBehaviour {
 			}
 			
 			int index = 0;
-			int variable = 0;
+			int queueIndex = 0;
 			
 			
-			foreach (int i in queue) {
-				_tempArray[variable++] = i;
+			foreach (int queuedType in queue) {
+				_tempArray[queueIndex++] = queuedType;
 			}
 			
-			variable = queue.Count - 1;
-			for (; variable >= 0; variable--) {
-				if (_tempArray[variable] != _skillTypes[index]) {
+			queueIndex = queue.Count - 1;
+			for (; queueIndex >= 0; queueIndex--) {
+				if (_tempArray[queueIndex] != _skillTypes[index]) {
 					return false;
 				}
 				index++;

@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Rises X_STEP per frame for 80 frames and fades after frame 40.
+/// Rises Y_STEP per frame for 80 frames and fades after frame 40.
 /// </summary>
 public class FloatingText : MonoBehaviour {
 
-	private float X_STEP = 0.4f;
+	private float Y_STEP = 0.4f;
 	private int totalFrames;
 	private int _frames;
 
@@ -22,9 +22,9 @@ public class FloatingText : MonoBehaviour {
 		_label = transform.Find("textLabel").GetComponent(typeof(UILabel)) as UILabel;
 	}
 
-	public void SetXStep(float step)
+	public void SetYStep(float step)
 	{
-		X_STEP = step;
+		Y_STEP = step;
 	}
 	
 	// Update is called once per frame
@@ -34,7 +34,7 @@ public class FloatingText : MonoBehaviour {
 		if (_frames > TOTAL_LAST_FRAMES)
 			Destroy(gameObject);
 		
-		transform.localPosition = new Vector3(transform.localPosition.x,transform.localPosition.y + X_STEP,transform.localPosition.z);
+		transform.localPosition = new Vector3(transform.localPosition.x,transform.localPosition.y + Y_STEP,transform.localPosition.z);
 		
 		if (_frames > TOTAL_DISAPPEAR_FRAMES)
 		{

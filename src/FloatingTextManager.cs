@@ -26,7 +26,7 @@ public class FloatingTextManager : MonoBehaviour {
         // z of -2 places the text in front of the board layer so it is not hidden behind tiles.
         _currentText.transform.localPosition = new Vector3(x, y, -2);
         FloatingText fText = _currentText.GetComponent(typeof(FloatingText)) as FloatingText;
-        fText.SetXStep(floatSpeed);
+        fText.SetYStep(floatSpeed);
 
         UILabel _label = _currentText.transform.Find("textLabel").GetComponent(typeof(UILabel)) as UILabel;
         _label.text = message;
@@ -60,7 +60,7 @@ public class FloatingTextManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// This overload keeps scale 1 and never calls SetXStep; "+" is drawn green here and other
+    /// This overload keeps scale 1 and never calls SetYStep; "+" is drawn green here and other
     /// messages yellow, unlike the overload above.
     /// </summary>
     public void DisplayTextAt(Transform parent, float x, float y, string message) {

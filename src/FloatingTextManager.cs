@@ -25,35 +25,35 @@ public class FloatingTextManager : MonoBehaviour {
         _currentText.transform.localScale = new Vector3(scale, scale, scale);
         // z of -2 places the text in front of the board layer so it is not hidden behind tiles.
         _currentText.transform.localPosition = new Vector3(x, y, -2);
-        FloatingText fText = _currentText.GetComponent(typeof(FloatingText)) as FloatingText;
-        fText.SetYStep(floatSpeed);
+        FloatingText floatingText = _currentText.GetComponent(typeof(FloatingText)) as FloatingText;
+        floatingText.SetYStep(floatSpeed);
 
-        UILabel _label = _currentText.transform.Find("textLabel").GetComponent(typeof(UILabel)) as UILabel;
-        _label.text = message;
+        UILabel label = _currentText.transform.Find("textLabel").GetComponent(typeof(UILabel)) as UILabel;
+        label.text = message;
 
 
         // The first character picks the style: "+" and "-" use the number font, anything else is
         // treated as a message and uses the message font.
         if (message.StartsWith("+"))
         {
-            _label.color = new Color(0, 0, 0, 1.0f);
-            _label.font = _numberFont;
+            label.color = new Color(0, 0, 0, 1.0f);
+            label.font = _numberFont;
             // MakePixelPerfect is called after the font is set so the label is sized for the font
             // actually in use.
-            _label.MakePixelPerfect();
+            label.MakePixelPerfect();
 
         }
         else if (message.StartsWith("-"))
         {
-            _label.color = new Color(1.0f, 0.0f, 0.0f, 1.0f);
-            _label.font = _numberFont;
-            _label.MakePixelPerfect();
+            label.color = new Color(1.0f, 0.0f, 0.0f, 1.0f);
+            label.font = _numberFont;
+            label.MakePixelPerfect();
         }
         else
         {
-            _label.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
-            _label.font = _messageFont;
-            _label.MakePixelPerfect();
+            label.color = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+            label.font = _messageFont;
+            label.MakePixelPerfect();
         }
 
         
@@ -69,27 +69,27 @@ public class FloatingTextManager : MonoBehaviour {
         _currentText.transform.parent = parent;
         _currentText.transform.localScale = new Vector3(1,1,1);
         _currentText.transform.localPosition = new Vector3(x,y,-2);
-        UILabel _label = _currentText.transform.Find("textLabel").GetComponent(typeof(UILabel)) as UILabel;
-        _label.text = message;
+        UILabel label = _currentText.transform.Find("textLabel").GetComponent(typeof(UILabel)) as UILabel;
+        label.text = message;
 
 
         if (message.StartsWith("+"))
         {
-            _label.color = new Color(0, 1.0f, 0, 1.0f);
-            _label.font = _numberFont;
-            _label.MakePixelPerfect();
+            label.color = new Color(0, 1.0f, 0, 1.0f);
+            label.font = _numberFont;
+            label.MakePixelPerfect();
 
         }
         else if (message.StartsWith("-"))
         {
-            _label.color = new Color(1.0f, 0.0f, 0.0f, 1.0f);
-            _label.font = _numberFont;
-            _label.MakePixelPerfect();
+            label.color = new Color(1.0f, 0.0f, 0.0f, 1.0f);
+            label.font = _numberFont;
+            label.MakePixelPerfect();
         }
         else {
-            _label.color = new Color(1.0f, 1.0f, 0, 1.0f);
-            _label.font = _messageFont;
-            _label.MakePixelPerfect();
+            label.color = new Color(1.0f, 1.0f, 0, 1.0f);
+            label.font = _messageFont;
+            label.MakePixelPerfect();
         }
 
         

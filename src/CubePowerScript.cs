@@ -40,10 +40,10 @@ public class CubePowerScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        spriteLight1 = ( ( Transform )transform.Find("powerLight1") ).GetComponent( typeof (UISprite)) as UISprite;
-        spriteLight2 = ( ( Transform )transform.Find("powerLight2") ).GetComponent( typeof (UISprite)) as UISprite;
-        spriteLight3 = ( ( Transform )transform.Find("powerLight3") ).GetComponent( typeof (UISprite)) as UISprite;
-        spriteLight4 = ( ( Transform )transform.Find("powerLight4") ).GetComponent( typeof (UISprite)) as UISprite;
+        spriteLight1 = transform.Find("powerLight1").GetComponent( typeof (UISprite)) as UISprite;
+        spriteLight2 = transform.Find("powerLight2").GetComponent( typeof (UISprite)) as UISprite;
+        spriteLight3 = transform.Find("powerLight3").GetComponent( typeof (UISprite)) as UISprite;
+        spriteLight4 = transform.Find("powerLight4").GetComponent( typeof (UISprite)) as UISprite;
 
         spriteLight1.depth = 0;
         spriteLight2.depth = 0;
@@ -157,10 +157,10 @@ public class CubePowerScript : MonoBehaviour
     public void FlyToRandomFruit()
     {
 
-        spriteLight1 = ((Transform)transform.Find("powerLight1")).GetComponent(typeof(UISprite)) as UISprite;
-        spriteLight2 = ((Transform)transform.Find("powerLight2")).GetComponent(typeof(UISprite)) as UISprite;
-        spriteLight3 = ((Transform)transform.Find("powerLight3")).GetComponent(typeof(UISprite)) as UISprite;
-        spriteLight4 = ((Transform)transform.Find("powerLight4")).GetComponent(typeof(UISprite)) as UISprite;
+        spriteLight1 = transform.Find("powerLight1").GetComponent(typeof(UISprite)) as UISprite;
+        spriteLight2 = transform.Find("powerLight2").GetComponent(typeof(UISprite)) as UISprite;
+        spriteLight3 = transform.Find("powerLight3").GetComponent(typeof(UISprite)) as UISprite;
+        spriteLight4 = transform.Find("powerLight4").GetComponent(typeof(UISprite)) as UISprite;
 
         spriteLight1.depth = 60;
         spriteLight2.depth = 60;
@@ -177,7 +177,7 @@ public class CubePowerScript : MonoBehaviour
 
         // Normally rises 100 units, but near the top (above 9 rows, adjusted by the panel offset,
         // less 60) it dips down instead so it stays on screen.
-        float nextY = transform.localPosition.y + 100;
+        float nextY = transform.localPosition.y + FLY_OFFSET_Y;
 
         if (transform.localPosition.y > GameEngine.GetInstance().tileHeight * 9 - GameEngine.GetInstance().GamePanel.transform.localPosition.y - 60)
         {
@@ -250,10 +250,10 @@ public class CubePowerScript : MonoBehaviour
 
         GameCube targetCube = targetCubeObj.GetComponent(typeof(GameCube)) as GameCube;
 
-        // Random.Range(1, 21) gives 1 to 20, so changeFinal is 1 or 2 with even odds.
-        int grownType = UnityEngine.Random.Range(1, 21);
+        // Random.Range(1, 21) gives 1 to 20, so variant is 1 or 2 with even odds.
+        int roll = UnityEngine.Random.Range(1, 21);
 
-        int changeFinal = grownType % 2 == 0 ? 1 : 2;
+        int variant = roll % 2 == 0 ? 1 : 2;
 
         Debug.Log ("FlyDownTweenCompleteHandle   stage=" + UserManager.GetInstance ().Stage);
         Debug.Log ("FlyDownTweenCompleteHandle   stage=" + GameEngine.GetInstance ().Stage3PowerFlag);
@@ -261,11 +261,11 @@ public class CubePowerScript : MonoBehaviour
         // On stage 3, when Stage3PowerFlag is set, the result is forced to the rotated variant.
         if (UserManager.GetInstance().Stage == 3 && GameEngine.GetInstance ().Stage3PowerFlag )
         {
-            changeFinal = 2;
+            variant = 2;
         }
 
         // Turning light 4 by 90 degrees is the only visible difference between the two variants.
-        if (changeFinal == 2)
+        if (variant == 2)
         {
             spriteLight4.transform.Rotate(new Vector3(0, 0, 1), 90);
         }

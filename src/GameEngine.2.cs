@@ -617,7 +617,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     }
 
                                                     // In these modes type 4 becomes 31.
-                                                    if (StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg()) {
+                                                    if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg()) {
                                                         if (type == 4) {
                                                             type = 31;
                                                         }

@@ -463,28 +463,28 @@ public partial class GameEngine : MonoBehaviour {
           bccType1 = GetCubeTypeEx1(xCo - 1,yCo);
           // On these stages type 4 is stored as 31. Neighbours of 31 are mapped back to 4 so that
           // the comparison with a fresh roll in 1..N still works.
-          if (StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP
+          if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG
           || StageManager.GetInstance().IsGatherEgg()) {
             if (bccType1 == 31) {
               bccType1 = 4;
             }
           }
           bccType2 = GetCubeTypeEx1(xCo - 2,yCo);
-          if (StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP
+          if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG
           || StageManager.GetInstance().IsGatherEgg()) {
             if (bccType2 == 31) {
               bccType2 = 4;
             }
           }
           bccType3 = GetCubeTypeEx1(xCo,yCo - 1);
-          if (StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP
+          if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG
           || StageManager.GetInstance().IsGatherEgg()) {
             if (bccType3 == 31) {
               bccType3 = 4;
             }
           }
           bccType4 = GetCubeTypeEx1(xCo,yCo - 2);
-          if (StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP
+          if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG
           || StageManager.GetInstance().IsGatherEgg()) {
             if (bccType4 == 31) {
               bccType4 = 4;
@@ -524,7 +524,7 @@ public partial class GameEngine : MonoBehaviour {
         }
         // Done last, so the diamond case and the no-line check above both compare raw type 4
         // before it is stored as 31.
-        if(StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP && newType == 4)
+        if(StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG && newType == 4)
         {
           newType = 31;
         }

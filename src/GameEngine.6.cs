@@ -107,7 +107,7 @@ public partial class GameEngine : MonoBehaviour {
                             // the chain can never loop back onto a tile it already holds.
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -137,7 +137,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -165,7 +165,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -193,7 +193,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -221,7 +221,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -249,7 +249,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -277,7 +277,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -305,7 +305,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;

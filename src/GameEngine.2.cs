@@ -418,7 +418,7 @@ public partial class GameEngine : MonoBehaviour {
 
                                             // Every 12 frames the next row hops, counting from row
                                             // 0: frame 12 is row 0, frame 24 is row 1. Lose is
-                                            // raised after 12 * (row + GAME_BACKGROUND_SPLASH_GAP)
+                                            // raised after 12 * (row + 10)
                                             // frames, which leaves a tail after the last row.
                                             if (_pendingFrameCount % 12 == 0) {
                                                 int index = _pendingFrameCount / 12 - 1;
@@ -433,7 +433,7 @@ public partial class GameEngine : MonoBehaviour {
                                                 }
                                             }
 
-                                            if (_pendingFrameCount > 12 * (row + GAME_BACKGROUND_SPLASH_GAP)) {
+                                            if (_pendingFrameCount > 12 * (row + 10)) {
                                                 _pendingGameLose = false;
                                                 GameView.GetInstance().StageLose();
                                             }

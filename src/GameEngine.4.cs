@@ -946,7 +946,7 @@ public partial class GameEngine : MonoBehaviour {
 
     /// <summary>
     /// Score grows with the square of the count: 4 cubes give 16 * scoreFactor *
-    /// GAME_BACKGROUND_SPLASH_GAP. If no cube matched, ss stays null and the text position lookup
+    /// 10. If no cube matched, ss stays null and the text position lookup
     /// throws.
     /// </summary>
     public void DestroyByBomb(int targetT) {
@@ -964,10 +964,10 @@ public partial class GameEngine : MonoBehaviour {
             }
         }
 
-        GameView.GetInstance().AddScore(destTimes * destTimes * scoreFactor * GAME_BACKGROUND_SPLASH_GAP);
+        GameView.GetInstance().AddScore(destTimes * destTimes * scoreFactor * 10);
         Vector3 worldPos = GetCubePosition(ss.GetCOX(),ss.GetCOY());
         FloatingTextManager.GetInstance().DisplayTextAt(this.transform,worldPos.x,worldPos.y,
-      (destTimes) * (destTimes) * (scoreFactor) * GAME_BACKGROUND_SPLASH_GAP + "",2.0f,0.5f);
+      (destTimes) * (destTimes) * (scoreFactor) * 10 + "",2.0f,0.5f);
     }
 
     /// <summary>

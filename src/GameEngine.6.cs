@@ -568,10 +568,10 @@ public partial class GameEngine : MonoBehaviour {
         } else {
             GameCube script = _cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
             // Power tiles keep their own FruitScore; every other tile gets 100 + scoreFactor *
-            // GAME_BACKGROUND_SPLASH_GAP.
+            // 10.
             if( script.IsPowerCube() ) {
             } else {
-                script.FruitScore = 100 + scoreFactor * GAME_BACKGROUND_SPLASH_GAP;
+                script.FruitScore = 100 + scoreFactor * 10;
             }
             // Cases and white mines get the score set but are not destroyed here.
             if( !script.IsCase() && !script.IsWhiteMine1() && !script.IsWhiteMine2()&& !script.IsWhiteMine3() ) {

@@ -980,28 +980,28 @@ public partial class GameEngine : MonoBehaviour {
 							MoveFruitsTo(_trappedFruit1,gc.GetCOX(),gc.GetCOY()-1);
 							// Any value of four or more ends the loop once a swap is made, so a
 							// trapped fruit moves at most once per call.
-							moves=GameEngine.GAME_BACKGROUND_SPLASH_GAP;
+							moves=10;
 						}
 						break;
 					case 2:
 						if(CheckFruitCanMoveTo(gc.GetCOX()+1,gc.GetCOY()))
 						{
 							MoveFruitsTo(_trappedFruit1,gc.GetCOX()+1,gc.GetCOY());
-							moves=GameEngine.GAME_BACKGROUND_SPLASH_GAP;
+							moves=10;
 						}
 						break;
 					case 3:
 						if(CheckFruitCanMoveTo(gc.GetCOX(),gc.GetCOY()+1))
 						{
 							MoveFruitsTo(_trappedFruit1,gc.GetCOX(),gc.GetCOY()+1);
-							moves=GameEngine.GAME_BACKGROUND_SPLASH_GAP;
+							moves=10;
 						}
 						break;
 					case 4:
 						if(CheckFruitCanMoveTo(gc.GetCOX()-1,gc.GetCOY()))
 						{
 							MoveFruitsTo(_trappedFruit1,gc.GetCOX()-1,gc.GetCOY());
-							moves=GameEngine.GAME_BACKGROUND_SPLASH_GAP;
+							moves=10;
 						}
 						break;
 				}
@@ -1027,28 +1027,28 @@ public partial class GameEngine : MonoBehaviour {
 					if(CheckFruitCanMoveTo(gc.GetCOX(),gc.GetCOY()-1))
 					{
 						MoveFruitsTo(_trappedFruit2,gc.GetCOX(),gc.GetCOY()-1);
-						moves=GameEngine.GAME_BACKGROUND_SPLASH_GAP;
+						moves=10;
 					}
 					break;
 				case 2:
 					if(CheckFruitCanMoveTo(gc.GetCOX()+1,gc.GetCOY()))
 					{
 						MoveFruitsTo(_trappedFruit2,gc.GetCOX()+1,gc.GetCOY());
-						moves=GameEngine.GAME_BACKGROUND_SPLASH_GAP;
+						moves=10;
 					}
 					break;
 				case 3:
 					if(CheckFruitCanMoveTo(gc.GetCOX(),gc.GetCOY()+1))
 					{
 						MoveFruitsTo(_trappedFruit2,gc.GetCOX(),gc.GetCOY()+1);
-						moves=GameEngine.GAME_BACKGROUND_SPLASH_GAP;
+						moves=10;
 					}
 					break;
 				case 4:
 					if(CheckFruitCanMoveTo(gc.GetCOX()-1,gc.GetCOY()))
 					{
 						MoveFruitsTo(_trappedFruit2,gc.GetCOX()-1,gc.GetCOY());
-						moves=GameEngine.GAME_BACKGROUND_SPLASH_GAP;
+						moves=10;
 					}
 					break;
 				}

@@ -32,7 +32,7 @@ public partial class GameEngine : MonoBehaviour {
                 continue;
             }
 
-            script = _cubeData[xCo, yCo].GetComponent<GameCube>() as GameCube;
+            script = _cubeData[xCo, yCo].GetComponent<GameCube>();
 
             if (script.IsPowerCube()) {
                 continue;
@@ -87,7 +87,7 @@ public partial class GameEngine : MonoBehaviour {
         // it does not skip black holes, eggs or white mines.
         if (!b) {
             foreach (GameObject obj in allCubes) {
-                script = obj.GetComponent<GameCube>() as GameCube;
+                script = obj.GetComponent<GameCube>();
 
                 if (script.IsPowerCube()) {
                     continue;
@@ -156,7 +156,7 @@ public partial class GameEngine : MonoBehaviour {
                 continue;
             }
 
-            script = _cubeData[xCo, yCo].GetComponent<GameCube>() as GameCube;
+            script = _cubeData[xCo, yCo].GetComponent<GameCube>();
 
             if (script.IsPowerCube()) {
                 continue;
@@ -194,7 +194,7 @@ public partial class GameEngine : MonoBehaviour {
 
         if (!b) {
             foreach (GameObject obj in allCubes) {
-                script = obj.GetComponent<GameCube>() as GameCube;
+                script = obj.GetComponent<GameCube>();
 
                 if (script.IsPowerCube()) {
                     continue;
@@ -259,13 +259,13 @@ public partial class GameEngine : MonoBehaviour {
         GameCube script;
 
         foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+            script = obj.GetComponent<GameCube>();
 
             script.PowerFruitsLiveOneStepFlag = true;
         }
 
         foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+            script = obj.GetComponent<GameCube>();
 
             script.HaveDestroyedByPower = false;
         }
@@ -291,7 +291,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlockMushroom1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom1";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -304,7 +304,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroom1Mud(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom1Mud";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -317,7 +317,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroom1Mud1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom1Mud1";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -330,7 +330,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroom1Mud2(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom1Mud2";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -346,7 +346,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundWall1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -358,7 +358,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroomMud(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroomMud";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -370,7 +370,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroomMud1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroomMud1";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -382,7 +382,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroomMud2(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroomMud2";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -398,7 +398,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlank(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "cubeBackground";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -412,7 +412,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundMud(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "FruitBgMud1";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -426,7 +426,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundMud1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "FruitBgMud2";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -440,7 +440,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundMud2(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "FruitBgMud3";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -585,7 +585,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject powerObj;
         CubePowerPieceScript script;
 
-        powerObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+        powerObj = Instantiate(cubePowerPiecePrefab);
         powerObj.transform.parent = _powerPanel.transform;
         powerObj.transform.localScale = new Vector3(1.0F, 1.0F, 1.0F);
         powerObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -595,7 +595,7 @@ public partial class GameEngine : MonoBehaviour {
 
         powerObj.name = "powerTag";
 
-        powerObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+        powerObj = Instantiate(cubePowerPiecePrefab);
         powerObj.transform.parent = _powerPanel.transform;
         powerObj.transform.localScale = new Vector3(1.0F, 1.0F, 1.0F);
         powerObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -614,7 +614,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject powerObj;
         CubePowerPieceScript script;
 
-        powerObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+        powerObj = Instantiate(cubePowerPiecePrefab);
         powerObj.transform.parent = _powerPanel.transform;
         powerObj.transform.localScale = new Vector3(1.0F, 1.0F, 1.0F);
         powerObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -625,7 +625,7 @@ public partial class GameEngine : MonoBehaviour {
 
         powerObj.name = "powerTag";
 
-        powerObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+        powerObj = Instantiate(cubePowerPiecePrefab);
         powerObj.transform.parent = _powerPanel.transform;
         powerObj.transform.localScale = new Vector3(1.0F, 1.0F, 1.0F);
         powerObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -666,7 +666,7 @@ public partial class GameEngine : MonoBehaviour {
         // A flight is counted only when it has a target. A jewel without one is destroyed at once,
         // so WhiteJewelsFlyFinish is never expected for it.
         for (int i = 0; i < 3; i++) { // three flys
-            jewelObj = Instantiate(whiteJewelsFlyPrefab) as GameObject;
+            jewelObj = Instantiate(whiteJewelsFlyPrefab);
             jewelObj.transform.parent = _gamePanel.transform;
             jewelObj.transform.localPosition = GetCubePosition(xCo, yCo);
             script = jewelObj.GetComponent(typeof(WhiteJewelsFlyingScript)) as WhiteJewelsFlyingScript;
@@ -691,7 +691,7 @@ public partial class GameEngine : MonoBehaviour {
     private void MoveCubePowerTo(int xCo, int yCo, int power) {
 
         if (cubePowerObj == null) {
-            cubePowerObj = Instantiate(cubePowerPrefab) as GameObject;
+            cubePowerObj = Instantiate(cubePowerPrefab);
 
             if (power == 1) {
                 if (_cubePower1Direction != 0) {
@@ -727,7 +727,7 @@ public partial class GameEngine : MonoBehaviour {
         int i;
 
         foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+            script = obj.GetComponent<GameCube>();
 
             script.Covered = true;
         }
@@ -739,7 +739,7 @@ public partial class GameEngine : MonoBehaviour {
                 continue;
             }
 
-            script = _cubeData[ppos[i], ppos[i + 1]].GetComponent<GameCube>() as GameCube;
+            script = _cubeData[ppos[i], ppos[i + 1]].GetComponent<GameCube>();
             script.Covered = false;
         }
     }
@@ -748,7 +748,7 @@ public partial class GameEngine : MonoBehaviour {
         GameCube script;
 
         foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+            script = obj.GetComponent<GameCube>();
 
             if (script.GetCubeType() == t) {
                 continue;
@@ -762,7 +762,7 @@ public partial class GameEngine : MonoBehaviour {
         GameCube script;
 
         foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+            script = obj.GetComponent<GameCube>();
 
             script.Covered = false;
         }
@@ -772,7 +772,7 @@ public partial class GameEngine : MonoBehaviour {
         GameCube script;
 
         foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+            script = obj.GetComponent<GameCube>();
 
             script.Covered = true;
         }
@@ -786,7 +786,7 @@ public partial class GameEngine : MonoBehaviour {
         GameCube script;
 
         foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+            script = obj.GetComponent<GameCube>();
 
             if (script.GetCOX() == xCo && script.GetCOY() == yCo) {
                 script.Covered = false;
@@ -798,7 +798,7 @@ public partial class GameEngine : MonoBehaviour {
         GameCube script;
 
         foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+            script = obj.GetComponent<GameCube>();
 
             if (script.GetCOX() == xCo && script.GetCOY() == yCo) {
                 script.Covered = true;

@@ -138,7 +138,7 @@ public partial class GameEngine : MonoBehaviour {
                                     // speed up the window at the onset of slipping, speed down at the end of slipping
                                     float targetY = -_currentWindowStartRow * tileHeight;
 
-                                    float speed = (float)viewWindowSpeed * Time.deltaTime;
+                                    float speed = viewWindowSpeed * Time.deltaTime;
 
                                     float panelY = _gamePanel.transform.localPosition.y;
                                     // Within 150 pixels of the target the speed drops by 2 per
@@ -272,7 +272,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     GetARandomFruit(out xCo, out yCo);
 
                                                     GameObject powerTag =
-                                                        (GameObject)UnityEngine.Object.Instantiate(splashTimeBulletPrefab);
+                                                        UnityEngine.Object.Instantiate(splashTimeBulletPrefab);
                                                     powerTag.transform.parent = _powerPanel.transform;
                                                     powerTag.transform.localScale = new Vector3(1f, 1f, 1f);
                                                     // Bullets start at the top banner's world position,
@@ -284,7 +284,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     powerTag.name = "powerTag";
 
                                                                 SplashTimeBulletScript splashTimeBulletScript =
-                                                                                (SplashTimeBulletScript)powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
+                                                                                powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
 
                                                     splashTimeBulletScript.SetTarget(xCo, yCo);
                                                     MusicManager.GetInstance().PlaySE(8,point:3);
@@ -313,7 +313,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     GetARandomFruit(out xCo, out yCo);
 
                                                     GameObject powerTag =
-                                                        (GameObject)UnityEngine.Object.Instantiate(splashTimeBulletPrefab);
+                                                        UnityEngine.Object.Instantiate(splashTimeBulletPrefab);
                                                                                 powerTag.transform.parent = _powerPanel.transform;
                                                     powerTag.transform.localScale = new Vector3(1f, 1f, 1f);
                                                     powerTag.transform.position = new Vector3(GameTopBannerView.GetInstance().transform.position.x,
@@ -322,7 +322,7 @@ public partial class GameEngine : MonoBehaviour {
                                     );
 
                                                                 SplashTimeBulletScript splashTimeBulletScript =
-                                                                                (SplashTimeBulletScript)powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
+                                                                                powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
 
                                                     splashTimeBulletScript.SetTarget(xCo, yCo);
 
@@ -624,7 +624,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     }
 
                                                     // === common part of geting a fruit generated ====
-                                                    GameObject cubeIns = (GameObject)UnityEngine.Object.Instantiate(cubePrefab);
+                                                    GameObject cubeIns = UnityEngine.Object.Instantiate(cubePrefab);
                                                     cubeIns.transform.parent = _gamePanel.transform;
                                                     cubeIns.transform.localScale = new Vector3(1f, 1f, 1f);
                                                     cubeIns.transform.localPosition = GetCubePosition(_gameInitIndexX, _gameInitIndexY);

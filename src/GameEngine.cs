@@ -736,8 +736,8 @@ public partial class GameEngine : MonoBehaviour
         GameObject anchor = transform.Find("Anchor").gameObject;
 
         // 获取UIPanel组件
-        _gamePanel = ((GameObject)anchor.transform.Find("GamePanel").gameObject).GetComponent(typeof(UIPanel)) as UIPanel;
-        _backgroundPanel = ((GameObject)anchor.transform.Find("BackgroundPanel").gameObject).GetComponent(typeof(UIPanel)) as UIPanel;
+        _gamePanel = anchor.transform.Find("GamePanel").gameObject.GetComponent(typeof(UIPanel)) as UIPanel;
+        _backgroundPanel = anchor.transform.Find("BackgroundPanel").gameObject.GetComponent(typeof(UIPanel)) as UIPanel;
 
         // Piece types run from 1 to 7, so a larger count set in the inspector is cut back to 7. A
         // count of zero or less is left as it is.

@@ -102,10 +102,8 @@ public partial class GameEngine : MonoBehaviour {
                                         // entry of allCubes, so a non-GameObject entry fails the
                                         // cast and gives a null reference on the next line.
                                         GameCube cube;
-                                        GameObject gameObject;
-                                        foreach (GameObject IdGameObject in allCubes) {
-                                            gameObject = IdGameObject as GameObject;
-                                            cube = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+                                        foreach (GameObject cubeObj in allCubes) {
+                                            cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
 
                                             // Only non-super-bomb cubes of the target type at or
                                             // below the window start row are destroyed; rows above
@@ -385,8 +383,8 @@ public partial class GameEngine : MonoBehaviour {
                                     if (_gameClear) {
                                         if (_gameClearIndex % 2 == 0) {
                                             if (_gameClearIndex / 2 < allCubes.Count) {
-                                                GameObject gameObject = allCubes[_gameClearIndex / 2] as GameObject;
-                                                GameCube cube = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+                                                GameObject cubeObj = allCubes[_gameClearIndex / 2] as GameObject;
+                                                GameCube cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
                                                 cube.FallClear();
                                             }
                                         }
@@ -812,10 +810,8 @@ public partial class GameEngine : MonoBehaviour {
                 private bool HavePowerFruits () {
                                 bool ret = false;
                                 GameCube cube;
-                                GameObject gameObject;
-                                foreach (GameObject IdGameObject in allCubes) {
-                                    gameObject = IdGameObject as GameObject;
-                                    cube = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+                                foreach (GameObject cubeObj in allCubes) {
+                                    cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
                                     if (cube.IsPowerCube ()) {
                                         ret = true;
                                     }
@@ -830,10 +826,8 @@ public partial class GameEngine : MonoBehaviour {
                 private bool InvokeAllPowerFruits () {
                                 bool ret = false;
                                 GameCube cube;
-                                GameObject gameObject;
-                                foreach (GameObject IdGameObject in allCubes) {
-                                    gameObject = IdGameObject as GameObject;
-                                    cube = gameObject.GetComponent (typeof(GameCube)) as GameCube;
+                                foreach (GameObject cubeObj in allCubes) {
+                                    cube = cubeObj.GetComponent (typeof(GameCube)) as GameCube;
                                     if (cube.IsPowerCube ()) {
                                                                 ret = true;
                                                                 cube.DestroyMe ();
@@ -980,13 +974,11 @@ public partial class GameEngine : MonoBehaviour {
                                 }
 
                                 if (!found) { // no fruit found by random picking
-                                                GameObject gameObject;
                                                 // The fallback scan has no window limit and does not
                                                 // check egg cubes or the type-6 rule, so it can
                                                 // return cells that the random tries skipped.
-                                                foreach (GameObject IdGameObject in allCubes) {
-                                                                gameObject = IdGameObject as GameObject;
-                                                                cube = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+                                                foreach (GameObject cubeObj in allCubes) {
+                                                                cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
 
                                                                 if (cube.IsPowerCube()) {
                                                                                 continue;
@@ -1030,7 +1022,7 @@ public partial class GameEngine : MonoBehaviour {
                                                                 }
                                                                 xCo = cube.GetCOX();
                                                                 yCo = cube.GetCOY();
-                                                                return gameObject;
+                                                                return cubeObj;
                                                 }
                                 }
                                 else {

@@ -17,7 +17,7 @@ public partial class GameEngine : MonoBehaviour {
                                 // drift remains.
                                 if (_shaking) {
                                     shakeFrameIndex++;
-                                    if (shakeFrameIndex > 12) {
+                                    if (shakeFrameIndex > SHAKE_MAX_FRAME) {
                                         _gamePanel.transform.localPosition = _shakeOrigPosition;
                                         _shaking = false;
                                     } else {
@@ -37,7 +37,7 @@ public partial class GameEngine : MonoBehaviour {
                                 // no moves.
                                 if (_pendingCheckIfCanSwitch) {
                                     _pendingCheckFrameIndex++;
-                                    if (_pendingCheckFrameIndex > 30) {
+                                    if (_pendingCheckFrameIndex > PENDING_CHECK_FRAME_GAP) {
                                                         _pendingCheckIfCanSwitch = false;
                                                         if (!CheckIfCanSwitch ()) {
                                                                 GameReinit ();
@@ -61,14 +61,14 @@ public partial class GameEngine : MonoBehaviour {
                                 // fade redraw
                                 if (_gameReinitFlaging) {
                                     _gameReinitFrameIndex++;
-                                    if (_gameReinitFrameIndex < 15) {
-                                        SetAllCubesScale(1f * (15 - _gameReinitFrameIndex) / 15);
+                                    if (_gameReinitFrameIndex < GAME_REINIT_FRAME_COUNT) {
+                                        SetAllCubesScale(1f * (GAME_REINIT_FRAME_COUNT - _gameReinitFrameIndex) / GAME_REINIT_FRAME_COUNT);
                                     }
-                                    else if (_gameReinitFrameIndex == 15) {
+                                    else if (_gameReinitFrameIndex == GAME_REINIT_FRAME_COUNT) {
                                         ReinitCubesTypes();
                                     }
                                     else if (_gameReinitFrameIndex < 30) {
-                                        SetAllCubesScale(1f * (_gameReinitFrameIndex - 15) / 15);
+                                        SetAllCubesScale(1f * (_gameReinitFrameIndex - GAME_REINIT_FRAME_COUNT) / GAME_REINIT_FRAME_COUNT);
                                     }
                                     else {
                                         if (_gameReinitFrameIndex >= 45) {
@@ -94,7 +94,7 @@ public partial class GameEngine : MonoBehaviour {
                                 // before destroying cubes.
                                 if (_superPowerFlag && _gamePanel.transform.Find("SuperPower") == null) {
                                     _superPowerFrameIndex++;
-                                    if (_superPowerFrameIndex > 5) {
+                                    if (_superPowerFrameIndex > SUPER_POWER_FRAME_MAX) {
                                         Debug.Log("_superBombTargetCubeType = " + _superBombTargetCubeType);
 
 
@@ -143,16 +143,16 @@ public partial class GameEngine : MonoBehaviour {
                                     // frame down to 100, and farther away it rises by 2 up to 240,
                                     // so the window eases in and out. The step applied this frame
                                     // still uses the speed read before this change.
-                                    if (Mathf.Abs(panelY - targetY) <= 150) {
-                                        viewWindowSpeed -= 2;
-                                        if (viewWindowSpeed < 100f) {
-                                            viewWindowSpeed = 100f;
+                                    if (Mathf.Abs(panelY - targetY) <= SPEED_DE_Y_POS_LEVEL_MAGIC) {
+                                        viewWindowSpeed -= VIEW_WINDOW_MOVE_SPEED_STEP;
+                                        if (viewWindowSpeed < VIEW_WINDOW_MOVE_INIT_SPEED) {
+                                            viewWindowSpeed = VIEW_WINDOW_MOVE_INIT_SPEED;
                                         }
                                     }
                                     else {
-                                        viewWindowSpeed += 2;
-                                        if (viewWindowSpeed > 240f) {
-                                            viewWindowSpeed = 240f;
+                                        viewWindowSpeed += VIEW_WINDOW_MOVE_SPEED_STEP;
+                                        if (viewWindowSpeed > VIEW_WINDOW_MOVE_SPEED_MAX) {
+                                            viewWindowSpeed = VIEW_WINDOW_MOVE_SPEED_MAX;
                                         }
                                     }
 
@@ -172,7 +172,7 @@ public partial class GameEngine : MonoBehaviour {
                                         }
 
                                         // When slipping complete, destroy cubes ABOVE window!
-                                        row = _currentWindowStartRow + 9;
+                                        row = _currentWindowStartRow + CURRENT_WINDOW_HEIGHT;
 
                                         DestoryCubesAboveRow();
 
@@ -221,10 +221,10 @@ public partial class GameEngine : MonoBehaviour {
                                     // middle of each 30-frame cycle. The move check at the end of
                                     // the cycle starts over from 1 while cubes are moving or being
                                     // destroyed.
-                                    if (_pendingCheckFruitsFrameIndex % 30 == 15 && HavePigs ()) {
+                                    if (_pendingCheckFruitsFrameIndex % PENDING_CHECK_FRUITS_MOVE_FRAME_GAP == 15 && HavePigs ()) {
                                         DestoryAllPigs ();
                                     }
-                                    if (_pendingCheckFruitsFrameIndex % 30 == 0) {
+                                    if (_pendingCheckFruitsFrameIndex % PENDING_CHECK_FRUITS_MOVE_FRAME_GAP == 0) {
                                         if (DestroyingCubes == false && HaveMovingCubes () == false) {
                                             CheckFruitsMoving ();
                                             _pendingCheckFruitsMoveFlag = false;
@@ -244,7 +244,7 @@ public partial class GameEngine : MonoBehaviour {
                                     // Work is done only on every 100th frame, and only once
                                     // nothing is moving and no power splash is running, so each
                                     // wave of bullets settles before the next.
-                                    if (_splashTimeIndex % 100 == 0) {
+                                    if (_splashTimeIndex % SPLASH_TIME_GAP == 0) {
                                         if (HaveMovingCubes () == false && HavePowerSplashing () == false) {
 
                                                                 scoreFactor = 1;
@@ -381,9 +381,9 @@ public partial class GameEngine : MonoBehaviour {
                                     // on. GAME_CLEAR_FRAME_COUNTS ends the phase whether or not
                                     // every cube has fallen, and then the time bonus starts.
                                     if (_gameClear) {
-                                        if (_gameClearIndex % 2 == 0) {
-                                            if (_gameClearIndex / 2 < allCubes.Count) {
-                                                GameObject cubeObj = allCubes[_gameClearIndex / 2] as GameObject;
+                                        if (_gameClearIndex % GAME_CLEAR_GAP == 0) {
+                                            if (_gameClearIndex / GAME_CLEAR_GAP < allCubes.Count) {
+                                                GameObject cubeObj = allCubes[_gameClearIndex / GAME_CLEAR_GAP] as GameObject;
                                                 GameCube cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
                                                 cube.FallClear();
                                             }
@@ -405,7 +405,7 @@ public partial class GameEngine : MonoBehaviour {
                                         if (timeMode) {
                                             _pendingFrameCount++;
 
-                                            if (_pendingFrameCount > 12) {
+                                            if (_pendingFrameCount > GAME_OVER_PENDING_FRAMES) {
                                                 _pendingGameLose = false;
                                                 GameView.GetInstance().StageLose();
                                             }
@@ -449,7 +449,7 @@ public partial class GameEngine : MonoBehaviour {
                                             _pendingFrameCount++;
                                         }
 
-                                        if (_pendingFrameCount % 12 == 0) {
+                                        if (_pendingFrameCount % GAME_OVER_PENDING_FRAMES == 0) {
                                             _pendingGameVictory = false;
                                             GameView.GetInstance().StageVictory();
                                         }
@@ -500,8 +500,8 @@ public partial class GameEngine : MonoBehaviour {
                                     // In state 1 one row of colum cells is built per frame. Walls
                                     // and no-fruit cells get no cube, and the no-fruit cells are
                                     // marked 0 in _data.
-                                    if (InState(1)) {
-                                        if (_gameInitFrameIndex % 1 == 0) {
+                                    if (InState(GAME_STATE_INIT)) {
+                                        if (_gameInitFrameIndex % GAME_INIT_FRMAE_GAP == 0) {
                                             for (int k = 0; k < colum; k++) {
                                                 if (!StageManager.GetInstance().BackgroundBlockWall(_gameInitIndexX, _gameInitIndexY) &&
                                                     !StageManager.GetInstance().BackgroundBlockBlankNoFruit(_gameInitIndexX, _gameInitIndexY) &&
@@ -514,7 +514,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     // ONLY for DIAMOND MODE!!!
                                                     // sequentially generate diamond cube
                                                     if (
-                                                                                        StageManager.GetInstance().StageMode == 4 &&
+                                                                                        StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_DIAMOND &&
                                                                                         _gameInitIndexX == StageManager.GetInstance().GetToppestRow() && // diamond generated ONLY in the debris row
                                                                                         _gameInitIndexY == _nextDiamondPos &&
                                                                                         type != 100) { // this pos allocated for diamond
@@ -784,7 +784,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     _gameInitIndexX += 1;
                                                 }
                                                 if (_gameInitIndexX >= row) {
-                                                    ToState(2);
+                                                    ToState(GAME_STATE_READY);
                                                     GameTopBannerView.GetInstance().ShowWindow();
                                                     GamePostInit();
                                                 }
@@ -912,7 +912,7 @@ public partial class GameEngine : MonoBehaviour {
                                                 // Random.Range with ints excludes the upper bound,
                                                 // so rows run from the window start through start +
                                                 // 8, which is the 9 visible rows.
-                                                xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + 9);
+                                                xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
                                                 yCo = UnityEngine.Random.Range(0, colum);
                                                 if (_cubeData[xCo, yCo] == null) {
                                                                 continue;

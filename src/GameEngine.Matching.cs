@@ -279,7 +279,7 @@ public partial class GameEngine : MonoBehaviour {
         if (UserManager.GetInstance().Stage < 100) {
             timeLimit = 300;
         }
-        else if (UserManager.GetInstance().Stage < GAME_CLEAR_FRAME_COUNTS) {
+        else if (UserManager.GetInstance().Stage < 200) {
             timeLimit = 360;
         }
         else if (UserManager.GetInstance().Stage < 250) {
@@ -502,7 +502,7 @@ public partial class GameEngine : MonoBehaviour {
           // After the fill, a new top-row tile on a diamond stage may become a diamond (type 100),
           // but only while the diamonds on the board plus those collected stay below the target.
           // The first diamond always appears. A second appears with chance 1 in
-          // INTERSTITIAL_GAP_FRAMES, and never more than two.
+          // 20, and never more than two.
           if(xCo == StageManager.GetInstance().GetToppestRow()
           && StageManager.GetInstance().StageMode == 4
           && _currentDiamondNum + StageManager.GetInstance().DiamondNum < StageManager.GetInstance().TargetDiamondNum)
@@ -514,7 +514,7 @@ public partial class GameEngine : MonoBehaviour {
             }
             else if(_currentDiamondNum == 1)
             {
-              if(UnityEngine.Random.Range(0,INTERSTITIAL_GAP_FRAMES) == 1)
+              if(UnityEngine.Random.Range(0,20) == 1)
               {
                 newType = 100;
                 _currentDiamondNum++;

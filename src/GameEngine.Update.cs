@@ -274,10 +274,10 @@ public partial class GameEngine : MonoBehaviour {
                                                     powerTag.transform.parent = _powerPanel.transform;
                                                     powerTag.transform.localScale = new Vector3(1f, 1f, 1f);
                                                     // Bullets start at the top banner's world position,
-                                                    // pulled toward the camera on z by SPEED_FACTOR_ACC.
+                                                    // pulled toward the camera on z by 0.1.
                                                     powerTag.transform.position = new Vector3(GameTopBannerView.GetInstance().transform.position.x,
                                                         GameTopBannerView.GetInstance().transform.position.y,
-                                                                         GameTopBannerView.GetInstance().transform.position.z - SPEED_FACTOR_ACC
+                                                                         GameTopBannerView.GetInstance().transform.position.z - 0.1f
                                     );
                                                     powerTag.name = "powerTag";
 
@@ -316,7 +316,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     powerTag.transform.localScale = new Vector3(1f, 1f, 1f);
                                                     powerTag.transform.position = new Vector3(GameTopBannerView.GetInstance().transform.position.x,
                                                         GameTopBannerView.GetInstance().transform.position.y,
-                                                                         GameTopBannerView.GetInstance().transform.position.z - SPEED_FACTOR_ACC
+                                                                         GameTopBannerView.GetInstance().transform.position.z - 0.1f
                                     );
 
                                                                 SplashTimeBulletScript splashTimeBulletScript =
@@ -351,10 +351,10 @@ public partial class GameEngine : MonoBehaviour {
                                                 // A coin is granted only when the remaining value is
                                                 // a multiple of _timeBonusStep; the sound plays only
                                                 // when the frame index is also a multiple of
-                                                // INTERSTITIAL_GAP_FRAMES, so not every coin has a
+                                                // 20, so not every coin has a
                                                 // sound.
                                                 if (_timeBonusValue % _timeBonusStep == 0) {
-                                                    if (_timeFrameIndex % INTERSTITIAL_GAP_FRAMES == 0) {
+                                                    if (_timeFrameIndex % 20 == 0) {
                                                         MusicManager.GetInstance().PlaySE(18, point: 2);
                                                     }
                                                     UserManager.GetInstance().AddCorns(1);

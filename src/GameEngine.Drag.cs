@@ -124,7 +124,7 @@ public partial class GameEngine : MonoBehaviour {
 	/// Only stage modes 6 and 8 use trapped-fruit credits.
 	/// </summary>
 	void UpdateCubeCredits() {
-		if( StageManager.GetInstance().StageMode!=6 && StageManager.GetInstance().StageMode!=8) {
+		if( StageManager.GetInstance().StageMode!=StageManager.STAGE_MODE_RESCUE && StageManager.GetInstance().StageMode!=StageManager.STAGE_MODE_RESCUE_FROM_MUD) {
 			return;
 		}
 
@@ -147,7 +147,7 @@ public partial class GameEngine : MonoBehaviour {
 	/// selected power fruit, so 3 power fruits give 15. Any other trapped fruit gets 0.
 	/// </summary>
 	void SetCubeCredits() {
-		if( StageManager.GetInstance().StageMode!=6 && StageManager.GetInstance().StageMode!=8) {
+		if( StageManager.GetInstance().StageMode!=StageManager.STAGE_MODE_RESCUE && StageManager.GetInstance().StageMode!=StageManager.STAGE_MODE_RESCUE_FROM_MUD) {
 			return;
 		}
 
@@ -997,7 +997,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	void UpdateFruitNumDragged( int count ) {
-		if( StageManager.GetInstance().StageMode!=9 ) {
+		if( StageManager.GetInstance().StageMode!=StageManager.STAGE_MODE_COLOR_SQE ) {
 			return;
 		}
 		if( StageManager.GetInstance().GetColorSeq( StageManager.GetInstance().ColorSeqCount)>GetFruitNumDraggedSelected() ) {
@@ -1008,7 +1008,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	void ShowFruitNumDragged( float x11, float y11 ) {
-		if( StageManager.GetInstance().StageMode!=9 ) {
+		if( StageManager.GetInstance().StageMode!=StageManager.STAGE_MODE_COLOR_SQE ) {
 			return;
 		}
 

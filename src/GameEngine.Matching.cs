@@ -315,7 +315,7 @@ public partial class GameEngine : MonoBehaviour {
         stage2PowerFlag = true;
         _currentDiamondNum = 0;
         // State 1 is the initial fill, during which GenerateRandomType avoids ready-made lines.
-        ToState(1);
+        ToState(GAME_STATE_INIT);
         // The start time is kept when a game is already running, so a restart mid-play does not
         // reset the clock.
         if (_gamePlaying == false) {
@@ -329,10 +329,10 @@ public partial class GameEngine : MonoBehaviour {
         StageManager.GetInstance().ReInitStageData(GameView.GetInstance().Stage);
         // Must follow ReInitStageData, because the stage decides how many cube types are used.
         _cubeTypeCount = StageManager.GetInstance().CubeTypeCount;
-        if (StageManager.GetInstance().StageMode == 3) {
+        if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_GATHER) {
             GenerateGatherType();
         }
-        if (StageManager.GetInstance().StageMode == 4) {
+        if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_DIAMOND) {
             GenerateDiamondPos();
         }
         @GameTopBannerView.GetInstance().UpdateMoves();
@@ -454,7 +454,7 @@ public partial class GameEngine : MonoBehaviour {
     /// </summary>
     private int GenerateRandomType(int xCo,int yCo) {
         int newType = UnityEngine.Random.Range(1,_cubeTypeCount + 1);
-        if (InState(1))
+        if (InState(GAME_STATE_INIT))
         {
           int bccType1 = -1;
           int bccType2 = -1;
@@ -497,14 +497,14 @@ public partial class GameEngine : MonoBehaviour {
           }
         }
 
-        if(!InState(1))
+        if(!InState(GAME_STATE_INIT))
         {
           // After the fill, a new top-row tile on a diamond stage may become a diamond (type 100),
           // but only while the diamonds on the board plus those collected stay below the target.
           // The first diamond always appears. A second appears with chance 1 in
           // 20, and never more than two.
           if(xCo == StageManager.GetInstance().GetToppestRow()
-          && StageManager.GetInstance().StageMode == 4
+          && StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_DIAMOND
           && _currentDiamondNum + StageManager.GetInstance().DiamondNum < StageManager.GetInstance().TargetDiamondNum)
           {
             if(_currentDiamondNum < 1)
@@ -553,7 +553,7 @@ public partial class GameEngine : MonoBehaviour {
     /// </summary>
     public bool CheckDisappearAll() {
         bool ret = false;
-        for (int r = _currentWindowStartRow;r < _currentWindowStartRow + 9;r++) {
+        for (int r = _currentWindowStartRow;r < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT;r++) {
 
             for (int c = 0;c < colum;c++) {
                 if (ISDestroying(r,c)) {
@@ -585,7 +585,7 @@ public partial class GameEngine : MonoBehaviour {
         if (_cubeData[xCo,yCo] == null) {
             return ret;
         }
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 9) {
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) {
             return ret;
         }
         fruitType = _data[xCo,yCo];
@@ -619,7 +619,7 @@ public partial class GameEngine : MonoBehaviour {
             }
 
         }
-        for (int r1 = xCo + 1;r1 < _currentWindowStartRow + 9;r1++) {
+        for (int r1 = xCo + 1;r1 < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT;r1++) {
             if (IsCubeOfType(r1,yCo,_data[xCo,yCo])) {
                 rowCount++;
                 topCount++;
@@ -779,10 +779,10 @@ public partial class GameEngine : MonoBehaviour {
     /// outside the visible window or the board, or if the target is empty.
     /// </summary>
     void SuperPowerPieceFlyFromTo(int x1,int y1,int x2,int y2) {
-        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 9) {
+        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) {
             return;
         }
-        if (x2 < _currentWindowStartRow || x2 >= _currentWindowStartRow + 9) {
+        if (x2 < _currentWindowStartRow || x2 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) {
             return;
         }
         if (y1 < 0 || y1 >= colum) {
@@ -856,7 +856,7 @@ public partial class GameEngine : MonoBehaviour {
                     int currentCox = script.GetCOX();
                     int currentCoy = script.GetCOY();
                     int currenttype = script.GetCubeType();
-                    if (currenttype == targetType && currentCox >= _currentWindowStartRow && currentCox < _currentWindowStartRow + 9) {
+                    if (currenttype == targetType && currentCox >= _currentWindowStartRow && currentCox < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) {
                         SuperPowerPieceFlyFromTo(xCo,yCo,currentCox,currentCoy);
                     }
                 }

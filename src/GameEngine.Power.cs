@@ -25,7 +25,7 @@ public partial class GameEngine : MonoBehaviour {
 
             // Random.Range with int arguments excludes the upper bound, so this covers exactly the
             // 9 window rows.
-            xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + 9);
+            xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
             yCo = UnityEngine.Random.Range(0, colum);
 
             if (_cubeData[xCo, yCo] == null) {
@@ -149,7 +149,7 @@ public partial class GameEngine : MonoBehaviour {
         while (i < 1000) {
             i++;
 
-            xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + 9);
+            xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
             yCo = UnityEngine.Random.Range(0, colum);
 
             if (_cubeData[xCo, yCo] == null) {
@@ -277,7 +277,7 @@ public partial class GameEngine : MonoBehaviour {
     /// order of the checks decides which layer goes first.
     /// </summary>
     public void DestroyCubeByPower(int xCo, int yCo) {
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 9) {
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) {
             return;
         }
         if (yCo < 0 || yCo >= colum) {

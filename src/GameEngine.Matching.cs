@@ -150,15 +150,15 @@ public partial class GameEngine : MonoBehaviour {
     /// Special, power and trapped cubes keep their own scale, so a board-wide scale animation only
     /// affects ordinary tiles.
     /// </summary>
-    private void SetAllCubesScale(float ts) {
-        foreach (GameObject gg in allCubes) {
-            var script = gg.GetComponent(typeof(GameCube)) as GameCube;
+    private void SetAllCubesScale(float scale) {
+        foreach (GameObject cubeObj in allCubes) {
+            var script = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (script.IsPowerCube() || script.IsChained() || script.IsSpreadIce()
                 || script.IsFlowerCube() || script.IsEggCube() || script.IsBugCube()
                 || script.IsPigCube() || script.IsFlowerCube() || script.Trapped) {
                 continue;
             }
-            gg.transform.localScale = new Vector3(ts,ts,1);
+            cubeObj.transform.localScale = new Vector3(scale,scale,1);
         }
 
     }
@@ -168,8 +168,8 @@ public partial class GameEngine : MonoBehaviour {
     /// power cubes and trapped cubes are left alone.
     /// </summary>
     private void ReinitCubesTypes() {
-        foreach (GameObject gg in allCubes) {
-            var script = gg.GetComponent(typeof(GameCube)) as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            var script = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (script.IsPowerCube() || script.IsChained() || script.IsCase() || script.IsWhiteMine1() || script.IsWhiteMine2()
                 || script.IsWhiteMine3() || script.IsSpreadIce() || script.IsFlowerCube() || script.IsEggCube() || script.IsBugCube()
                 || script.IsPigCube() || script.IsEnemyCube() || script.IsDiamondCube() || script.IsKey()
@@ -218,14 +218,14 @@ public partial class GameEngine : MonoBehaviour {
     /// <summary>
     /// Valid indices are 1 to 3. Any other value returns 0, which no generated type can equal.
     /// </summary>
-    public int GetGatherType(int ii) {
-        if (ii == 1) {
+    public int GetGatherType(int index) {
+        if (index == 1) {
             return gatherType1;
         }
-        if (ii == 2) {
+        if (index == 2) {
             return gatherType2;
         }
-        if (ii == 3) {
+        if (index == 3) {
             return gatherType3;
         }
         return 0;
@@ -240,13 +240,13 @@ public partial class GameEngine : MonoBehaviour {
 
     public void HideAllJewels(bool hide) {
         if (hide) {
-            foreach (GameObject tt in allCubes) {
-                tt.transform.localScale = new Vector3(0,0,0);
+            foreach (GameObject cubeObj in allCubes) {
+                cubeObj.transform.localScale = new Vector3(0,0,0);
             }
         }
         else {
-            foreach (GameObject tt in allCubes) {
-                tt.transform.localScale = new Vector3(1,1,1);
+            foreach (GameObject cubeObj in allCubes) {
+                cubeObj.transform.localScale = new Vector3(1,1,1);
             }
         }
 
@@ -439,8 +439,8 @@ public partial class GameEngine : MonoBehaviour {
     /// which never equals a rolled type.
     /// </summary>
     private int GetCubeTypeEx1(int xCo,int yCo) {
-        foreach (GameObject tt in allCubes) {
-            var script = tt.GetComponent(typeof(GameCube)) as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            var script = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
             if (script.GetCOX() == xCo && script.GetCOY() == yCo) {
                 return script.GetCubeType();
             }
@@ -456,43 +456,43 @@ public partial class GameEngine : MonoBehaviour {
         int newType = UnityEngine.Random.Range(1,_cubeTypeCount + 1);
         if (InState(GAME_STATE_INIT))
         {
-          int bccType1 = -1;
-          int bccType2 = -1;
-          int bccType3 = -1;
-          int bccType4 = -1;
-          bccType1 = GetCubeTypeEx1(xCo - 1,yCo);
+          int belowType1 = -1;
+          int belowType2 = -1;
+          int leftType1 = -1;
+          int leftType2 = -1;
+          belowType1 = GetCubeTypeEx1(xCo - 1,yCo);
           // On these stages type 4 is stored as 31. Neighbours of 31 are mapped back to 4 so that
           // the comparison with a fresh roll in 1..N still works.
           if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG
           || StageManager.GetInstance().IsGatherEgg()) {
-            if (bccType1 == 31) {
-              bccType1 = 4;
+            if (belowType1 == 31) {
+              belowType1 = 4;
             }
           }
-          bccType2 = GetCubeTypeEx1(xCo - 2,yCo);
+          belowType2 = GetCubeTypeEx1(xCo - 2,yCo);
           if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG
           || StageManager.GetInstance().IsGatherEgg()) {
-            if (bccType2 == 31) {
-              bccType2 = 4;
+            if (belowType2 == 31) {
+              belowType2 = 4;
             }
           }
-          bccType3 = GetCubeTypeEx1(xCo,yCo - 1);
+          leftType1 = GetCubeTypeEx1(xCo,yCo - 1);
           if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG
           || StageManager.GetInstance().IsGatherEgg()) {
-            if (bccType3 == 31) {
-              bccType3 = 4;
+            if (leftType1 == 31) {
+              leftType1 = 4;
             }
           }
-          bccType4 = GetCubeTypeEx1(xCo,yCo - 2);
+          leftType2 = GetCubeTypeEx1(xCo,yCo - 2);
           if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG
           || StageManager.GetInstance().IsGatherEgg()) {
-            if (bccType4 == 31) {
-              bccType4 = 4;
+            if (leftType2 == 31) {
+              leftType2 = 4;
             }
           }
           // The cells beyond the current one are not filled yet, so checking only the two lower
           // neighbours on each axis is enough to prevent a starting line.
-          while ((newType == bccType1 && newType == bccType2) || (newType == bccType3 && newType == bccType4)) {
+          while ((newType == belowType1 && newType == belowType2) || (newType == leftType1 && newType == leftType2)) {
             newType = UnityEngine.Random.Range(1,_cubeTypeCount + 1);
           }
         }
@@ -539,11 +539,11 @@ public partial class GameEngine : MonoBehaviour {
         return magicFactor;
     }
 
-    public void Shake(int samt) {
+    public void Shake(int amount) {
 
         _shaking = true;
         shakeFrameIndex = 0;
-        shakeAmt = samt;
+        shakeAmt = amount;
         _shakeOrigPosition = _gamePanel.transform.localPosition;
     }
 
@@ -575,7 +575,7 @@ public partial class GameEngine : MonoBehaviour {
         int columCount,
             rowCount;
         bool ret = false;
-        GameCube ff;
+        GameCube cube;
         int fruitType = 0;
         int preColCount = 0;
         int preRowCount = 0;
@@ -589,15 +589,15 @@ public partial class GameEngine : MonoBehaviour {
             return ret;
         }
         fruitType = _data[xCo,yCo];
-        ff = _cubeData[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
+        cube = _cubeData[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
 
-        if (ff.IsPowerSuperBomb()) {
+        if (cube.IsPowerSuperBomb()) {
 
 
             return false;
         }
 
-        if (!ff.IsEggCube()) {
+        if (!cube.IsEggCube()) {
             // Only plain types 1..6 can match. Eggs are exempt, since their type may be outside
             // that range.
             if (fruitType > 6 || fruitType <= 0) {
@@ -657,7 +657,7 @@ public partial class GameEngine : MonoBehaviour {
         if (preColCount >= 3) {
             bool power_flag = false;
             int destruction_turn = 0;
-            _lastEggScript = ff;
+            _lastEggScript = cube;
             // A match made by the player's swap resets the combo multiplier to 1. A cascade
             // increments it instead, so each chain step raises magicFactor.
             if (_switching) {
@@ -718,7 +718,7 @@ public partial class GameEngine : MonoBehaviour {
 
         if (preRowCount >= 3) {
             bool power_flag = false;
-            _lastEggScript = ff;
+            _lastEggScript = cube;
             if (_switching) {
                 if (SkillManager.GetInstance().AddTypeEx(_data[xCo,yCo])) {
                     power_flag = true;
@@ -794,25 +794,25 @@ public partial class GameEngine : MonoBehaviour {
         if (_cubeData[x2,y2] == null) {
             return;
         }
-        GameObject jj = Instantiate(superPowerPiecePrefab);
-        jj.transform.parent = _gamePanel.transform;
-        jj.name = "SuperPower";
-        jj.transform.localPosition = GetCubePosition(x1,y1);
-        jj.transform.localScale = new Vector3(1f,1f,1f);
+        GameObject piece = Instantiate(superPowerPiecePrefab);
+        piece.transform.parent = _gamePanel.transform;
+        piece.name = "SuperPower";
+        piece.transform.localPosition = GetCubePosition(x1,y1);
+        piece.transform.localScale = new Vector3(1f,1f,1f);
         //设置角度
-        Vector3 vv = GetCubePosition(x1,y1) - GetCubePosition(x2,y2);
+        Vector3 offset = GetCubePosition(x1,y1) - GetCubePosition(x2,y2);
         // Atan only covers -90..90 degrees, so a negative x difference needs an extra -180 to
-        // point the other way. When vv.x is 0 the division gives infinity or NaN.
-        if (vv.x >= 0) {
-            jj.transform.Rotate(new Vector3(0,0,1),Mathf.Atan(vv.y / vv.x) * 180 / 3.1415926f);
+        // point the other way. When offset.x is 0 the division gives infinity or NaN.
+        if (offset.x >= 0) {
+            piece.transform.Rotate(new Vector3(0,0,1),Mathf.Atan(offset.y / offset.x) * 180 / 3.1415926f);
         }
         else {
-            jj.transform.Rotate(new Vector3(0,0,1),Mathf.Atan(vv.y / vv.x) * 180 / 3.1415926f - 180);
+            piece.transform.Rotate(new Vector3(0,0,1),Mathf.Atan(offset.y / offset.x) * 180 / 3.1415926f - 180);
         }
-        var spps = jj.GetComponent(typeof(SuperPowerScript)) as SuperPowerScript;
-        spps.TargetPos = GetCubePosition(x2,y2);
-        spps.PowerFlag = _superBombTargetPowerType;
-        spps.CubeObj = _cubeData[x2,y2];
+        var pieceScript = piece.GetComponent(typeof(SuperPowerScript)) as SuperPowerScript;
+        pieceScript.TargetPos = GetCubePosition(x2,y2);
+        pieceScript.PowerFlag = _superBombTargetPowerType;
+        pieceScript.CubeObj = _cubeData[x2,y2];
     }
 
     /// <summary>
@@ -850,8 +850,8 @@ public partial class GameEngine : MonoBehaviour {
             }
 
             Debug.Log("InvokePowerGemEx  enter  target type=" + (targetType));
-            foreach (GameObject gg in allCubes) {
-                script = gg.GetComponent(typeof(GameCube)) as GameCube;
+            foreach (GameObject cubeObj in allCubes) {
+                script = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
                 if (script != null) {
                     int currentCox = script.GetCOX();
                     int currentCoy = script.GetCOY();
@@ -893,10 +893,10 @@ public partial class GameEngine : MonoBehaviour {
     }
 
     public void InvokeBombSquare(int xCo,int yCo) {
-        GameObject jj = Instantiate(magicSquarePrefab);
-        jj.transform.parent = _gamePanel.transform;
-        jj.transform.localScale = new Vector3(1f,1f,1f);
-        jj.transform.localPosition = GetCubePosition(xCo,yCo);
+        GameObject squareEffect = Instantiate(magicSquarePrefab);
+        squareEffect.transform.parent = _gamePanel.transform;
+        squareEffect.transform.localScale = new Vector3(1f,1f,1f);
+        squareEffect.transform.localPosition = GetCubePosition(xCo,yCo);
         for (int r = xCo - 1;r <= xCo + 1;r++) {
             for (int c = yCo - 1;c <= yCo + 1;c++) {
                 DestroyCube(r,c,0);
@@ -918,13 +918,13 @@ public partial class GameEngine : MonoBehaviour {
     /// only 40.
     /// </summary>
     public void AddTime(float second) {
-        int ii;
+        int elapsedSeconds;
         DateTime now = DateTime.Now;
-        double ts = now.Subtract(_gameStartTime).TotalMilliseconds;
+        double elapsedMs = now.Subtract(_gameStartTime).TotalMilliseconds;
 
-        ii = (int)(ts / 1000);
-        if (second > ii) {
-            second = ii;
+        elapsedSeconds = (int)(elapsedMs / 1000);
+        if (second > elapsedSeconds) {
+            second = elapsedSeconds;
         }
         _gameStartTime = _gameStartTime.AddSeconds(second);
     }
@@ -946,26 +946,26 @@ public partial class GameEngine : MonoBehaviour {
 
     /// <summary>
     /// Score grows with the square of the count: 4 cubes give 16 * scoreFactor *
-    /// 10. If no cube matched, ss stays null and the text position lookup
+    /// 10. If no cube matched, lastCube stays null and the text position lookup
     /// throws.
     /// </summary>
-    public void DestroyByBomb(int targetT) {
+    public void DestroyByBomb(int targetType) {
         bombPressed = false;
 
         int destTimes = 0;
-        GameCube ss = null;
-        foreach (GameObject tt in allCubes) {
-            var script = tt.GetComponent(typeof(GameCube)) as GameCube;
-            if (script.GetCubeType() == targetT) {
+        GameCube lastCube = null;
+        foreach (GameObject cubeObj in allCubes) {
+            var script = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
+            if (script.GetCubeType() == targetType) {
                 script.DestroyMe(0);
 
                 destTimes++;
-                ss = script;
+                lastCube = script;
             }
         }
 
         GameView.GetInstance().AddScore(destTimes * destTimes * scoreFactor * 10);
-        Vector3 worldPos = GetCubePosition(ss.GetCOX(),ss.GetCOY());
+        Vector3 worldPos = GetCubePosition(lastCube.GetCOX(),lastCube.GetCOY());
         FloatingTextManager.GetInstance().DisplayTextAt(this.transform,worldPos.x,worldPos.y,
       (destTimes) * (destTimes) * (scoreFactor) * 10 + "",2.0f,0.5f);
     }

@@ -9,10 +9,10 @@ public partial class GameEngine : MonoBehaviour {
     /// </summary>
     public GameObject GetARandomJewelForWhite(out int xCo, out int yCo, out GameCube targetCube) {
         GameCube script;
-        bool b;
+        bool found;
         int i;
 
-        b = false;
+        found = false;
         i = 0;
 
         xCo = yCo = 0;
@@ -77,7 +77,7 @@ public partial class GameEngine : MonoBehaviour {
             if (script.GetCubeType() >= 6) {
                 continue;
             }
-            b = true;
+            found = true;
 
             targetCube = script;
             break;
@@ -85,9 +85,9 @@ public partial class GameEngine : MonoBehaviour {
 
         // The fallback scan uses a different filter from the random pass. It skips spread ice, but
         // it does not skip black holes, eggs or white mines.
-        if (!b) {
-            foreach (GameObject obj in allCubes) {
-                script = obj.GetComponent<GameCube>();
+        if (!found) {
+            foreach (GameObject cubeObj in allCubes) {
+                script = cubeObj.GetComponent<GameCube>();
 
                 if (script.IsPowerCube()) {
                     continue;
@@ -123,7 +123,7 @@ public partial class GameEngine : MonoBehaviour {
                 xCo = script.GetCOX();
                 yCo = script.GetCOY();
                 targetCube = script;
-                return obj;
+                return cubeObj;
             }
         }
         else {
@@ -139,9 +139,9 @@ public partial class GameEngine : MonoBehaviour {
     /// </summary>
     public GameObject GetARandomFruit(out int xCo, out int yCo) {
         GameCube script;
-        bool b;
+        bool found;
         int i;
-        b = false;
+        found = false;
         i = 0;
 
         xCo = yCo = 0;
@@ -188,13 +188,13 @@ public partial class GameEngine : MonoBehaviour {
             if (script.Trapped) {
                 continue;
             }
-            b = true;
+            found = true;
             break;
         }
 
-        if (!b) {
-            foreach (GameObject obj in allCubes) {
-                script = obj.GetComponent<GameCube>();
+        if (!found) {
+            foreach (GameObject cubeObj in allCubes) {
+                script = cubeObj.GetComponent<GameCube>();
 
                 if (script.IsPowerCube()) {
                     continue;
@@ -226,7 +226,7 @@ public partial class GameEngine : MonoBehaviour {
 
                 xCo = script.GetCOX();
                 yCo = script.GetCOY();
-                return obj;
+                return cubeObj;
             }
         }
         else {
@@ -258,14 +258,14 @@ public partial class GameEngine : MonoBehaviour {
 
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>();
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.PowerFruitsLiveOneStepFlag = true;
         }
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>();
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.HaveDestroyedByPower = false;
         }
@@ -481,7 +481,7 @@ public partial class GameEngine : MonoBehaviour {
         }
     }
 
-    public void NotifyCubeTypeChanged(int xCo, int yCo, int t, GameCube tScript) {
+    public void NotifyCubeTypeChanged(int xCo, int yCo, int cubeType, GameCube tScript) {
         if (xCo < 0 || xCo >= row) {
             return;
         }
@@ -489,8 +489,8 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
 
-        _data[xCo, yCo] = t;
-        NotifyCubeTypeChangeReflection(xCo, yCo, t, tScript);
+        _data[xCo, yCo] = cubeType;
+        NotifyCubeTypeChangeReflection(xCo, yCo, cubeType, tScript);
     }
 
     /// <summary>
@@ -722,35 +722,35 @@ public partial class GameEngine : MonoBehaviour {
     private void NotifyCubeDeselected(int xCo, int yCo) {
     }
 
-    public void CoverCubesExceptPos(int[] ppos) {
+    public void CoverCubesExceptPos(int[] positions) {
         GameCube script;
         int i;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>();
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.Covered = true;
         }
 
-        // ppos holds flat (x, y) pairs. A trailing odd element is ignored, and empty cells are
+        // positions holds flat (x, y) pairs. A trailing odd element is ignored, and empty cells are
         // skipped.
-        for (i = 0; i < ppos.Length - 1; i += 2) {
-            if (_cubeData[ppos[i], ppos[i + 1]] == null) {
+        for (i = 0; i < positions.Length - 1; i += 2) {
+            if (_cubeData[positions[i], positions[i + 1]] == null) {
                 continue;
             }
 
-            script = _cubeData[ppos[i], ppos[i + 1]].GetComponent<GameCube>();
+            script = _cubeData[positions[i], positions[i + 1]].GetComponent<GameCube>();
             script.Covered = false;
         }
     }
 
-    public void CoverCubesExceptType(int t) {
+    public void CoverCubesExceptType(int cubeType) {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>();
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
-            if (script.GetCubeType() == t) {
+            if (script.GetCubeType() == cubeType) {
                 continue;
             }
 
@@ -761,8 +761,8 @@ public partial class GameEngine : MonoBehaviour {
     public void UnCoverAllCubes() {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>();
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.Covered = false;
         }
@@ -771,8 +771,8 @@ public partial class GameEngine : MonoBehaviour {
     public void CoverAllCubes() {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>();
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.Covered = true;
         }
@@ -785,8 +785,8 @@ public partial class GameEngine : MonoBehaviour {
     public void CoverCube(int xCo, int yCo) {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>();
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             if (script.GetCOX() == xCo && script.GetCOY() == yCo) {
                 script.Covered = false;
@@ -797,8 +797,8 @@ public partial class GameEngine : MonoBehaviour {
     public void UnCoverCube(int xCo, int yCo) {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>();
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             if (script.GetCOX() == xCo && script.GetCOY() == yCo) {
                 script.Covered = true;
@@ -875,11 +875,11 @@ public partial class GameEngine : MonoBehaviour {
 
         _gamePendingV = true;
         currentTime = System.DateTime.Now;
-        // The value is in milliseconds despite the name; it is divided by 1000 below. Example:
+        // The value is in milliseconds; it is divided by 1000 below. Example:
         // 95,400 ms gives 95 whole seconds, so with timeLimit 120 the bonus is 25. It is negative
         // once the limit has passed.
-        double usedTosalSeconds = currentTime.Subtract(_gameStartTime).TotalMilliseconds; // used ms
-        this._timeBonusValue = this.timeLimit - (int)(usedTosalSeconds / 1000.0);
+        double usedMilliseconds = currentTime.Subtract(_gameStartTime).TotalMilliseconds; // used ms
+        this._timeBonusValue = this.timeLimit - (int)(usedMilliseconds / 1000.0);
 
         FireBaseManager.GetInstance().AnalyticsLevelFinish(UserManager.GetInstance().Stage);
     }

@@ -10,10 +10,10 @@ public partial class GameEngine : MonoBehaviour {
 	public UnityEngine.GameObject GetRandomTrappedTarget( int cType ) {
 		if( _trapped1FruitSelected && _trapped2FruitSelected ) {
 			if( _trappedFruit1Type==cType && _trappedFruit2Type==cType ) {
-				// Random.Range with int bounds excludes the upper bound, so value is 1..30:
+				// Random.Range with int bounds excludes the upper bound, so roll is 1..30:
 				// fifteen odd and fifteen even, an even split between the two fruits.
-				int value = UnityEngine.Random.Range( 1, 31 );
-				if( value % 2==1 ) {
+				int roll = UnityEngine.Random.Range( 1, 31 );
+				if( roll % 2==1 ) {
 					return _trappedFruit1;
 				}
 				else {
@@ -563,9 +563,9 @@ public partial class GameEngine : MonoBehaviour {
 		}
 
 		// Clears the per-drag power-destruction marks before a new selection begins.
-		foreach(GameObject i in allCubes)
+		foreach(GameObject cubeObj in allCubes)
 		{
-			GameCube cube1 = i.GetComponent( typeof( GameCube ) ) as GameCube;
+			GameCube cube1 = cubeObj.GetComponent( typeof( GameCube ) ) as GameCube;
 			cube1.HaveDestroyedByPower = false;
 		}
 		speedFactor = 2;
@@ -660,9 +660,9 @@ public partial class GameEngine : MonoBehaviour {
 		}
 
 		int	selectNum = 0;
-		foreach(GameObject i in allCubes)
+		foreach(GameObject cubeObj in allCubes)
 		{
-			GameCube gemCube = i.GetComponent( typeof( GameCube ) ) as GameCube;
+			GameCube gemCube = cubeObj.GetComponent( typeof( GameCube ) ) as GameCube;
 			if( gemCube.Selected ) {
 				selectNum++;
 			}
@@ -715,9 +715,9 @@ public partial class GameEngine : MonoBehaviour {
 
 			// Each trapped fruit is refilled after credits are updated, so the refill follows the
 			// new credit values.
-			foreach(GameObject i in allCubes)
+			foreach(GameObject cubeObj in allCubes)
 			{
-				GameCube cube1 = i.GetComponent( typeof( GameCube ) ) as GameCube;
+				GameCube cube1 = cubeObj.GetComponent( typeof( GameCube ) ) as GameCube;
 				if( cube1.Trapped ) {
 					cube1.TrappedRefill();
 				}
@@ -729,9 +729,9 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		else {
 
-			foreach(GameObject i in allCubes)
+			foreach(GameObject cubeObj in allCubes)
 			{
-				GameCube gemCube = i.GetComponent( typeof( GameCube ) ) as GameCube;
+				GameCube gemCube = cubeObj.GetComponent( typeof( GameCube ) ) as GameCube;
 				if( gemCube.Selected ) {
 					gemCube.SetSelectedType( 0 );
 					gemCube.Selected = false;
@@ -1007,7 +1007,7 @@ public partial class GameEngine : MonoBehaviour {
 		StageManager.GetInstance().ColorSeqCount += 1;
 	}
 
-	void ShowFruitNumDragged( float x11, float y11 ) {
+	void ShowFruitNumDragged( float worldX, float worldY ) {
 		if( StageManager.GetInstance().StageMode!=StageManager.STAGE_MODE_COLOR_SQE ) {
 			return;
 		}

@@ -335,7 +335,7 @@ public partial class GameEngine : MonoBehaviour {
         if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_DIAMOND) {
             GenerateDiamondPos();
         }
-        @GameTopBannerView.GetInstance().UpdateMoves();
+        GameTopBannerView.GetInstance().UpdateMoves();
         InitViewWindow();
         GenerateGameBackground();
         SkillManager.GetInstance().InitSkill();
@@ -666,7 +666,7 @@ public partial class GameEngine : MonoBehaviour {
                 }
                 magicFactor = 1;
                 MessageWindow.GetInstance().CloseTrainingBanner();
-                @GameTopBannerView.GetInstance().UpdateMoves();
+                GameTopBannerView.GetInstance().UpdateMoves();
             }
             else {
                 magicFactor++;
@@ -725,7 +725,7 @@ public partial class GameEngine : MonoBehaviour {
                 }
                 magicFactor = 1;
                 MessageWindow.GetInstance().CloseTrainingBanner();
-                @GameTopBannerView.GetInstance().UpdateMoves();
+                GameTopBannerView.GetInstance().UpdateMoves();
             }
             else {
                 magicFactor++;

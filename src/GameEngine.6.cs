@@ -107,7 +107,7 @@ public partial class GameEngine : MonoBehaviour {
                             // the chain can never loop back onto a tile it already holds.
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -137,7 +137,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -165,7 +165,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -193,7 +193,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -221,7 +221,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -249,7 +249,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -277,7 +277,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -305,7 +305,7 @@ public partial class GameEngine : MonoBehaviour {
                             }
                             script.Selected = true;
 
-                            if( StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg() ) {
+                            if( StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg() ) {
                                 _lastEggScript = script;
                             }
                             _lastDragX = x;
@@ -568,10 +568,10 @@ public partial class GameEngine : MonoBehaviour {
         } else {
             GameCube script = _cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
             // Power tiles keep their own FruitScore; every other tile gets 100 + scoreFactor *
-            // GAME_BACKGROUND_SPLASH_GAP.
+            // 10.
             if( script.IsPowerCube() ) {
             } else {
-                script.FruitScore = 100 + scoreFactor * GAME_BACKGROUND_SPLASH_GAP;
+                script.FruitScore = 100 + scoreFactor * 10;
             }
             // Cases and white mines get the score set but are not destroyed here.
             if( !script.IsCase() && !script.IsWhiteMine1() && !script.IsWhiteMine2()&& !script.IsWhiteMine3() ) {

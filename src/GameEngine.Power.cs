@@ -9,10 +9,10 @@ public partial class GameEngine : MonoBehaviour {
     /// </summary>
     public GameObject GetARandomJewelForWhite(out int xCo, out int yCo, out GameCube targetCube) {
         GameCube script;
-        bool b;
+        bool found;
         int i;
 
-        b = false;
+        found = false;
         i = 0;
 
         xCo = yCo = 0;
@@ -25,14 +25,14 @@ public partial class GameEngine : MonoBehaviour {
 
             // Random.Range with int arguments excludes the upper bound, so this covers exactly the
             // 9 window rows.
-            xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + 9);
+            xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
             yCo = UnityEngine.Random.Range(0, colum);
 
             if (_cubeData[xCo, yCo] == null) {
                 continue;
             }
 
-            script = _cubeData[xCo, yCo].GetComponent<GameCube>() as GameCube;
+            script = _cubeData[xCo, yCo].GetComponent<GameCube>();
 
             if (script.IsPowerCube()) {
                 continue;
@@ -77,7 +77,7 @@ public partial class GameEngine : MonoBehaviour {
             if (script.GetCubeType() >= 6) {
                 continue;
             }
-            b = true;
+            found = true;
 
             targetCube = script;
             break;
@@ -85,9 +85,9 @@ public partial class GameEngine : MonoBehaviour {
 
         // The fallback scan uses a different filter from the random pass. It skips spread ice, but
         // it does not skip black holes, eggs or white mines.
-        if (!b) {
-            foreach (GameObject obj in allCubes) {
-                script = obj.GetComponent<GameCube>() as GameCube;
+        if (!found) {
+            foreach (GameObject cubeObj in allCubes) {
+                script = cubeObj.GetComponent<GameCube>();
 
                 if (script.IsPowerCube()) {
                     continue;
@@ -123,7 +123,7 @@ public partial class GameEngine : MonoBehaviour {
                 xCo = script.GetCOX();
                 yCo = script.GetCOY();
                 targetCube = script;
-                return obj;
+                return cubeObj;
             }
         }
         else {
@@ -139,9 +139,9 @@ public partial class GameEngine : MonoBehaviour {
     /// </summary>
     public GameObject GetARandomFruit(out int xCo, out int yCo) {
         GameCube script;
-        bool b;
+        bool found;
         int i;
-        b = false;
+        found = false;
         i = 0;
 
         xCo = yCo = 0;
@@ -149,14 +149,14 @@ public partial class GameEngine : MonoBehaviour {
         while (i < 1000) {
             i++;
 
-            xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + 9);
+            xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
             yCo = UnityEngine.Random.Range(0, colum);
 
             if (_cubeData[xCo, yCo] == null) {
                 continue;
             }
 
-            script = _cubeData[xCo, yCo].GetComponent<GameCube>() as GameCube;
+            script = _cubeData[xCo, yCo].GetComponent<GameCube>();
 
             if (script.IsPowerCube()) {
                 continue;
@@ -188,13 +188,13 @@ public partial class GameEngine : MonoBehaviour {
             if (script.Trapped) {
                 continue;
             }
-            b = true;
+            found = true;
             break;
         }
 
-        if (!b) {
-            foreach (GameObject obj in allCubes) {
-                script = obj.GetComponent<GameCube>() as GameCube;
+        if (!found) {
+            foreach (GameObject cubeObj in allCubes) {
+                script = cubeObj.GetComponent<GameCube>();
 
                 if (script.IsPowerCube()) {
                     continue;
@@ -226,7 +226,7 @@ public partial class GameEngine : MonoBehaviour {
 
                 xCo = script.GetCOX();
                 yCo = script.GetCOY();
-                return obj;
+                return cubeObj;
             }
         }
         else {
@@ -258,14 +258,14 @@ public partial class GameEngine : MonoBehaviour {
 
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.PowerFruitsLiveOneStepFlag = true;
         }
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.HaveDestroyedByPower = false;
         }
@@ -277,7 +277,7 @@ public partial class GameEngine : MonoBehaviour {
     /// order of the checks decides which layer goes first.
     /// </summary>
     public void DestroyCubeByPower(int xCo, int yCo) {
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 9) {
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) {
             return;
         }
         if (yCo < 0 || yCo >= colum) {
@@ -291,7 +291,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlockMushroom1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom1";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -304,7 +304,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroom1Mud(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom1Mud";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -317,7 +317,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroom1Mud1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom1Mud1";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -330,7 +330,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroom1Mud2(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom1Mud2";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -346,7 +346,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundWall1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroom";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -358,7 +358,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroomMud(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroomMud";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -370,7 +370,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroomMud1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroomMud1";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -382,7 +382,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlankMushroomMud2(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "CubeMushroomMud2";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -398,7 +398,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundBlank(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "cubeBackground";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -412,7 +412,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundMud(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "FruitBgMud1";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -426,7 +426,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundMud1(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "FruitBgMud2";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -440,7 +440,7 @@ public partial class GameEngine : MonoBehaviour {
             backgroundBlockDestroyFlag[xCo, yCo] = true;
             StageManager.GetInstance().SetBackgroundMud2(xCo, yCo);
 
-            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>() as UISprite;
+            UISprite backgroundSprite = _backgroundBlock[xCo, yCo].GetComponent<UISprite>();
             backgroundSprite.spriteName = "FruitBgMud3";
             backgroundSprite.alpha = 1.0F;
             backgroundSprite.MarkAsChanged();
@@ -481,7 +481,7 @@ public partial class GameEngine : MonoBehaviour {
         }
     }
 
-    public void NotifyCubeTypeChanged(int xCo, int yCo, int t, GameCube tScript) {
+    public void NotifyCubeTypeChanged(int xCo, int yCo, int cubeType, GameCube tScript) {
         if (xCo < 0 || xCo >= row) {
             return;
         }
@@ -489,8 +489,8 @@ public partial class GameEngine : MonoBehaviour {
             return;
         }
 
-        _data[xCo, yCo] = t;
-        NotifyCubeTypeChangeReflection(xCo, yCo, t, tScript);
+        _data[xCo, yCo] = cubeType;
+        NotifyCubeTypeChangeReflection(xCo, yCo, cubeType, tScript);
     }
 
     /// <summary>
@@ -585,7 +585,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject powerObj;
         CubePowerPieceScript script;
 
-        powerObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+        powerObj = Instantiate(cubePowerPiecePrefab);
         powerObj.transform.parent = _powerPanel.transform;
         powerObj.transform.localScale = new Vector3(1.0F, 1.0F, 1.0F);
         powerObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -595,7 +595,7 @@ public partial class GameEngine : MonoBehaviour {
 
         powerObj.name = "powerTag";
 
-        powerObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+        powerObj = Instantiate(cubePowerPiecePrefab);
         powerObj.transform.parent = _powerPanel.transform;
         powerObj.transform.localScale = new Vector3(1.0F, 1.0F, 1.0F);
         powerObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -614,7 +614,7 @@ public partial class GameEngine : MonoBehaviour {
         GameObject powerObj;
         CubePowerPieceScript script;
 
-        powerObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+        powerObj = Instantiate(cubePowerPiecePrefab);
         powerObj.transform.parent = _powerPanel.transform;
         powerObj.transform.localScale = new Vector3(1.0F, 1.0F, 1.0F);
         powerObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -625,7 +625,7 @@ public partial class GameEngine : MonoBehaviour {
 
         powerObj.name = "powerTag";
 
-        powerObj = Instantiate(cubePowerPiecePrefab) as GameObject;
+        powerObj = Instantiate(cubePowerPiecePrefab);
         powerObj.transform.parent = _powerPanel.transform;
         powerObj.transform.localScale = new Vector3(1.0F, 1.0F, 1.0F);
         powerObj.transform.localPosition = GetCubePosition(xCo, yCo);
@@ -666,7 +666,7 @@ public partial class GameEngine : MonoBehaviour {
         // A flight is counted only when it has a target. A jewel without one is destroyed at once,
         // so WhiteJewelsFlyFinish is never expected for it.
         for (int i = 0; i < 3; i++) { // three flys
-            jewelObj = Instantiate(whiteJewelsFlyPrefab) as GameObject;
+            jewelObj = Instantiate(whiteJewelsFlyPrefab);
             jewelObj.transform.parent = _gamePanel.transform;
             jewelObj.transform.localPosition = GetCubePosition(xCo, yCo);
             script = jewelObj.GetComponent(typeof(WhiteJewelsFlyingScript)) as WhiteJewelsFlyingScript;
@@ -691,7 +691,7 @@ public partial class GameEngine : MonoBehaviour {
     private void MoveCubePowerTo(int xCo, int yCo, int power) {
 
         if (cubePowerObj == null) {
-            cubePowerObj = Instantiate(cubePowerPrefab) as GameObject;
+            cubePowerObj = Instantiate(cubePowerPrefab);
 
             if (power == 1) {
                 if (_cubePower1Direction != 0) {
@@ -722,35 +722,35 @@ public partial class GameEngine : MonoBehaviour {
     private void NotifyCubeDeselected(int xCo, int yCo) {
     }
 
-    public void CoverCubesExceptPos(int[] ppos) {
+    public void CoverCubesExceptPos(int[] positions) {
         GameCube script;
         int i;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.Covered = true;
         }
 
-        // ppos holds flat (x, y) pairs. A trailing odd element is ignored, and empty cells are
+        // positions holds flat (x, y) pairs. A trailing odd element is ignored, and empty cells are
         // skipped.
-        for (i = 0; i < ppos.Length - 1; i += 2) {
-            if (_cubeData[ppos[i], ppos[i + 1]] == null) {
+        for (i = 0; i < positions.Length - 1; i += 2) {
+            if (_cubeData[positions[i], positions[i + 1]] == null) {
                 continue;
             }
 
-            script = _cubeData[ppos[i], ppos[i + 1]].GetComponent<GameCube>() as GameCube;
+            script = _cubeData[positions[i], positions[i + 1]].GetComponent<GameCube>();
             script.Covered = false;
         }
     }
 
-    public void CoverCubesExceptType(int t) {
+    public void CoverCubesExceptType(int cubeType) {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
-            if (script.GetCubeType() == t) {
+            if (script.GetCubeType() == cubeType) {
                 continue;
             }
 
@@ -761,8 +761,8 @@ public partial class GameEngine : MonoBehaviour {
     public void UnCoverAllCubes() {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.Covered = false;
         }
@@ -771,8 +771,8 @@ public partial class GameEngine : MonoBehaviour {
     public void CoverAllCubes() {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             script.Covered = true;
         }
@@ -785,8 +785,8 @@ public partial class GameEngine : MonoBehaviour {
     public void CoverCube(int xCo, int yCo) {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             if (script.GetCOX() == xCo && script.GetCOY() == yCo) {
                 script.Covered = false;
@@ -797,8 +797,8 @@ public partial class GameEngine : MonoBehaviour {
     public void UnCoverCube(int xCo, int yCo) {
         GameCube script;
 
-        foreach (GameObject obj in allCubes) {
-            script = obj.GetComponent<GameCube>() as GameCube;
+        foreach (GameObject cubeObj in allCubes) {
+            script = cubeObj.GetComponent<GameCube>();
 
             if (script.GetCOX() == xCo && script.GetCOY() == yCo) {
                 script.Covered = true;
@@ -875,11 +875,11 @@ public partial class GameEngine : MonoBehaviour {
 
         _gamePendingV = true;
         currentTime = System.DateTime.Now;
-        // The value is in milliseconds despite the name; it is divided by 1000 below. Example:
+        // The value is in milliseconds; it is divided by 1000 below. Example:
         // 95,400 ms gives 95 whole seconds, so with timeLimit 120 the bonus is 25. It is negative
         // once the limit has passed.
-        double usedTosalSeconds = currentTime.Subtract(_gameStartTime).TotalMilliseconds; // used ms
-        this._timeBonusValue = this.timeLimit - (int)(usedTosalSeconds / 1000.0);
+        double usedMilliseconds = currentTime.Subtract(_gameStartTime).TotalMilliseconds; // used ms
+        this._timeBonusValue = this.timeLimit - (int)(usedMilliseconds / 1000.0);
 
         FireBaseManager.GetInstance().AnalyticsLevelFinish(UserManager.GetInstance().Stage);
     }

@@ -17,7 +17,7 @@ public partial class GameEngine : MonoBehaviour {
                                 // drift remains.
                                 if (_shaking) {
                                     shakeFrameIndex++;
-                                    if (shakeFrameIndex > 12) {
+                                    if (shakeFrameIndex > SHAKE_MAX_FRAME) {
                                         _gamePanel.transform.localPosition = _shakeOrigPosition;
                                         _shaking = false;
                                     } else {
@@ -37,7 +37,7 @@ public partial class GameEngine : MonoBehaviour {
                                 // no moves.
                                 if (_pendingCheckIfCanSwitch) {
                                     _pendingCheckFrameIndex++;
-                                    if (_pendingCheckFrameIndex > 30) {
+                                    if (_pendingCheckFrameIndex > PENDING_CHECK_FRAME_GAP) {
                                                         _pendingCheckIfCanSwitch = false;
                                                         if (!CheckIfCanSwitch ()) {
                                                                 GameReinit ();
@@ -61,14 +61,14 @@ public partial class GameEngine : MonoBehaviour {
                                 // fade redraw
                                 if (_gameReinitFlaging) {
                                     _gameReinitFrameIndex++;
-                                    if (_gameReinitFrameIndex < 15) {
-                                        SetAllCubesScale(1f * (15 - _gameReinitFrameIndex) / 15);
+                                    if (_gameReinitFrameIndex < GAME_REINIT_FRAME_COUNT) {
+                                        SetAllCubesScale(1f * (GAME_REINIT_FRAME_COUNT - _gameReinitFrameIndex) / GAME_REINIT_FRAME_COUNT);
                                     }
-                                    else if (_gameReinitFrameIndex == 15) {
+                                    else if (_gameReinitFrameIndex == GAME_REINIT_FRAME_COUNT) {
                                         ReinitCubesTypes();
                                     }
                                     else if (_gameReinitFrameIndex < 30) {
-                                        SetAllCubesScale(1f * (_gameReinitFrameIndex - 15) / 15);
+                                        SetAllCubesScale(1f * (_gameReinitFrameIndex - GAME_REINIT_FRAME_COUNT) / GAME_REINIT_FRAME_COUNT);
                                     }
                                     else {
                                         if (_gameReinitFrameIndex >= 45) {
@@ -94,7 +94,7 @@ public partial class GameEngine : MonoBehaviour {
                                 // before destroying cubes.
                                 if (_superPowerFlag && _gamePanel.transform.Find("SuperPower") == null) {
                                     _superPowerFrameIndex++;
-                                    if (_superPowerFrameIndex > 5) {
+                                    if (_superPowerFrameIndex > SUPER_POWER_FRAME_MAX) {
                                         Debug.Log("_superBombTargetCubeType = " + _superBombTargetCubeType);
 
 
@@ -102,10 +102,8 @@ public partial class GameEngine : MonoBehaviour {
                                         // entry of allCubes, so a non-GameObject entry fails the
                                         // cast and gives a null reference on the next line.
                                         GameCube cube;
-                                        GameObject gameObject;
-                                        foreach (GameObject IdGameObject in allCubes) {
-                                            gameObject = IdGameObject as GameObject;
-                                            cube = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+                                        foreach (GameObject cubeObj in allCubes) {
+                                            cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
 
                                             // Only non-super-bomb cubes of the target type at or
                                             // below the window start row are destroyed; rows above
@@ -138,23 +136,23 @@ public partial class GameEngine : MonoBehaviour {
                                     // speed up the window at the onset of slipping, speed down at the end of slipping
                                     float targetY = -_currentWindowStartRow * tileHeight;
 
-                                    float speed = (float)viewWindowSpeed * Time.deltaTime;
+                                    float speed = viewWindowSpeed * Time.deltaTime;
 
                                     float panelY = _gamePanel.transform.localPosition.y;
                                     // Within 150 pixels of the target the speed drops by 2 per
                                     // frame down to 100, and farther away it rises by 2 up to 240,
                                     // so the window eases in and out. The step applied this frame
                                     // still uses the speed read before this change.
-                                    if (Mathf.Abs(panelY - targetY) <= 150) {
-                                        viewWindowSpeed -= 2;
-                                        if (viewWindowSpeed < 100f) {
-                                            viewWindowSpeed = 100f;
+                                    if (Mathf.Abs(panelY - targetY) <= SPEED_DE_Y_POS_LEVEL_MAGIC) {
+                                        viewWindowSpeed -= VIEW_WINDOW_MOVE_SPEED_STEP;
+                                        if (viewWindowSpeed < VIEW_WINDOW_MOVE_INIT_SPEED) {
+                                            viewWindowSpeed = VIEW_WINDOW_MOVE_INIT_SPEED;
                                         }
                                     }
                                     else {
-                                        viewWindowSpeed += 2;
-                                        if (viewWindowSpeed > 240f) {
-                                            viewWindowSpeed = 240f;
+                                        viewWindowSpeed += VIEW_WINDOW_MOVE_SPEED_STEP;
+                                        if (viewWindowSpeed > VIEW_WINDOW_MOVE_SPEED_MAX) {
+                                            viewWindowSpeed = VIEW_WINDOW_MOVE_SPEED_MAX;
                                         }
                                     }
 
@@ -174,7 +172,7 @@ public partial class GameEngine : MonoBehaviour {
                                         }
 
                                         // When slipping complete, destroy cubes ABOVE window!
-                                        row = _currentWindowStartRow + 9;
+                                        row = _currentWindowStartRow + CURRENT_WINDOW_HEIGHT;
 
                                         DestoryCubesAboveRow();
 
@@ -223,10 +221,10 @@ public partial class GameEngine : MonoBehaviour {
                                     // middle of each 30-frame cycle. The move check at the end of
                                     // the cycle starts over from 1 while cubes are moving or being
                                     // destroyed.
-                                    if (_pendingCheckFruitsFrameIndex % 30 == 15 && HavePigs ()) {
+                                    if (_pendingCheckFruitsFrameIndex % PENDING_CHECK_FRUITS_MOVE_FRAME_GAP == 15 && HavePigs ()) {
                                         DestoryAllPigs ();
                                     }
-                                    if (_pendingCheckFruitsFrameIndex % 30 == 0) {
+                                    if (_pendingCheckFruitsFrameIndex % PENDING_CHECK_FRUITS_MOVE_FRAME_GAP == 0) {
                                         if (DestroyingCubes == false && HaveMovingCubes () == false) {
                                             CheckFruitsMoving ();
                                             _pendingCheckFruitsMoveFlag = false;
@@ -246,7 +244,7 @@ public partial class GameEngine : MonoBehaviour {
                                     // Work is done only on every 100th frame, and only once
                                     // nothing is moving and no power splash is running, so each
                                     // wave of bullets settles before the next.
-                                    if (_splashTimeIndex % 100 == 0) {
+                                    if (_splashTimeIndex % SPLASH_TIME_GAP == 0) {
                                         if (HaveMovingCubes () == false && HavePowerSplashing () == false) {
 
                                                                 scoreFactor = 1;
@@ -272,19 +270,19 @@ public partial class GameEngine : MonoBehaviour {
                                                     GetARandomFruit(out xCo, out yCo);
 
                                                     GameObject powerTag =
-                                                        (GameObject)UnityEngine.Object.Instantiate(splashTimeBulletPrefab);
+                                                        UnityEngine.Object.Instantiate(splashTimeBulletPrefab);
                                                     powerTag.transform.parent = _powerPanel.transform;
                                                     powerTag.transform.localScale = new Vector3(1f, 1f, 1f);
                                                     // Bullets start at the top banner's world position,
-                                                    // pulled toward the camera on z by SPEED_FACTOR_ACC.
+                                                    // pulled toward the camera on z by 0.1.
                                                     powerTag.transform.position = new Vector3(GameTopBannerView.GetInstance().transform.position.x,
                                                         GameTopBannerView.GetInstance().transform.position.y,
-                                                                         GameTopBannerView.GetInstance().transform.position.z - SPEED_FACTOR_ACC
+                                                                         GameTopBannerView.GetInstance().transform.position.z - 0.1f
                                     );
                                                     powerTag.name = "powerTag";
 
                                                                 SplashTimeBulletScript splashTimeBulletScript =
-                                                                                (SplashTimeBulletScript)powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
+                                                                                powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
 
                                                     splashTimeBulletScript.SetTarget(xCo, yCo);
                                                     MusicManager.GetInstance().PlaySE(8,channel:3);
@@ -313,16 +311,16 @@ public partial class GameEngine : MonoBehaviour {
                                                     GetARandomFruit(out xCo, out yCo);
 
                                                     GameObject powerTag =
-                                                        (GameObject)UnityEngine.Object.Instantiate(splashTimeBulletPrefab);
+                                                        UnityEngine.Object.Instantiate(splashTimeBulletPrefab);
                                                                                 powerTag.transform.parent = _powerPanel.transform;
                                                     powerTag.transform.localScale = new Vector3(1f, 1f, 1f);
                                                     powerTag.transform.position = new Vector3(GameTopBannerView.GetInstance().transform.position.x,
                                                         GameTopBannerView.GetInstance().transform.position.y,
-                                                                         GameTopBannerView.GetInstance().transform.position.z - SPEED_FACTOR_ACC
+                                                                         GameTopBannerView.GetInstance().transform.position.z - 0.1f
                                     );
 
                                                                 SplashTimeBulletScript splashTimeBulletScript =
-                                                                                (SplashTimeBulletScript)powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
+                                                                                powerTag.GetComponent(typeof(SplashTimeBulletScript)) as SplashTimeBulletScript;
 
                                                     splashTimeBulletScript.SetTarget(xCo, yCo);
 
@@ -353,10 +351,10 @@ public partial class GameEngine : MonoBehaviour {
                                                 // A coin is granted only when the remaining value is
                                                 // a multiple of _timeBonusStep; the sound plays only
                                                 // when the frame index is also a multiple of
-                                                // INTERSTITIAL_GAP_FRAMES, so not every coin has a
+                                                // 20, so not every coin has a
                                                 // sound.
                                                 if (_timeBonusValue % _timeBonusStep == 0) {
-                                                    if (_timeFrameIndex % INTERSTITIAL_GAP_FRAMES == 0) {
+                                                    if (_timeFrameIndex % 20 == 0) {
                                                         MusicManager.GetInstance().PlaySE(18, channel: 2);
                                                     }
                                                     UserManager.GetInstance().AddCorns(1);
@@ -383,10 +381,10 @@ public partial class GameEngine : MonoBehaviour {
                                     // on. GAME_CLEAR_FRAME_COUNTS ends the phase whether or not
                                     // every cube has fallen, and then the time bonus starts.
                                     if (_gameClear) {
-                                        if (_gameClearIndex % 2 == 0) {
-                                            if (_gameClearIndex / 2 < allCubes.Count) {
-                                                GameObject gameObject = allCubes[_gameClearIndex / 2] as GameObject;
-                                                GameCube cube = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+                                        if (_gameClearIndex % GAME_CLEAR_GAP == 0) {
+                                            if (_gameClearIndex / GAME_CLEAR_GAP < allCubes.Count) {
+                                                GameObject cubeObj = allCubes[_gameClearIndex / GAME_CLEAR_GAP] as GameObject;
+                                                GameCube cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
                                                 cube.FallClear();
                                             }
                                         }
@@ -407,7 +405,7 @@ public partial class GameEngine : MonoBehaviour {
                                         if (timeMode) {
                                             _pendingFrameCount++;
 
-                                            if (_pendingFrameCount > 12) {
+                                            if (_pendingFrameCount > GAME_OVER_PENDING_FRAMES) {
                                                 _pendingGameLose = false;
                                                 GameView.GetInstance().StageLose();
                                             }
@@ -418,7 +416,7 @@ public partial class GameEngine : MonoBehaviour {
 
                                             // Every 12 frames the next row hops, counting from row
                                             // 0: frame 12 is row 0, frame 24 is row 1. Lose is
-                                            // raised after 12 * (row + GAME_BACKGROUND_SPLASH_GAP)
+                                            // raised after 12 * (row + 10)
                                             // frames, which leaves a tail after the last row.
                                             if (_pendingFrameCount % 12 == 0) {
                                                 int index = _pendingFrameCount / 12 - 1;
@@ -433,7 +431,7 @@ public partial class GameEngine : MonoBehaviour {
                                                 }
                                             }
 
-                                            if (_pendingFrameCount > 12 * (row + GAME_BACKGROUND_SPLASH_GAP)) {
+                                            if (_pendingFrameCount > 12 * (row + 10)) {
                                                 _pendingGameLose = false;
                                                 GameView.GetInstance().StageLose();
                                             }
@@ -451,7 +449,7 @@ public partial class GameEngine : MonoBehaviour {
                                             _pendingFrameCount++;
                                         }
 
-                                        if (_pendingFrameCount % 12 == 0) {
+                                        if (_pendingFrameCount % GAME_OVER_PENDING_FRAMES == 0) {
                                             _pendingGameVictory = false;
                                             GameView.GetInstance().StageVictory();
                                         }
@@ -502,8 +500,8 @@ public partial class GameEngine : MonoBehaviour {
                                     // In state 1 one row of colum cells is built per frame. Walls
                                     // and no-fruit cells get no cube, and the no-fruit cells are
                                     // marked 0 in _data.
-                                    if (InState(1)) {
-                                        if (_gameInitFrameIndex % 1 == 0) {
+                                    if (InState(GAME_STATE_INIT)) {
+                                        if (_gameInitFrameIndex % GAME_INIT_FRMAE_GAP == 0) {
                                             for (int k = 0; k < colum; k++) {
                                                 if (!StageManager.GetInstance().BackgroundBlockWall(_gameInitIndexX, _gameInitIndexY) &&
                                                     !StageManager.GetInstance().BackgroundBlockBlankNoFruit(_gameInitIndexX, _gameInitIndexY) &&
@@ -516,7 +514,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     // ONLY for DIAMOND MODE!!!
                                                     // sequentially generate diamond cube
                                                     if (
-                                                                                        StageManager.GetInstance().StageMode == 4 &&
+                                                                                        StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_DIAMOND &&
                                                                                         _gameInitIndexX == StageManager.GetInstance().GetToppestRow() && // diamond generated ONLY in the debris row
                                                                                         _gameInitIndexY == _nextDiamondPos &&
                                                                                         type != 100) { // this pos allocated for diamond
@@ -617,14 +615,14 @@ public partial class GameEngine : MonoBehaviour {
                                                     }
 
                                                     // In these modes type 4 becomes 31.
-                                                    if (StageManager.GetInstance().StageMode == GAME_BACKGROUND_SPLASH_GAP || StageManager.GetInstance().IsGatherEgg()) {
+                                                    if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_EGG || StageManager.GetInstance().IsGatherEgg()) {
                                                         if (type == 4) {
                                                             type = 31;
                                                         }
                                                     }
 
                                                     // === common part of geting a fruit generated ====
-                                                    GameObject cubeIns = (GameObject)UnityEngine.Object.Instantiate(cubePrefab);
+                                                    GameObject cubeIns = UnityEngine.Object.Instantiate(cubePrefab);
                                                     cubeIns.transform.parent = _gamePanel.transform;
                                                     cubeIns.transform.localScale = new Vector3(1f, 1f, 1f);
                                                     cubeIns.transform.localPosition = GetCubePosition(_gameInitIndexX, _gameInitIndexY);
@@ -786,7 +784,7 @@ public partial class GameEngine : MonoBehaviour {
                                                     _gameInitIndexX += 1;
                                                 }
                                                 if (_gameInitIndexX >= row) {
-                                                    ToState(2);
+                                                    ToState(GAME_STATE_READY);
                                                     GameTopBannerView.GetInstance().ShowWindow();
                                                     GamePostInit();
                                                 }
@@ -812,10 +810,8 @@ public partial class GameEngine : MonoBehaviour {
                 private bool HavePowerFruits () {
                                 bool ret = false;
                                 GameCube cube;
-                                GameObject gameObject;
-                                foreach (GameObject IdGameObject in allCubes) {
-                                    gameObject = IdGameObject as GameObject;
-                                    cube = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+                                foreach (GameObject cubeObj in allCubes) {
+                                    cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
                                     if (cube.IsPowerCube ()) {
                                         ret = true;
                                     }
@@ -830,10 +826,8 @@ public partial class GameEngine : MonoBehaviour {
                 private bool InvokeAllPowerFruits () {
                                 bool ret = false;
                                 GameCube cube;
-                                GameObject gameObject;
-                                foreach (GameObject IdGameObject in allCubes) {
-                                    gameObject = IdGameObject as GameObject;
-                                    cube = gameObject.GetComponent (typeof(GameCube)) as GameCube;
+                                foreach (GameObject cubeObj in allCubes) {
+                                    cube = cubeObj.GetComponent (typeof(GameCube)) as GameCube;
                                     if (cube.IsPowerCube ()) {
                                                                 ret = true;
                                                                 cube.DestroyMe ();
@@ -918,7 +912,7 @@ public partial class GameEngine : MonoBehaviour {
                                                 // Random.Range with ints excludes the upper bound,
                                                 // so rows run from the window start through start +
                                                 // 8, which is the 9 visible rows.
-                                                xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + 9);
+                                                xCo = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
                                                 yCo = UnityEngine.Random.Range(0, colum);
                                                 if (_cubeData[xCo, yCo] == null) {
                                                                 continue;
@@ -980,13 +974,11 @@ public partial class GameEngine : MonoBehaviour {
                                 }
 
                                 if (!found) { // no fruit found by random picking
-                                                GameObject gameObject;
                                                 // The fallback scan has no window limit and does not
                                                 // check egg cubes or the type-6 rule, so it can
                                                 // return cells that the random tries skipped.
-                                                foreach (GameObject IdGameObject in allCubes) {
-                                                                gameObject = IdGameObject as GameObject;
-                                                                cube = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+                                                foreach (GameObject cubeObj in allCubes) {
+                                                                cube = cubeObj.GetComponent(typeof(GameCube)) as GameCube;
 
                                                                 if (cube.IsPowerCube()) {
                                                                                 continue;
@@ -1030,7 +1022,7 @@ public partial class GameEngine : MonoBehaviour {
                                                                 }
                                                                 xCo = cube.GetCOX();
                                                                 yCo = cube.GetCOY();
-                                                                return gameObject;
+                                                                return cubeObj;
                                                 }
                                 }
                                 else {

@@ -459,7 +459,7 @@ public partial class GameEngine : MonoBehaviour
 		int stageMode = StageManager.GetInstance().StageMode;
 		switch(stageMode)
 		{
-			case 2://闪电战 扫雷
+			case StageManager.STAGE_MODE_MUD_CLEAR://闪电战 扫雷
 				for(int x=row-1;x>=0;x--)
 				{
 					for(int y=0;y<colum;y++)
@@ -494,7 +494,7 @@ public partial class GameEngine : MonoBehaviour
 				}
 				
 				break;
-			case 3://杏仁出逃
+			case StageManager.STAGE_MODE_GATHER://杏仁出逃
 				for(int x=row-1;x>=0;x--)
 				{
 					for(int y=0;y<colum;y++)
@@ -532,7 +532,7 @@ public partial class GameEngine : MonoBehaviour
 				}
 				
 				break;
-			case 7://苹果入侵
+			case StageManager.STAGE_MODE_ENEMY://苹果入侵
 				for(int x=row-1;x>=0;x--)
 				{
 					for(int y=0;y<colum;y++)
@@ -562,7 +562,7 @@ public partial class GameEngine : MonoBehaviour
 					}
 				}
 				break;
-			case 5://蘑菇派对
+			case StageManager.STAGE_MODE_MUSHROOM://蘑菇派对
 				for(int x=row-1;x>=0;x--)
 				{
 					for(int y=0;y<colum;y++)

@@ -803,7 +803,7 @@ public partial class GameEngine : MonoBehaviour {
 
 		// Pigs only count in stage mode 12 or pig-gather stages; in any other mode the result is
 		// false.
-		if(StageManager.GetInstance().StageMode != 12 && !StageManager.GetInstance().IsGatherPig())
+		if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG && !StageManager.GetInstance().IsGatherPig())
 		{
 			return false;
 		}
@@ -831,7 +831,7 @@ public partial class GameEngine : MonoBehaviour {
 	
 	public void DestoryAllPigs()
 	{
-		if(StageManager.GetInstance().StageMode != 12 && !StageManager.GetInstance().IsGatherPig())
+		if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG && !StageManager.GetInstance().IsGatherPig())
 		{
 			return;
 		}
@@ -862,7 +862,7 @@ public partial class GameEngine : MonoBehaviour {
 		if (debug) {
 			Debug.Log ("CheckPigDuplicate   enter");
 		}
-		if(StageManager.GetInstance().StageMode != 12 && !StageManager.GetInstance().IsGatherPig())//check if in pig dance mode or pig gather mode
+		if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG && !StageManager.GetInstance().IsGatherPig())//check if in pig dance mode or pig gather mode
 		{
 			if (debug) {
 				Debug.Log ("CheckPigDuplicate   return 1");
@@ -952,7 +952,7 @@ public partial class GameEngine : MonoBehaviour {
 		CheckPigDuplicate();
 		// Trapped fruits only move in stage mode 6; bugs, ice and pigs are updated before this
 		// check in every mode.
-		if(StageManager.GetInstance().StageMode != 6)
+		if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_RESCUE)
 		{
 			return;
 		}

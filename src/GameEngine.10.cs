@@ -15,7 +15,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The z is pulled forward by SPEED_FACTOR_ACC so the effect draws in front of the block. The
+	/// The z is pulled forward by 0.1 so the effect draws in front of the block. The
 	/// local position is then shifted by half a tile on x and y. Setting the world position first
 	/// matters, because the local offset is applied on top of it.
 	/// </summary>
@@ -23,7 +23,7 @@ public partial class GameEngine : MonoBehaviour {
 		GameObject obj = GameObject.Instantiate (mushroomDowngradePrefab);
 		obj.transform.parent = _gamePanel.transform;
 		obj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-		obj.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - SPEED_FACTOR_ACC);
+		obj.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
 		obj.transform.localPosition = new Vector3 (obj.transform.localPosition.x + tileWidth / 2f  , obj.transform.localPosition.y + tileHeight / 2f, obj.transform.localPosition.z);
 
 	}
@@ -55,7 +55,7 @@ public partial class GameEngine : MonoBehaviour {
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 
 			GameObject obj = GameObject.Instantiate (DestroyWallEffectPrefab);
-			obj.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y, temp.transform.position.z - SPEED_FACTOR_ACC);
+			obj.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y, temp.transform.position.z - 0.1f);
 		}
 		else if (StageManager.GetInstance().BackgroundBlockMushroom2(xCo, yCo) && !(backgroundBlockDestroyFlag[xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;

@@ -577,9 +577,9 @@ public partial class GameEngine : MonoBehaviour
 			tile.MarkAsChanged();
             MusicManager.GetInstance().PlaySE(SE.se_064_1_sjqboxbreak, 100, 2);
 		    GameObject effect = (GameObject) GameObject.Instantiate((UnityEngine.Object) DestroyWallEffectPrefab);
-		    // The effect's z is pulled toward the camera by SPEED_FACTOR_ACC so that it draws in
+		    // The effect's z is pulled toward the camera by 0.1 so that it draws in
 		    // front of the tile.
-		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-SPEED_FACTOR_ACC);
+		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-0.1f);
 			return;
 		}
 		if(StageManager.GetInstance().BackgroundBlockMushroom(xCo, yCo))
@@ -591,7 +591,7 @@ public partial class GameEngine : MonoBehaviour
 			tile.MarkAsChanged();
             MusicManager.GetInstance().PlaySE(SE.se_064_1_sjqboxbreak, 100, 2);
 		    GameObject effect = (GameObject) GameObject.Instantiate((UnityEngine.Object) DestroyWallEffectPrefab);
-		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-SPEED_FACTOR_ACC);
+		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-0.1f);
 			// The sprite is set to cubeBackground here, but NotifyWallDestroyed then destroys the
 			// same block sprite.
 			NotifyWallDestroyed(xCo, yCo, xCo, yCo);

@@ -496,7 +496,7 @@ public partial class GameEngine : MonoBehaviour {
 				// holds a cube is skipped.
 				if(!HaveCubeWithTarget(row - 1 - countRow - (N - j - 1), yCo)){
 					type = GenerateRandomType(row - 1 - countRow - (N - j - 1), yCo);
-					cube = (GameObject)GameObject.Instantiate(cubePrefab);
+					cube = GameObject.Instantiate(cubePrefab);
 					cube.transform.parent = _gamePanel.transform;
 					cube.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 					float temPosY = GetCubePosYWithTarget(row - 1 - countRow - (N - j - 1) - 1, yCo);
@@ -760,7 +760,7 @@ public partial class GameEngine : MonoBehaviour {
 			// Nothing is spawned if that cell is already occupied.
 			if (!HaveCubeWithTarget(row - 1 - countRow, yCo)) {
 				type = GenerateRandomType(row - 1 - countRow, yCo);
-				cube = (GameObject)GameObject.Instantiate(cubePrefab);
+				cube = GameObject.Instantiate(cubePrefab);
 				cube.transform.parent = _gamePanel.transform;
 				cube.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 				float tempPosY = GetCubePosYWithTarget(row - 1 - countRow - 1, yCo);

@@ -388,10 +388,10 @@ public partial class GameEngine : MonoBehaviour {
     private bool IsHitCube( float xp, float yp, int xT, int yT, int direction ) {
         // Out-of-board or empty cells are never hit, which keeps GetCubeByScreenPos from indexing
         // past the arrays.
-        if( xT < 0 || xT >= (int)row ) {
+        if( xT < 0 || xT >= row ) {
             return false;
         }
-        if( yT < 0 || yT >= (int)colum ) {
+        if( yT < 0 || yT >= colum ) {
             return false;
         }
         if( _cubeData[xT, yT] == null) {
@@ -778,7 +778,7 @@ public partial class GameEngine : MonoBehaviour {
         for(x=0; x<row; x++) {
             for(y=0; y<colum; y++) {
                 if( !StageManager.GetInstance().BackgroundWallSingle(x, y)) {
-                    go = Instantiate(cubeBackgroundPrefab) as GameObject;
+                    go = Instantiate(cubeBackgroundPrefab);
                     go.transform.parent = _backgroundTilePanel.transform;
                     go.transform.localScale = new Vector3(tileWidth, tileHeight, 1.0f);
                     // x picks the row, placed along local y, and y picks the column, placed along
@@ -814,7 +814,7 @@ public partial class GameEngine : MonoBehaviour {
                         } else {
                             point_2 = 2;
                         }
-                        GameObject go1 = Instantiate(cubeBackgroundPrefab) as GameObject;
+                        GameObject go1 = Instantiate(cubeBackgroundPrefab);
                         go1.transform.parent = _backgroundTilePanel.transform;
                         go1.name = "bottomBoarder" + x + "_" + y;
                         s = go1.GetComponent(typeof(UISprite)) as UISprite;
@@ -842,7 +842,7 @@ public partial class GameEngine : MonoBehaviour {
                         } else {
                             point_2 = 2;
                         }
-                        GameObject go0 = Instantiate(cubeBackgroundPrefab) as GameObject;
+                        GameObject go0 = Instantiate(cubeBackgroundPrefab);
                         go0.transform.parent = _backgroundTilePanel.transform;
                         go0.name = "topBoarder" + x + "_" + y;
                         s = go0.GetComponent(typeof(UISprite)) as UISprite;
@@ -866,7 +866,7 @@ public partial class GameEngine : MonoBehaviour {
                         } else {
                             point_2 = 2;
                         }
-                        GameObject go3 = Instantiate(cubeBackgroundPrefab) as GameObject;
+                        GameObject go3 = Instantiate(cubeBackgroundPrefab);
                         go3.transform.parent = _backgroundTilePanel.transform;
                         go3.name = "leftBoarder" + x + "_" + y;
                         s = go3.GetComponent(typeof(UISprite)) as UISprite;
@@ -891,7 +891,7 @@ public partial class GameEngine : MonoBehaviour {
                         } else {
                             point_2 = 2;
                         }
-                        GameObject go2 = Instantiate(cubeBackgroundPrefab) as GameObject;
+                        GameObject go2 = Instantiate(cubeBackgroundPrefab);
                         go2.transform.parent = _backgroundTilePanel.transform;
                         go2.name = "rightBoarder" + x + "_" + y;
                         s = go2.GetComponent(typeof(UISprite)) as UISprite;

@@ -24,7 +24,7 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				if(testCube == true)
 				{
-					GameObject cubeTest = (GameObject)Instantiate(cubeTestPrefab);
+					GameObject cubeTest = Instantiate(cubeTestPrefab);
 					cubeTest.transform.parent = _backgroundPanel.transform;
 					cubeTest.transform.localScale = new Vector3(48,48,1);
 					cubeTest.transform.localPosition = new Vector3(j*tileWidth,i*tileHeight,-4);
@@ -32,7 +32,7 @@ public partial class GameEngine : MonoBehaviour {
 					ctest.SetCoordinates(i,j);
 				}
 
-				GameObject go = (GameObject)Instantiate(cubeBackgroundPrefab);
+				GameObject go = Instantiate(cubeBackgroundPrefab);
 				_backgroundBlock[i,j] = go;
 				go.transform.parent = _backgroundPanel.transform;
 				go.transform.localScale = new Vector3(tileWidth,tileHeight,1);
@@ -583,7 +583,7 @@ public partial class GameEngine : MonoBehaviour {
 			if(_data[tX,tY] ==0 && !StageManager.GetInstance().BackgroundBlockWall(tX,tY) && !StageManager.GetInstance().BackgroundBlockMushroomAll(tX,tY))
 			{
 				//generate a cube here
-				GameObject newcube = (GameObject)Instantiate(cubePrefab);
+				GameObject newcube = Instantiate(cubePrefab);
 				newcube.transform.parent = _gamePanel.transform;
 				newcube.transform.localScale = new Vector3(1,1,1);
 				GameCube gc = newcube.GetComponent(typeof(GameCube)) as GameCube;

@@ -49,7 +49,7 @@ public partial class GameEngine : MonoBehaviour
         StageManager.GetInstance().SetBackgroundBlank(lastX, lastY);
         if (_backgroundBlock[lastX, lastY] != null)
         {
-            UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+            UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
             tile.spriteName = "cubeBackground";
             tile.alpha = 0;
             tile.MarkAsChanged();
@@ -406,7 +406,7 @@ public partial class GameEngine : MonoBehaviour
                 StageManager.GetInstance().SetBackgroundBlank(lastX, lastY);
 
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud1";
                 tile.alpha = 0;
                 tile.MarkAsChanged();
@@ -416,7 +416,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud1";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -425,7 +425,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud1(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud2";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -434,7 +434,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud2(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud3";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -479,7 +479,7 @@ public partial class GameEngine : MonoBehaviour
 				StageManager.GetInstance().SetBackgroundBlank(lastX,lastY);
 
 
-				UISprite tile = (UISprite)_backgroundBlock[lastX,lastY].GetComponent(typeof(UISprite)) as UISprite;
+				UISprite tile = _backgroundBlock[lastX,lastY].GetComponent(typeof(UISprite)) as UISprite;
 				tile.spriteName = "FruitBgMud1";
 				tile.alpha=0;
 				tile.MarkAsChanged();
@@ -489,7 +489,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud1";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -498,7 +498,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud1(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud2";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -507,7 +507,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud2(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud3";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -560,7 +560,7 @@ public partial class GameEngine : MonoBehaviour
 			// A blank cell's sprite may be gone: destroyed at build or by a mud or wall clear.
 			if(_backgroundBlock[xCo,yCo] != null)
 			{
-				UISprite tile = (UISprite)_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
+				UISprite tile = _backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
 				tile.spriteName = "cubeBackground1";
 				tile.alpha=1;
 				tile.MarkAsChanged();
@@ -571,12 +571,12 @@ public partial class GameEngine : MonoBehaviour
 		if(StageManager.GetInstance().BackgroundBlockWall2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundWall1(xCo, yCo);
-			UISprite tile = (UISprite)_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
+			UISprite tile = _backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
 			tile.spriteName = "cubeBackground7";
 			tile.alpha=1;
 			tile.MarkAsChanged();
             MusicManager.GetInstance().PlaySE(SE.se_064_1_sjqboxbreak, 100, 2);
-		    GameObject effect = (GameObject) GameObject.Instantiate((UnityEngine.Object) DestroyWallEffectPrefab);
+		    GameObject effect = GameObject.Instantiate(DestroyWallEffectPrefab);
 		    // The effect's z is pulled toward the camera by 0.1 so that it draws in
 		    // front of the tile.
 		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-0.1f);
@@ -585,12 +585,12 @@ public partial class GameEngine : MonoBehaviour
 		if(StageManager.GetInstance().BackgroundBlockMushroom(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundBlank(xCo, yCo);
-			UISprite tile = (UISprite)_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
+			UISprite tile = _backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
 			tile.spriteName = "cubeBackground";
 			tile.alpha=1;
 			tile.MarkAsChanged();
             MusicManager.GetInstance().PlaySE(SE.se_064_1_sjqboxbreak, 100, 2);
-		    GameObject effect = (GameObject) GameObject.Instantiate((UnityEngine.Object) DestroyWallEffectPrefab);
+		    GameObject effect = GameObject.Instantiate(DestroyWallEffectPrefab);
 		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-0.1f);
 			// The sprite is set to cubeBackground here, but NotifyWallDestroyed then destroys the
 			// same block sprite.

@@ -28,10 +28,10 @@ public partial class GameEngine : MonoBehaviour
         {
             // A piece that already completes a line of three where it lands is kept in place; only
             // a piece that matches nothing may drop further into gaps below.
-            var checkWitchSingle = CheckIfCanWitchSingleEx(xCo, yCo, type, cube);
+            var completesLine = CheckIfCanWitchSingleEx(xCo, yCo, type, cube);
             if (xCo > _currentWindowStartRow)
             {
-                if (!checkWitchSingle && !StageManager.GetInstance().BackgroundBlockWall(xCo - 1, yCo) &&
+                if (!completesLine && !StageManager.GetInstance().BackgroundBlockWall(xCo - 1, yCo) &&
                     !StageManager.GetInstance().BackgroundBlockTrappedInMudFruit(xCo - 1, yCo) &&
                     !this.IsCubeBug(xCo - 1, yCo) &&
                     !StageManager.GetInstance().BackgroundBlockChain(xCo - 1, yCo) &&
@@ -85,12 +85,12 @@ public partial class GameEngine : MonoBehaviour
 
         this._cubeData[xCo, yCo] = cube;
 
-        var gameCube2 = this._cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
+        var landedCube = this._cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube;
         // A type 100 piece that reaches row 0 is queued for gathering.
         if (type == 100 && xCo == 0)
         {
-            gameCube2 = (this._cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
-            gameCube2.PendingDiamondGather();
+            landedCube = (this._cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
+            landedCube.PendingDiamondGather();
         }
 
         // _switchingCount counts how many of the two swapped pieces have arrived. The match check
@@ -102,9 +102,9 @@ public partial class GameEngine : MonoBehaviour
             if (this._switchingCount >= 2)
             {
                 this._iceDestroyed = false;
-                var flag = CheckDisappear(this._switchingCube1X, this._switchingCube1Y);
-                var flag2 = CheckDisappear(this._switchingCube2X, this._switchingCube2Y);
-                if (flag || flag2)
+                var firstMatched = CheckDisappear(this._switchingCube1X, this._switchingCube1Y);
+                var secondMatched = CheckDisappear(this._switchingCube2X, this._switchingCube2Y);
+                if (firstMatched || secondMatched)
                 {
                     this._switchingPass = true;
                     if (this._userDragFlag)
@@ -206,24 +206,24 @@ public partial class GameEngine : MonoBehaviour
     /// </summary>
     private bool CheckIfCanWitchSingleEx(int xCo, int yCo, int type, GameObject cube)
     {
-        var flag = false;
+        var inLine = false;
         if (xCo < this._currentWindowStartRow || xCo >= this._currentWindowStartRow + 9)
         {
-            return flag;
+            return inLine;
         }
 
         if (yCo < 0 || yCo >= this.colum)
         {
-            return flag;
+            return inLine;
         }
 
-        var num = 1;
+        var runLength = 1;
         var i = xCo - 1;
         while (i >= this._currentWindowStartRow)
         {
             if (this.IsCubeOfType(i, yCo, type))
             {
-                num++;
+                runLength++;
             }
             else
             {
@@ -241,7 +241,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if (this.IsCubeOfType(i, yCo, type))
             {
-                num++;
+                runLength++;
             }
             else
             {
@@ -253,18 +253,18 @@ public partial class GameEngine : MonoBehaviour
             i++;
         }
 
-        if (num >= 3)
+        if (runLength >= 3)
         {
-            flag = true;
+            inLine = true;
         }
 
-        num = 1;
+        runLength = 1;
         i = yCo - 1;
         while (i >= 0)
         {
             if (this.IsCubeOfType(xCo, i, type))
             {
-                num++;
+                runLength++;
             }
             else
             {
@@ -279,7 +279,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if (this.IsCubeOfType(xCo, i, type))
             {
-                num++;
+                runLength++;
             }
             else
             {
@@ -289,12 +289,12 @@ public partial class GameEngine : MonoBehaviour
             i++;
         }
 
-        if (num >= 3)
+        if (runLength >= 3)
         {
-            flag = true;
+            inLine = true;
         }
 
-        return flag;
+        return inLine;
     }
 
     /// <summary>
@@ -305,70 +305,70 @@ public partial class GameEngine : MonoBehaviour
     /// </summary>
     private bool CheckIfCanWitchSingle(int xCo, int yCo, int type)
     {
-        var flag = false;
+        var inLine = false;
         if (xCo < this._currentWindowStartRow || xCo >= this._currentWindowStartRow + 9)
         {
-            return flag;
+            return inLine;
         }
 
         if (yCo < 0 || yCo >= this.colum)
         {
-            return flag;
+            return inLine;
         }
 
         var gameCube = (this._cubeData[xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
         if (gameCube.Trapped && gameCube.TrappedType == 2)
         {
-            return flag;
+            return inLine;
         }
 
         if (gameCube.IsPigCube())
         {
-            return flag;
+            return inLine;
         }
 
         if (gameCube.IsEnemyCube())
         {
-            return flag;
+            return inLine;
         }
 
         if (gameCube.IsBugCube())
         {
-            return flag;
+            return inLine;
         }
 
         if (gameCube.IsFlowerCube())
         {
-            return flag;
+            return inLine;
         }
 
         if (gameCube.IsDiamondCube())
         {
-            return flag;
+            return inLine;
         }
 
         if (gameCube.IsSpreadIce())
         {
-            return flag;
+            return inLine;
         }
 
         if (gameCube.IsChained())
         {
-            return flag;
+            return inLine;
         }
 
         if (type == 62)
         {
-            return flag;
+            return inLine;
         }
 
-        var num = 1;
+        var runLength = 1;
         var i = xCo - 1;
         while (i >= this._currentWindowStartRow)
         {
             if (this.IsCubeOfType(i, yCo, type))
             {
-                num++;
+                runLength++;
             }
             else
             {
@@ -384,7 +384,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if (this.IsCubeOfType(i, yCo, type))
             {
-                num++;
+                runLength++;
             }
             else
             {
@@ -394,18 +394,18 @@ public partial class GameEngine : MonoBehaviour
             i++;
         }
 
-        if (num >= 3)
+        if (runLength >= 3)
         {
-            flag = true;
+            inLine = true;
         }
 
-        num = 1;
+        runLength = 1;
         i = yCo - 1;
         while (i >= 0)
         {
             if (this.IsCubeOfType(xCo, i, type))
             {
-                num++;
+                runLength++;
             }
             else
             {
@@ -420,7 +420,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if (this.IsCubeOfType(xCo, i, type))
             {
-                num++;
+                runLength++;
             }
             else
             {
@@ -430,12 +430,12 @@ public partial class GameEngine : MonoBehaviour
             i++;
         }
 
-        if (num >= 3)
+        if (runLength >= 3)
         {
-            flag = true;
+            inLine = true;
         }
 
-        return flag;
+        return inLine;
     }
 
 
@@ -504,34 +504,34 @@ public partial class GameEngine : MonoBehaviour
 
         // The partner cell defaults to the right-hand neighbour if the direction is not one of 1
         // to 4.
-        var num = this.hintX;
-        var num2 = this.hintY + 1;
+        var partnerX = this.hintX;
+        var partnerY = this.hintY + 1;
         switch (this.hintDirection)
         {
             case 4:
-                num = this.hintX - 1;
-                num2 = this.hintY;
+                partnerX = this.hintX - 1;
+                partnerY = this.hintY;
                 break;
             case 3:
-                num = this.hintX + 1;
-                num2 = this.hintY;
+                partnerX = this.hintX + 1;
+                partnerY = this.hintY;
                 break;
             case 1:
-                num = this.hintX;
-                num2 = this.hintY - 1;
+                partnerX = this.hintX;
+                partnerY = this.hintY - 1;
                 break;
             case 2:
-                num = this.hintX;
-                num2 = this.hintY + 1;
+                partnerX = this.hintX;
+                partnerY = this.hintY + 1;
                 break;
         }
 
-        if (num < 0 || num >= this.row)
+        if (partnerX < 0 || partnerX >= this.row)
         {
             return false;
         }
 
-        if (num2 < 0 || num2 >= this.colum)
+        if (partnerY < 0 || partnerY >= this.colum)
         {
             return false;
         }
@@ -542,31 +542,31 @@ public partial class GameEngine : MonoBehaviour
 
     public void ShowHint()
     {
-        var num = this.hintX;
-        var num2 = this.hintY + 1;
+        var partnerX = this.hintX;
+        var partnerY = this.hintY + 1;
         switch (this.hintDirection)
         {
             case 4:
-                num = this.hintX - 1;
-                num2 = this.hintY;
+                partnerX = this.hintX - 1;
+                partnerY = this.hintY;
                 break;
             case 3:
-                num = this.hintX + 1;
-                num2 = this.hintY;
+                partnerX = this.hintX + 1;
+                partnerY = this.hintY;
                 break;
             case 1:
-                num = this.hintX;
-                num2 = this.hintY - 1;
+                partnerX = this.hintX;
+                partnerY = this.hintY - 1;
                 break;
             case 2:
-                num = this.hintX;
-                num2 = this.hintY + 1;
+                partnerX = this.hintX;
+                partnerY = this.hintY + 1;
                 break;
         }
 
         GameHint.GetInstance().Show(new[]
         {
-            this.hintX, this.hintY, num, num2
+            this.hintX, this.hintY, partnerX, partnerY
         });
     }
 
@@ -729,18 +729,18 @@ public partial class GameEngine : MonoBehaviour
                 }
 
                 // This is a trial swap on _data alone. The cell briefly takes its neighbour's
-                // type, and then the neighbour's cell is tested as if it held num. _data[i, j]
-                // must be restored to num on every path, or the board would be left corrupted.
-                var num = this._data[i, j];
+                // type, and then the neighbour's cell is tested as if it held ownType. _data[i, j]
+                // must be restored to ownType on every path, or the board would be left corrupted.
+                var ownType = this._data[i, j];
                 if (i >= 1 + this._currentWindowStartRow)
                 {
                     this._data[i, j] = this._data[i - 1, j];
                     if (!StageManager.GetInstance().BackgroundBlockChain(i - 1, j) &&
                         !StageManager.GetInstance().BackgroundBlockDChain(i - 1, j) &&
                         !StageManager.GetInstance().BackgroundBlockWall(i - 1, j) &&
-                        this._cubeData[i - 1, j] != null && CheckIfCanWitchSingle(i - 1, j, num))
+                        this._cubeData[i - 1, j] != null && CheckIfCanWitchSingle(i - 1, j, ownType))
                     {
-                        this._data[i, j] = num;
+                        this._data[i, j] = ownType;
                         // Hint directions here are 4 for row i-1, 3 for row i+1, 1 for column j-1
                         // and 2 for column j+1. ShowHint and ShowHintEx use the same codes.
                         // NotifyCubeDragged uses different ones.
@@ -750,32 +750,32 @@ public partial class GameEngine : MonoBehaviour
                     }
                 }
 
-                this._data[i, j] = num;
+                this._data[i, j] = ownType;
                 if (i < this.row - 1)
                 {
                     this._data[i, j] = this._data[i + 1, j];
                     if (!StageManager.GetInstance().BackgroundBlockChain(i + 1, j) &&
                         !StageManager.GetInstance().BackgroundBlockDChain(i + 1, j) &&
                         !StageManager.GetInstance().BackgroundBlockWall(i + 1, j) &&
-                        this._cubeData[i + 1, j] != null && CheckIfCanWitchSingle(i + 1, j, num))
+                        this._cubeData[i + 1, j] != null && CheckIfCanWitchSingle(i + 1, j, ownType))
                     {
-                        this._data[i, j] = num;
+                        this._data[i, j] = ownType;
                         this.StoreHint(i, j, 3);
                         this._hintValid = true;
                         return true;
                     }
                 }
 
-                this._data[i, j] = num;
+                this._data[i, j] = ownType;
                 if (j >= 1)
                 {
                     this._data[i, j] = this._data[i, j - 1];
                     if (!StageManager.GetInstance().BackgroundBlockChain(i, j - 1) &&
                         !StageManager.GetInstance().BackgroundBlockDChain(i, j - 1) &&
                         !StageManager.GetInstance().BackgroundBlockWall(i, j - 1) &&
-                        this._cubeData[i, j - 1] != null && CheckIfCanWitchSingle(i, j - 1, num))
+                        this._cubeData[i, j - 1] != null && CheckIfCanWitchSingle(i, j - 1, ownType))
                     {
-                        this._data[i, j] = num;
+                        this._data[i, j] = ownType;
                         this.StoreHint(i, j, 1);
                         this._hintValid = true;
                         return true;
@@ -786,22 +786,22 @@ public partial class GameEngine : MonoBehaviour
                 // even if no match follows.
                 if (j >= 1 && this._data[i, j - 1] == 0 && !StageManager.GetInstance().BackgroundBlockWall(i, j - 1))
                 {
-                    this._data[i, j] = num;
+                    this._data[i, j] = ownType;
                     this.StoreHint(i, j, 1);
                     this._hintValid = true;
                     return true;
                 }
 
-                this._data[i, j] = num;
+                this._data[i, j] = ownType;
                 if (j < this.colum - 1)
                 {
                     this._data[i, j] = this._data[i, j + 1];
                     if (!StageManager.GetInstance().BackgroundBlockChain(i, j + 1) &&
                         !StageManager.GetInstance().BackgroundBlockDChain(i, j + 1) &&
                         !StageManager.GetInstance().BackgroundBlockWall(i, j + 1) &&
-                        this._cubeData[i, j + 1] != null && CheckIfCanWitchSingle(i, j + 1, num))
+                        this._cubeData[i, j + 1] != null && CheckIfCanWitchSingle(i, j + 1, ownType))
                     {
-                        this._data[i, j] = num;
+                        this._data[i, j] = ownType;
                         this.StoreHint(i, j, 2);
                         this._hintValid = true;
                         return true;
@@ -811,12 +811,12 @@ public partial class GameEngine : MonoBehaviour
                 if (j < this.colum - 1 && this._data[i, j + 1] == 0 &&
                     !StageManager.GetInstance().BackgroundBlockWall(i, j + 1))
                 {
-                    this._data[i, j] = num;
+                    this._data[i, j] = ownType;
                     this.StoreHint(i, j, 2);
                     return true;
                 }
 
-                this._data[i, j] = num;
+                this._data[i, j] = ownType;
             }
         }
 
@@ -849,7 +849,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if (_data[xCo - 1, yCo] == 0)
             {
-                var num = 0;
+                var openCells = 0;
                 for (var i = xCo - 1; i >= this._currentWindowStartRow; i--)
                 {
                     if (this._data[i, yCo] == 0 &&
@@ -861,7 +861,7 @@ public partial class GameEngine : MonoBehaviour
                         !StageManager.GetInstance().BackgroundBlockTChain(i, yCo) &&
                         !this.HaveCubeWithTarget(i, yCo))
                     {
-                        num++;
+                        openCells++;
                     }
                     else
                     {
@@ -870,9 +870,9 @@ public partial class GameEngine : MonoBehaviour
                 }
 
                 var gameCube = (cube.GetComponent(typeof(GameCube)) as GameCube);
-                gameCube.FallNLevel(num);
+                gameCube.FallNLevel(openCells);
                 this._data[xCo, yCo] = 0;
-                this.FallNLevel(xCo, yCo, num);
+                this.FallNLevel(xCo, yCo, openCells);
             }
         }
     }
@@ -889,7 +889,7 @@ public partial class GameEngine : MonoBehaviour
         {
             if (this._data[xCo - 1, yCo] == 0)
             {
-                var num = 0;
+                var openCells = 0;
                 for (var i = xCo - 1; i >= this._currentWindowStartRow; i--)
                 {
                     if (this._data[i, yCo] == 0 &&
@@ -901,7 +901,7 @@ public partial class GameEngine : MonoBehaviour
                         !StageManager.GetInstance().BackgroundBlockTChain(i, yCo) &&
                         !this.HaveCubeWithTarget(i, yCo))
                     {
-                        num++;
+                        openCells++;
                     }
                     else
                     {
@@ -910,9 +910,9 @@ public partial class GameEngine : MonoBehaviour
                 }
 
                 var gameCube = (cube.GetComponent(typeof(GameCube)) as GameCube);
-                gameCube.FallNLevel(num);
+                gameCube.FallNLevel(openCells);
                 this._data[xCo, yCo] = 0;
-                this.FallNLevel(xCo, yCo, num);
+                this.FallNLevel(xCo, yCo, openCells);
             }
         }
     }
@@ -933,8 +933,8 @@ public partial class GameEngine : MonoBehaviour
     /// </summary>
     public void NotifyCubeDragged(int xCo, int yCo, int direction, GameObject cube)
     {
-        var num = this._pressedCubeX;
-        var num2 = this._pressedCubeY;
+        var targetX = this._pressedCubeX;
+        var targetY = this._pressedCubeY;
         if (xCo < this._currentWindowStartRow || xCo >= this._currentWindowStartRow + 9)
         {
             return;
@@ -992,26 +992,26 @@ public partial class GameEngine : MonoBehaviour
             case 0:
                 return;
             case 1:
-                num = this._pressedCubeX + 1;
+                targetX = this._pressedCubeX + 1;
                 break;
             case 2:
-                num = this._pressedCubeX - 1;
+                targetX = this._pressedCubeX - 1;
                 break;
             case 3:
-                num2 = this._pressedCubeY - 1;
+                targetY = this._pressedCubeY - 1;
                 break;
             case 4:
-                num2 = this._pressedCubeY + 1;
+                targetY = this._pressedCubeY + 1;
                 break;
         }
 
-        if (num < this._currentWindowStartRow || num >= this._currentWindowStartRow + 9)
+        if (targetX < this._currentWindowStartRow || targetX >= this._currentWindowStartRow + 9)
         {
             Debug.Log("tx<0 || tx>=row");
             return;
         }
 
-        if (num2 < 0 || num2 >= this.colum)
+        if (targetY < 0 || targetY >= this.colum)
         {
             Debug.Log("ty<0 || ty>=colum");
             return;
@@ -1020,14 +1020,14 @@ public partial class GameEngine : MonoBehaviour
         // When dragging into an empty, non-wall cell, the piece simply moves there without a swap
         // and without spending a move. The cell it left is cleared, and the column above falls one
         // level unless the drag went to row +1.
-        if (this._data[num, num2] == 0 && this._cubeData[num, num2] == null &&
-            !StageManager.GetInstance().BackgroundBlockWall(num, num2))
+        if (this._data[targetX, targetY] == 0 && this._cubeData[targetX, targetY] == null &&
+            !StageManager.GetInstance().BackgroundBlockWall(targetX, targetY))
         {
-            var gameCube = cube.GetComponent(typeof(GameCube)) as GameCube;
-            gameCube.SetGameCoordinate(num, num2);
-            gameCube.StartMoveSwitch();
-            this.moveBlankCubeX = num;
-            this.moveBlankCubeY = num2;
+            var draggedCube = cube.GetComponent(typeof(GameCube)) as GameCube;
+            draggedCube.SetGameCoordinate(targetX, targetY);
+            draggedCube.StartMoveSwitch();
+            this.moveBlankCubeX = targetX;
+            this.moveBlankCubeY = targetY;
             this._data[xCo, yCo] = 0;
             this._cubeData[xCo, yCo] = null;
             if (direction != 1)
@@ -1044,116 +1044,116 @@ public partial class GameEngine : MonoBehaviour
         {
             this.moveBlankCubeX = -1;
             this.moveBlankCubeY = -1;
-            if (this._data[num, num2] < 0)
+            if (this._data[targetX, targetY] < 0)
             {
                 Debug.Log("_data[tx,ty]==null");
             }
-            else if (this._cubeData[num, num2] == null)
+            else if (this._cubeData[targetX, targetY] == null)
             {
                 Debug.Log("_cubeData[tx,ty]==null");
             }
-            else if (StageManager.GetInstance().BackgroundBlockChain(num, num2))
+            else if (StageManager.GetInstance().BackgroundBlockChain(targetX, targetY))
             {
             }
-            else if (StageManager.GetInstance().BackgroundBlockDChain(num, num2))
+            else if (StageManager.GetInstance().BackgroundBlockDChain(targetX, targetY))
             {
             }
             else
             {
-                var gameCube = this._cubeData[num, num2].GetComponent(typeof(GameCube)) as GameCube;
-                if (gameCube.IsMoving() || gameCube.IsFalling() || gameCube.IsDestroying() || gameCube.Covered)
+                var targetCube = this._cubeData[targetX, targetY].GetComponent(typeof(GameCube)) as GameCube;
+                if (targetCube.IsMoving() || targetCube.IsFalling() || targetCube.IsDestroying() || targetCube.Covered)
                 {
                 }
                 else
                 {
-                    var gameCube2 = cube.GetComponent(typeof(GameCube)) as GameCube;
+                    var draggedCube = cube.GetComponent(typeof(GameCube)) as GameCube;
                     // A key dragged onto a chain lock is consumed by the lock.
-                    if (gameCube.IsChainLock() && gameCube2.IsKey())
+                    if (targetCube.IsChainLock() && draggedCube.IsKey())
                     {
-                        gameCube.LockKeyMoveInStart(gameCube2.transform.localPosition.x -
-                                                    gameCube.transform.localPosition.x,
-                            gameCube2.transform.localPosition.y - gameCube.transform.localPosition.y);
-                        gameCube2.DestroyKey();
+                        targetCube.LockKeyMoveInStart(draggedCube.transform.localPosition.x -
+                                                    targetCube.transform.localPosition.x,
+                            draggedCube.transform.localPosition.y - targetCube.transform.localPosition.y);
+                        draggedCube.DestroyKey();
                     }
 
                     // A black hole absorbs only the basic jewel types listed. The dragged piece is
                     // destroyed at once.
-                    if (gameCube.IsBlackHole() && gameCube.BlackHoleSize > 0)
+                    if (targetCube.IsBlackHole() && targetCube.BlackHoleSize > 0)
                     {
-                        if (gameCube2.GetCubeType() == 1 || gameCube2.GetCubeType() == 2 ||
-                            gameCube2.GetCubeType() == 3 || gameCube2.GetCubeType() == 4 ||
-                            gameCube2.GetCubeType() == 5 || gameCube2.GetCubeType() == 6 ||
-                            gameCube2.GetCubeType() == 31 || gameCube2.GetCubeType() == 32)
+                        if (draggedCube.GetCubeType() == 1 || draggedCube.GetCubeType() == 2 ||
+                            draggedCube.GetCubeType() == 3 || draggedCube.GetCubeType() == 4 ||
+                            draggedCube.GetCubeType() == 5 || draggedCube.GetCubeType() == 6 ||
+                            draggedCube.GetCubeType() == 31 || draggedCube.GetCubeType() == 32)
                         {
-                            gameCube.BlackHoleJewelMoveInStart(gameCube2.transform.localPosition.x -
-                                                               gameCube.transform.localPosition.x,
-                                gameCube2.transform.localPosition.y - gameCube.transform.localPosition.y,
-                                gameCube2.GetCubeType());
-                            gameCube2.DestoryMeNoDelay();
+                            targetCube.BlackHoleJewelMoveInStart(draggedCube.transform.localPosition.x -
+                                                               targetCube.transform.localPosition.x,
+                                draggedCube.transform.localPosition.y - targetCube.transform.localPosition.y,
+                                draggedCube.GetCubeType());
+                            draggedCube.DestoryMeNoDelay();
                         }
                     }
 
                     // Each case type accepts only its own paired jewel type. A case that is full
                     // accepts nothing.
-                    if (gameCube.IsCase() && !gameCube.CaseFull())
+                    if (targetCube.IsCase() && !targetCube.CaseFull())
                     {
-                        if (gameCube.GetCubeType() == 55 && gameCube2.GetCubeType() == 1)
+                        if (targetCube.GetCubeType() == 55 && draggedCube.GetCubeType() == 1)
                         {
-                            gameCube.CaseJewelMoveInStart(gameCube2.transform.localPosition.x -
-                                                          gameCube.transform.localPosition.x,
-                                gameCube2.transform.localPosition.y - gameCube.transform.localPosition.y);
-                            gameCube2.DestoryMeNoDelay();
+                            targetCube.CaseJewelMoveInStart(draggedCube.transform.localPosition.x -
+                                                          targetCube.transform.localPosition.x,
+                                draggedCube.transform.localPosition.y - targetCube.transform.localPosition.y);
+                            draggedCube.DestoryMeNoDelay();
                         }
 
-                        if (gameCube.GetCubeType() == 59 && gameCube2.GetCubeType() == 5)
+                        if (targetCube.GetCubeType() == 59 && draggedCube.GetCubeType() == 5)
                         {
-                            gameCube.CaseJewelMoveInStart(gameCube2.transform.localPosition.x -
-                                                          gameCube.transform.localPosition.x,
-                                gameCube2.transform.localPosition.y - gameCube.transform.localPosition.y);
-                            gameCube2.DestoryMeNoDelay();
+                            targetCube.CaseJewelMoveInStart(draggedCube.transform.localPosition.x -
+                                                          targetCube.transform.localPosition.x,
+                                draggedCube.transform.localPosition.y - targetCube.transform.localPosition.y);
+                            draggedCube.DestoryMeNoDelay();
                         }
 
-                        if (gameCube.GetCubeType() == 57 && gameCube2.GetCubeType() == 6)
+                        if (targetCube.GetCubeType() == 57 && draggedCube.GetCubeType() == 6)
                         {
-                            gameCube.CaseJewelMoveInStart(gameCube2.transform.localPosition.x -
-                                                          gameCube.transform.localPosition.x,
-                                gameCube2.transform.localPosition.y - gameCube.transform.localPosition.y);
-                            gameCube2.DestoryMeNoDelay();
+                            targetCube.CaseJewelMoveInStart(draggedCube.transform.localPosition.x -
+                                                          targetCube.transform.localPosition.x,
+                                draggedCube.transform.localPosition.y - targetCube.transform.localPosition.y);
+                            draggedCube.DestoryMeNoDelay();
                         }
 
-                        if (gameCube.GetCubeType() == 56 && gameCube2.GetCubeType() == 2)
+                        if (targetCube.GetCubeType() == 56 && draggedCube.GetCubeType() == 2)
                         {
-                            gameCube.CaseJewelMoveInStart(gameCube2.transform.localPosition.x -
-                                                          gameCube.transform.localPosition.x,
-                                gameCube2.transform.localPosition.y - gameCube.transform.localPosition.y);
-                            gameCube2.DestoryMeNoDelay();
+                            targetCube.CaseJewelMoveInStart(draggedCube.transform.localPosition.x -
+                                                          targetCube.transform.localPosition.x,
+                                draggedCube.transform.localPosition.y - targetCube.transform.localPosition.y);
+                            draggedCube.DestoryMeNoDelay();
                         }
 
-                        if (gameCube.GetCubeType() == 58 && gameCube2.GetCubeType() == 4)
+                        if (targetCube.GetCubeType() == 58 && draggedCube.GetCubeType() == 4)
                         {
-                            gameCube.CaseJewelMoveInStart(gameCube2.transform.localPosition.x -
-                                                          gameCube.transform.localPosition.x,
-                                gameCube2.transform.localPosition.y - gameCube.transform.localPosition.y);
-                            gameCube2.DestoryMeNoDelay();
+                            targetCube.CaseJewelMoveInStart(draggedCube.transform.localPosition.x -
+                                                          targetCube.transform.localPosition.x,
+                                draggedCube.transform.localPosition.y - targetCube.transform.localPosition.y);
+                            draggedCube.DestoryMeNoDelay();
                         }
                     }
 
-                    if (!gameCube.IsBugCube() && !gameCube.IsFlowerCube() && !gameCube.IsPigCube() &&
-                        !gameCube.IsEnemyCube() && !gameCube.IsChained() && !gameCube.IsSpreadIce() &&
-                        (!gameCube.Trapped || gameCube.TrappedType != 2))
+                    if (!targetCube.IsBugCube() && !targetCube.IsFlowerCube() && !targetCube.IsPigCube() &&
+                        !targetCube.IsEnemyCube() && !targetCube.IsChained() && !targetCube.IsSpreadIce() &&
+                        (!targetCube.Trapped || targetCube.TrappedType != 2))
                     {
-                        if (!gameCube2.IsBugCube() && !gameCube2.IsFlowerCube() && !gameCube2.IsEnemyCube() &&
-                            !gameCube2.IsPigCube() && (!gameCube2.Trapped || gameCube2.TrappedType != 2) &&
-                            !this.ISDestroying(num, num2))
+                        if (!draggedCube.IsBugCube() && !draggedCube.IsFlowerCube() && !draggedCube.IsEnemyCube() &&
+                            !draggedCube.IsPigCube() && (!draggedCube.Trapped || draggedCube.TrappedType != 2) &&
+                            !this.ISDestroying(targetX, targetY))
                         {
                             this.ResetStoreTrappedTargetsEx();
                             // When a super bomb is dragged, the target's type is remembered so the
                             // bomb knows what to clear. The trapped-fruit flags are set if that
                             // type matches one of them.
-                            if (gameCube2.IsPowerSuperBomb())
+                            if (draggedCube.IsPowerSuperBomb())
                             {
-                                this._superBombTargetCube = this._cubeData[num, num2];
-                                this._superBombTargetCubeType = gameCube.GetCubeType();
+                                this._superBombTargetCube = this._cubeData[targetX, targetY];
+                                this._superBombTargetCubeType = targetCube.GetCubeType();
                                 if (this._superBombTargetCubeType == this._trappedFruit1Type)
                                 {
                                     this._trapped1FruitSelected = true;
@@ -1164,35 +1164,35 @@ public partial class GameEngine : MonoBehaviour
                                     this._trapped2FruitSelected = true;
                                 }
 
-                                this._superBombTargetPowerType = gameCube.GetPowerType();
+                                this._superBombTargetPowerType = targetCube.GetPowerType();
                                 Debug.Log(
                                     "NotifycubeDragged   store targetcube  enter   this type=" +
-                                    gameCube2.GetCubeType());
+                                    draggedCube.GetCubeType());
                             }
 
-                            // gameCube2 now refers to the target cube. This catches the case where
+                            // draggedCube now refers to the target cube. This catches the case where
                             // the super bomb is the piece being dragged onto.
-                            gameCube2 = (this._cubeData[num, num2].GetComponent(typeof(GameCube)) as GameCube);
-                            if (gameCube2.IsPowerSuperBomb())
+                            draggedCube = (this._cubeData[targetX, targetY].GetComponent(typeof(GameCube)) as GameCube);
+                            if (draggedCube.IsPowerSuperBomb())
                             {
                                 this._superBombTargetCube = cube;
                                 Debug.Log(
                                     "NotifycubeDragged 1   store targetcube  enter   this type=" +
-                                    gameCube2.GetCubeType());
+                                    draggedCube.GetCubeType());
                             }
 
-                            gameCube2 = (cube.GetComponent(typeof(GameCube)) as GameCube);
+                            draggedCube = (cube.GetComponent(typeof(GameCube)) as GameCube);
                             // The dragged cube is written back to its own cell before Switch, so
                             // both cells hold consistent data when the swap starts.
-                            this._data[xCo, yCo] = gameCube2.GetCubeType();
+                            this._data[xCo, yCo] = draggedCube.GetCubeType();
                             this._cubeData[xCo, yCo] = cube;
                             // Two power cubes swapped together are flagged so their combined
                             // effect can be applied.
-                            if (gameCube2.IsPowerCube() && gameCube.IsPowerCube())
+                            if (draggedCube.IsPowerCube() && targetCube.IsPowerCube())
                             {
                                 this._powerCubesCombine = true;
-                                this._powerCubeType1 = gameCube2.GetPowerType();
-                                this._powerCubeType2 = gameCube.GetPowerType();
+                                this._powerCubeType1 = draggedCube.GetPowerType();
+                                this._powerCubeType2 = targetCube.GetPowerType();
                             }
                             else
                             {
@@ -1208,7 +1208,7 @@ public partial class GameEngine : MonoBehaviour
                             // This marks the swap as player-made. That is what lets CubeAtPosition
                             // spend a move when the swap matches.
                             this._userDragFlag = true;
-                            this.Switch(num, num2);
+                            this.Switch(targetX, targetY);
                         }
                     }
                 }

@@ -20,11 +20,11 @@ public partial class GameEngine : MonoBehaviour {
 	/// matters, because the local offset is applied on top of it.
 	/// </summary>
 	private void PlayMushroomDowngradeEffect(Vector3 worldPos){
-		GameObject obj = GameObject.Instantiate (mushroomDowngradePrefab);
-		obj.transform.parent = _gamePanel.transform;
-		obj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-		obj.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
-		obj.transform.localPosition = new Vector3 (obj.transform.localPosition.x + tileWidth / 2f  , obj.transform.localPosition.y + tileHeight / 2f, obj.transform.localPosition.z);
+		GameObject effect = GameObject.Instantiate (mushroomDowngradePrefab);
+		effect.transform.parent = _gamePanel.transform;
+		effect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+		effect.transform.position = new Vector3(worldPos.x, worldPos.y, worldPos.z - 0.1f);
+		effect.transform.localPosition = new Vector3 (effect.transform.localPosition.x + tileWidth / 2f  , effect.transform.localPosition.y + tileHeight / 2f, effect.transform.localPosition.z);
 
 	}
 
@@ -47,160 +47,160 @@ public partial class GameEngine : MonoBehaviour {
 		if (StageManager.GetInstance().BackgroundBlockWall2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundWall1(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "cubeBackground7";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "cubeBackground7";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 
-			GameObject obj = GameObject.Instantiate (DestroyWallEffectPrefab);
-			obj.transform.position = new Vector3(temp.transform.position.x, temp.transform.position.y, temp.transform.position.z - 0.1f);
+			GameObject effect = GameObject.Instantiate (DestroyWallEffectPrefab);
+			effect.transform.position = new Vector3(tile.transform.position.x, tile.transform.position.y, tile.transform.position.z - 0.1f);
 		}
 		else if (StageManager.GetInstance().BackgroundBlockMushroom2(xCo, yCo) && !(backgroundBlockDestroyFlag[xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundBlockMushroom1(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "CubeMushroom1";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "CubeMushroom1";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}
 		else if (StageManager.GetInstance ().BackgroundBlankMushroom2Mud (xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundBlankMushroom1Mud(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "CubeMushroom1Mud";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "CubeMushroom1Mud";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}
 		else if (StageManager.GetInstance ().BackgroundBlankMushroom2Mud1 (xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundBlankMushroom1Mud1(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "CubeMushroom1Mud1";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "CubeMushroom1Mud1";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}
 		else if (StageManager.GetInstance ().BackgroundBlankMushroom2Mud2 (xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundBlankMushroom1Mud2(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "CubeMushroom1Mud2";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "CubeMushroom1Mud2";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}
 		else if (StageManager.GetInstance().BackgroundBlockMushroom1(xCo, yCo) && !(backgroundBlockDestroyFlag[xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundWall1(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "CubeMushroom";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "CubeMushroom";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}
 		else if (StageManager.GetInstance ().BackgroundBlankMushroom1Mud (xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundBlankMushroomMud(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "CubeMushroomMud";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "CubeMushroomMud";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}
 		else if (StageManager.GetInstance ().BackgroundBlankMushroom1Mud1 (xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundBlankMushroomMud1(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "CubeMushroomMud1";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "CubeMushroomMud1";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}
 		else if (StageManager.GetInstance ().BackgroundBlankMushroom1Mud2 (xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundBlankMushroomMud2(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "CubeMushroomMud2";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "CubeMushroomMud2";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 		}else if (StageManager.GetInstance().BackgroundBlockMushroom(xCo, yCo) && !(backgroundBlockDestroyFlag[xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundBlank(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "cubeBackground";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "cubeBackground";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			NotifyWallDestroyed(xCo, yCo, xCo, yCo);
 		}
 		else if (StageManager.GetInstance().BackgroundBlankMushroomMud(xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundMud(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "FruitBgMud1";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "FruitBgMud1";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			NotifyMushroomDestroyed(xCo, yCo, xCo, yCo);
 		}
 		else if (StageManager.GetInstance().BackgroundBlankMushroomMud1(xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundMud1(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "FruitBgMud2";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "FruitBgMud2";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			NotifyMushroomDestroyed(xCo, yCo, xCo, yCo);
 		}
 		else if (StageManager.GetInstance().BackgroundBlankMushroomMud2(xCo, yCo) && !(backgroundBlockDestroyFlag [xCo, yCo])) {
 			backgroundBlockDestroyFlag [xCo, yCo] = true;
 			StageManager.GetInstance().SetBackgroundMud2(xCo, yCo);
-			UISprite  temp = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
-			temp.spriteName = "FruitBgMud3";
-			temp.alpha = 1;
-			temp.MarkAsChanged();
+			UISprite  tile = (_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite);
+			tile.spriteName = "FruitBgMud3";
+			tile.alpha = 1;
+			tile.MarkAsChanged();
 			MusicManager.GetInstance().PlaySE(21, 100, 2);
 
-			PlayMushroomDowngradeEffect (temp.transform.position);
+			PlayMushroomDowngradeEffect (tile.transform.position);
 
 			NotifyMushroomDestroyed(xCo, yCo, xCo, yCo);
 		}
@@ -249,15 +249,15 @@ public partial class GameEngine : MonoBehaviour {
 	private void birthOneCubeDo(int colum){
 	}
 
-	private void AddFalling(GameObject obj){
-		fallingCubes.Add (obj);
+	private void AddFalling(GameObject cube){
+		fallingCubes.Add (cube);
 	}
 	/// <summary>
 	/// The Contains check makes removing a cube that is not in the list a no-op.
 	/// </summary>
-	private void RemoveFalling(GameObject obj){
-		if(fallingCubes.Contains(obj)){
-			fallingCubes.Remove(obj);
+	private void RemoveFalling(GameObject cube){
+		if(fallingCubes.Contains(cube)){
+			fallingCubes.Remove(cube);
 		}
 	}
 
@@ -390,11 +390,11 @@ public partial class GameEngine : MonoBehaviour {
 	/// destroying, are skipped.
 	/// </summary>
 	public void FallNLevel(int xCo, int yCo, int N){
-		bool noWall = false;
+		bool blockerFound = false;
 		bool noBirth = false;
-		int chainIndex = 0;
+		int blockerRow = 0;
 
-		GameCube temp;
+		GameCube script;
 
 		if (HaveCubeWithTargetExDestroying (xCo, yCo)) {
 			return;
@@ -412,11 +412,11 @@ public partial class GameEngine : MonoBehaviour {
 		int rowTopest = GetToppestRow ();
 		
 		int i;
-		// The first blocker found above sets noWall and records its row in chainIndex. Any open
+		// The first blocker found above sets blockerFound and records its row in blockerRow. Any open
 		// cell after that sets noBirth. Such a column is not refilled from the top, because the
 		// blocker cuts it off.
 		for (i = xCo; i < row; i++) {
-			if(noWall){
+			if(blockerFound){
 				if(StageManager.GetInstance().BackgroundBlockWall(i, yCo)
 				   || StageManager.GetInstance().BackgroundBlockTrappedInMudFruit(i, yCo)
 				   || IsCubeBug(i, yCo)
@@ -432,8 +432,8 @@ public partial class GameEngine : MonoBehaviour {
 			         || StageManager.GetInstance().BackgroundBlockChain(i, yCo)
 			         || StageManager.GetInstance().BackgroundBlockDChain(i, yCo)
 			         || StageManager.GetInstance().BackgroundBlockTChain(i, yCo)) {
-				noWall = true;
-				chainIndex = i;
+				blockerFound = true;
+				blockerRow = i;
 				if (debug) {
 					Debug.Log ("FallNLevel   find wall  [i=" + i + ",y=" + yCo + "]");
 				}
@@ -441,32 +441,32 @@ public partial class GameEngine : MonoBehaviour {
 		}
 
 		foreach(GameObject cube in allCubes){
-			temp = cube.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.GetCOY() == yCo
-			   && temp.GetCOX() > xCo){
-				if(temp.Trapped && temp.TrappedType == 2){
+			script = cube.GetComponent(typeof(GameCube)) as GameCube;
+			if(script.GetCOY() == yCo
+			   && script.GetCOX() > xCo){
+				if(script.Trapped && script.TrappedType == 2){
 					continue;
 				}
 				// Bugs, pigs, flowers, chained cubes, spread ice and mud-trapped cubes
 				// (TrappedType 2) never fall.
-				if(temp.IsBugCube() || temp.IsPigCube() || temp.IsFlowerCube() || temp.IsChained() || temp.IsSpreadIce()){
+				if(script.IsBugCube() || script.IsPigCube() || script.IsFlowerCube() || script.IsChained() || script.IsSpreadIce()){
 					continue;
 				}
-				// With a blocker present, only cubes at or below chainIndex fall, so cubes stacked
+				// With a blocker present, only cubes at or below blockerRow fall, so cubes stacked
 				// above the blocker stay put. This branch resets _data but leaves _cubeData as it
 				// is, while the branch without a blocker clears both.
-				if(noWall){
-					if(temp.GetCOX() <= chainIndex
-					   && !StageManager.GetInstance().BackgroundBlockChain(temp.GetCOX(), temp.GetCOY())
-					   && !StageManager.GetInstance().BackgroundBlockDChain(temp.GetCOX(), temp.GetCOY())
-					   && !StageManager.GetInstance().BackgroundBlockTChain(temp.GetCOX(), temp.GetCOY())){
-						_data[temp.GetCOX(), temp.GetCOY()] = 0;
-						temp.FallNLevel(N);
+				if(blockerFound){
+					if(script.GetCOX() <= blockerRow
+					   && !StageManager.GetInstance().BackgroundBlockChain(script.GetCOX(), script.GetCOY())
+					   && !StageManager.GetInstance().BackgroundBlockDChain(script.GetCOX(), script.GetCOY())
+					   && !StageManager.GetInstance().BackgroundBlockTChain(script.GetCOX(), script.GetCOY())){
+						_data[script.GetCOX(), script.GetCOY()] = 0;
+						script.FallNLevel(N);
 					}
 				} else {
-					_data[temp.GetCOX(), temp.GetCOY()] = 0;
-					_cubeData[temp.GetCOX(), temp.GetCOY()] = null;
-					temp.FallNLevel(N);
+					_data[script.GetCOX(), script.GetCOY()] = 0;
+					_cubeData[script.GetCOX(), script.GetCOY()] = null;
+					script.FallNLevel(N);
 				}
 			}
 		}
@@ -499,13 +499,13 @@ public partial class GameEngine : MonoBehaviour {
 					cube = GameObject.Instantiate(cubePrefab);
 					cube.transform.parent = _gamePanel.transform;
 					cube.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-					float temPosY = GetCubePosYWithTarget(row - 1 - countRow - (N - j - 1) - 1, yCo);
+					float belowPosY = GetCubePosYWithTarget(row - 1 - countRow - (N - j - 1) - 1, yCo);
 					// If the cell below has a cube with a positive y, the new cube starts one tile
 					// above it plus 100. Otherwise it starts above the board at row*tileHeight +
 					// tileHeight/2 + 100. x is the column centre; with yCo=2 and tileWidth=80 that
 					// is 3*80-40 = 200.
-					if (temPosY > 0) {
-						cube.transform.localPosition = new Vector3 ((yCo+1) * tileWidth - tileWidth / 2, temPosY + tileHeight + 100, 0);
+					if (belowPosY > 0) {
+						cube.transform.localPosition = new Vector3 ((yCo+1) * tileWidth - tileWidth / 2, belowPosY + tileHeight + 100, 0);
 					} else {
 						cube.transform.localPosition = new Vector3 ((yCo+1) * tileWidth - tileWidth / 2, row * tileHeight + tileHeight / 2 + 100, 0);
 					}
@@ -603,26 +603,26 @@ public partial class GameEngine : MonoBehaviour {
 		if (_cubeData [xCo, yCo] == null) {
 			return false;
 		}
-		GameCube temp = (_cubeData [xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
-		if(temp.IsMoving() || temp.IsDestroying()){
+		GameCube script = (_cubeData [xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
+		if(script.IsMoving() || script.IsDestroying()){
 			return false;
 		}
-		if(temp.Trapped && temp.TrappedType == 2){
+		if(script.Trapped && script.TrappedType == 2){
 			return false;
 		}
-		if(temp.IsBugCube()){
+		if(script.IsBugCube()){
 			return false;
 		}
-		if(temp.IsPigCube()){
+		if(script.IsPigCube()){
 			return false;
 		}
-		if(temp.IsFlowerCube()){
+		if(script.IsFlowerCube()){
 			return false;
 		}
-		if(temp.IsChained()){
+		if(script.IsChained()){
 			return false;
 		}
-		if(temp.IsSpreadIce()){
+		if(script.IsSpreadIce()){
 			return false;
 		}
 		return true;
@@ -642,15 +642,15 @@ public partial class GameEngine : MonoBehaviour {
 		if (cubesTypeReflection[xCo, yCo] <= 0) {
 			return false;
 		}
-		GameCube temp = cubesScriptReflection[xCo, yCo];
-		if (temp.GetCOX() != xCo
-		    || temp.GetCOY() != yCo) {
+		GameCube script = cubesScriptReflection[xCo, yCo];
+		if (script.GetCOX() != xCo
+		    || script.GetCOY() != yCo) {
 			return false;
 		}
-		if(temp.IsMoving()){
+		if(script.IsMoving()){
 			return false;
 		}
-		if (temp.GetCubeType() == 100) {
+		if (script.GetCubeType() == 100) {
 			return true;
 		}
 		return false;
@@ -662,11 +662,11 @@ public partial class GameEngine : MonoBehaviour {
 	/// </summary>
 	public void FallOneLevel(int xCo, int yCo){
 		bool debug = false;
-		bool noWall = false;
+		bool blockerFound = false;
 		bool noBirth = false;
-		int chainIndex = 0;
+		int blockerRow = 0;
 		
-		GameCube temp;
+		GameCube script;
 		
 		if (debug) {
 			Debug.Log("FallOneLevel  enter  [" + xCo + "," +yCo + "]");
@@ -681,7 +681,7 @@ public partial class GameEngine : MonoBehaviour {
 		int rowTopest = GetToppestRow ();
 		int i;
 		for (i = xCo; i < row; i++) {
-			if(noWall){
+			if(blockerFound){
 				if(StageManager.GetInstance().BackgroundBlockWall(i, yCo)
 				   || StageManager.GetInstance().BackgroundBlockTrappedInMudFruit(i, yCo)
 				   || IsCubeBug(i, yCo)
@@ -695,8 +695,8 @@ public partial class GameEngine : MonoBehaviour {
 			         || IsCubeBug(i, yCo)
 			         || StageManager.GetInstance().BackgroundBlockChain(i, yCo)
 			         	|| StageManager.GetInstance().BackgroundBlockDChain(i, yCo)) {
-				noWall = true;
-				chainIndex = i;
+				blockerFound = true;
+				blockerRow = i;
 				if (debug) {
 					Debug.Log ("FallOneLevel   find wall  [i=" + i + ",y=" + yCo + "]");
 				}
@@ -708,27 +708,27 @@ public partial class GameEngine : MonoBehaviour {
 				continue;
 			}
 			GameObject cube = cubesScriptReflection[k, yCo].gameObject;
-			temp = cube.GetComponent(typeof(GameCube)) as GameCube;
-			if(temp.GetCOY() == yCo
-			   && temp.GetCOX() > xCo
-			   && temp.GetCOX() < row){
-				if(temp.Trapped && temp.TrappedType == 2){
+			script = cube.GetComponent(typeof(GameCube)) as GameCube;
+			if(script.GetCOY() == yCo
+			   && script.GetCOX() > xCo
+			   && script.GetCOX() < row){
+				if(script.Trapped && script.TrappedType == 2){
 					continue;
 				}
-				if(temp.IsBugCube() || temp.IsPigCube() || temp.IsFlowerCube() || temp.IsChained() || temp.IsSpreadIce()){
+				if(script.IsBugCube() || script.IsPigCube() || script.IsFlowerCube() || script.IsChained() || script.IsSpreadIce()){
 					continue;
 				}
-				if(noWall){
-					if(temp.GetCOX() <= chainIndex
-					   && !StageManager.GetInstance().BackgroundBlockChain(temp.GetCOX(), temp.GetCOY())
-					   && !StageManager.GetInstance().BackgroundBlockDChain(temp.GetCOX(), temp.GetCOY())){
-						_data[temp.GetCOX(), temp.GetCOY()] = 0;
-						temp.FallOneLevel();
+				if(blockerFound){
+					if(script.GetCOX() <= blockerRow
+					   && !StageManager.GetInstance().BackgroundBlockChain(script.GetCOX(), script.GetCOY())
+					   && !StageManager.GetInstance().BackgroundBlockDChain(script.GetCOX(), script.GetCOY())){
+						_data[script.GetCOX(), script.GetCOY()] = 0;
+						script.FallOneLevel();
 					}
 				} else {
-					_data[temp.GetCOX(), temp.GetCOY()] = 0;
-					_cubeData[temp.GetCOX(), temp.GetCOY()] = null;
-					temp.FallOneLevel();
+					_data[script.GetCOX(), script.GetCOY()] = 0;
+					_cubeData[script.GetCOX(), script.GetCOY()] = null;
+					script.FallOneLevel();
 				}
 			}
 		}
@@ -763,9 +763,9 @@ public partial class GameEngine : MonoBehaviour {
 				cube = GameObject.Instantiate(cubePrefab);
 				cube.transform.parent = _gamePanel.transform;
 				cube.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-				float tempPosY = GetCubePosYWithTarget(row - 1 - countRow - 1, yCo);
-				if (tempPosY > 0) {
-					cube.transform.localPosition = new Vector3 ((yCo+1) * tileWidth - tileWidth / 2, tempPosY + tileHeight + 100, 0);
+				float belowPosY = GetCubePosYWithTarget(row - 1 - countRow - 1, yCo);
+				if (belowPosY > 0) {
+					cube.transform.localPosition = new Vector3 ((yCo+1) * tileWidth - tileWidth / 2, belowPosY + tileHeight + 100, 0);
 				} else {
 					cube.transform.localPosition = new Vector3 ((yCo+1) * tileWidth - tileWidth / 2, row * tileHeight + tileHeight / 2 + 100, 0);
 				}
@@ -797,8 +797,8 @@ public partial class GameEngine : MonoBehaviour {
 			return false;
 		}
 		if (_cubeData [xCo, yCo] != null) {
-			GameCube tmp = (_cubeData [xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
-			if (!tmp.IsMoving()) {
+			GameCube script = (_cubeData [xCo, yCo].GetComponent(typeof(GameCube)) as GameCube);
+			if (!script.IsMoving()) {
 				return true;
 			}
 		}

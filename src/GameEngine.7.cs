@@ -456,22 +456,22 @@ public partial class GameEngine : MonoBehaviour {
 			targetY = gc.GetCOY();
 			fromX = targetX;
 			fromY = targetY;
-			GameCube gc2 = fruitObj.GetComponent(typeof(GameCube)) as GameCube;
+			GameCube fruit = fruitObj.GetComponent(typeof(GameCube)) as GameCube;
 			// xCo and yCo are reused here for the trapped fruit's own cell, so the two cubes trade
 			// coordinates.
-			xCo = gc2.GetCOX();
-			yCo = gc2.GetCOY();
+			xCo = fruit.GetCOX();
+			yCo = fruit.GetCOY();
 			
 			
 			// A fruit with trap type 2 stays put, and neither cube is changed.
-			if(gc2.TrappedType == 2)	//if in chocolate,can't move
+			if(fruit.TrappedType == 2)	//if in chocolate,can't move
 			{
 				return;
 			}
 			gc.SetGameCoordinate(xCo,yCo);
 			gc.StartMoveSlow();
-			gc2.SetGameCoordinate(fromX,fromY);
-			gc2.StartMoveSlow();
+			fruit.SetGameCoordinate(fromX,fromY);
+			fruit.StartMoveSlow();
 		}
 	}
 
@@ -599,29 +599,29 @@ public partial class GameEngine : MonoBehaviour {
 			}
 			return false;
 		}
-		GameCube gc2 = _cubeData[tX,tY].GetComponent(typeof(GameCube)) as GameCube;
-		if(gc2.IsBugCube() || gc2.IsPigCube() || gc2.IsFlowerCube() || gc2.IsEggCube() || gc2.IsPowerCube() || gc2.Trapped || 
-		   gc2.IsDiamondCube() || gc2.IsEnemyCube())
+		GameCube targetCube = _cubeData[tX,tY].GetComponent(typeof(GameCube)) as GameCube;
+		if(targetCube.IsBugCube() || targetCube.IsPigCube() || targetCube.IsFlowerCube() || targetCube.IsEggCube() || targetCube.IsPowerCube() || targetCube.Trapped || 
+		   targetCube.IsDiamondCube() || targetCube.IsEnemyCube())
 		{
 			return false;
 		}
 		
-		if(gc2.IsMoving() || gc2.IsDestroying() || gc2.IsFalling())
+		if(targetCube.IsMoving() || targetCube.IsDestroying() || targetCube.IsFalling())
 		{
 			return false;
 		}
-		if(gc2.IsChained())
+		if(targetCube.IsChained())
 		{
 			return false;
 		}
-		if(gc2.IsSpreadIce())
+		if(targetCube.IsSpreadIce())
 		{
 			return false;
 		}
 		//ok,convert target cube to bug cube now
 		_cubeData[tX,tY].transform.localPosition = GetCubePosition(xCo,yCo);
-		gc2.SetCubeType(26,false);
-		gc2.StartMoveSlow();
+		targetCube.SetCubeType(26,false);
+		targetCube.StartMoveSlow();
 		
 		return true;
 	}
@@ -629,7 +629,7 @@ public partial class GameEngine : MonoBehaviour {
 	public void CheckIceSpread()
 	{
 		GameCube gc;
-		ArrayList uscubes = new ArrayList();
+		ArrayList iceCubes = new ArrayList();
 		if(IceDestroyed)
 		{
 			return;
@@ -640,10 +640,10 @@ public partial class GameEngine : MonoBehaviour {
 			gc = go.GetComponent(typeof(GameCube)) as GameCube;
 			if(gc.IsSpreadIce())
 			{
-				uscubes.Add(go);
+				iceCubes.Add(go);
 			}
 		}
-		if(uscubes.Count<=0)
+		if(iceCubes.Count<=0)
 		{
 			return;//no ice to spread
 		}
@@ -661,11 +661,11 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		// The search starts at a random ice cube and wraps round the list, so every ice cube is
 		// tried once but at most one neighbour gets ice per call.
-		int Uixindex = UnityEngine.Random.Range(0,uscubes.Count);
+		int iceIndex = UnityEngine.Random.Range(0,iceCubes.Count);
 		int cox,coy;
-		for(int i=0;i<uscubes.Count;i++)
+		for(int i=0;i<iceCubes.Count;i++)
 		{
-			gc = (uscubes[Uixindex] as GameObject).GetComponent(typeof(GameCube)) as GameCube;
+			gc = (iceCubes[iceIndex] as GameObject).GetComponent(typeof(GameCube)) as GameCube;
 			cox = gc.GetCOX();
 			coy = gc.GetCOY();
 			//search around
@@ -705,10 +705,10 @@ public partial class GameEngine : MonoBehaviour {
 					randir = 0;
 				}
 			}
-			Uixindex ++;
-			if(Uixindex>=uscubes.Count)
+			iceIndex ++;
+			if(iceIndex>=iceCubes.Count)
 			{
-				Uixindex = 0;
+				iceIndex = 0;
 			}
 		}
 	}
@@ -716,7 +716,7 @@ public partial class GameEngine : MonoBehaviour {
 	public void CheckBugDuplicate()
 	{
 		GameCube gc;
-		ArrayList ubcubes = new ArrayList();
+		ArrayList bugCubes = new ArrayList();
 
 		if(BugDestroyed)
 		{
@@ -728,20 +728,20 @@ public partial class GameEngine : MonoBehaviour {
 			gc = go.GetComponent(typeof(GameCube)) as GameCube;
 			if(gc.IsBugCube())
 			{
-				ubcubes.Add(go);
+				bugCubes.Add(go);
 			}
 		}
-		if(ubcubes.Count<=0)
+		if(bugCubes.Count<=0)
 		{
 			return;//no bugs to duplicate
 		}
 		// The search starts at a random bug and wraps round, so at most one neighbour is infected
 		// or filled per call.
-		int ubixindex = UnityEngine.Random.Range(0,ubcubes.Count);
+		int bugIndex = UnityEngine.Random.Range(0,bugCubes.Count);
 		int cox,coy;
-		for(int i=0;i<ubcubes.Count;i++)
+		for(int i=0;i<bugCubes.Count;i++)
 		{
-			gc = (ubcubes[ubixindex] as GameObject).GetComponent(typeof(GameCube)) as GameCube;
+			gc = (bugCubes[bugIndex] as GameObject).GetComponent(typeof(GameCube)) as GameCube;
 			cox = gc.GetCOX();
 			coy = gc.GetCOY();
 			//search around
@@ -781,10 +781,10 @@ public partial class GameEngine : MonoBehaviour {
 					randir = 0;
 				}
 			}
-			ubixindex ++;
-			if(ubixindex>=ubcubes.Count)
+			bugIndex ++;
+			if(bugIndex>=bugCubes.Count)
 			{
-				ubixindex = 0;
+				bugIndex = 0;
 			}
 		}
 	}

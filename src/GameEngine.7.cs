@@ -414,7 +414,7 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			return;
 		}
-		int targetX,targetY,fromX,fromY;
+		int targetX,targetY;
 		GameCube gc = _cubeData[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
 		if(gc.IsPowerCube())
 		{//can't be power cube
@@ -454,8 +454,6 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			targetX = gc.GetCOX();
 			targetY = gc.GetCOY();
-			fromX = targetX;
-			fromY = targetY;
 			GameCube fruit = fruitObj.GetComponent(typeof(GameCube)) as GameCube;
 			// xCo and yCo are reused here for the trapped fruit's own cell, so the two cubes trade
 			// coordinates.
@@ -470,7 +468,7 @@ public partial class GameEngine : MonoBehaviour {
 			}
 			gc.SetGameCoordinate(xCo,yCo);
 			gc.StartMoveSlow();
-			fruit.SetGameCoordinate(fromX,fromY);
+			fruit.SetGameCoordinate(targetX,targetY);
 			fruit.StartMoveSlow();
 		}
 	}

@@ -61,16 +61,16 @@ public partial class GameEngine : MonoBehaviour {
             Touch touch = Input.GetTouch(0);
             if( touch.phase == TouchPhase.Moved ) {
                 Vector3 position = new Vector3( Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0 );
-                Vector3 op = _camera.ScreenToWorldPoint(position);
+                Vector3 worldPos = _camera.ScreenToWorldPoint(position);
                 // check on line active
-                ShowActiveDragLine(op);
+                ShowActiveDragLine(worldPos);
 
                 // check collide with an active cube
                 int x, y;
                 // Only the eight neighbours of the last selected tile are tested, so a fast swipe
                 // that skips past a tile adds nothing. On a miss x and y come back as -1 and
                 // IsValidConnect rejects them.
-                GetCubeByScreenPos(op.x, op.y, out x, out y);
+                GetCubeByScreenPos(worldPos.x, worldPos.y, out x, out y);
                 // When the finger moves back along the line, CheckLineReverse handles it and no
                 // tile is added on that step.
                 if( CheckLineReverse(x, y) ) {
@@ -322,7 +322,7 @@ public partial class GameEngine : MonoBehaviour {
                     }
                 }
                 // show fruit num dragged
-                ShowFruitNumDragged(op.x, op.y);
+                ShowFruitNumDragged(worldPos.x, worldPos.y);
             }
 
             // The drag is ended from the phase of the current touch, not the Moved branch above.
@@ -672,25 +672,25 @@ public partial class GameEngine : MonoBehaviour {
     /// </summary>
     private void GamePostInit()
     {
-        for(int _x = 0; _x < row; ++_x)
+        for(int x = 0; x < row; ++x)
         {
-            for(int _y = 0; _y < colum; ++_y)
+            for(int y = 0; y < colum; ++y)
             {
-                if(StageManager.GetInstance().BackgroundBlankNoFruitMud(_x, _y))
+                if(StageManager.GetInstance().BackgroundBlankNoFruitMud(x, y))
                 {
-                    StageManager.GetInstance().SetBackgroundMud(_x, _y);
+                    StageManager.GetInstance().SetBackgroundMud(x, y);
                 }
-                else if(StageManager.GetInstance().BackgroundBlankNoFruitMud1(_x, _y))
+                else if(StageManager.GetInstance().BackgroundBlankNoFruitMud1(x, y))
                 {
-                    StageManager.GetInstance().SetBackgroundMud1(_x, _y);
+                    StageManager.GetInstance().SetBackgroundMud1(x, y);
                 }
-                else if(StageManager.GetInstance().BackgroundBlankNoFruitMud2(_x, _y))
+                else if(StageManager.GetInstance().BackgroundBlankNoFruitMud2(x, y))
                 {
-                    StageManager.GetInstance().SetBackgroundMud2(_x, _y);
+                    StageManager.GetInstance().SetBackgroundMud2(x, y);
                 }
-                else if(StageManager.GetInstance().BackgroundBlankNoFruitMud3(_x, _y))
+                else if(StageManager.GetInstance().BackgroundBlankNoFruitMud3(x, y))
                 {
-                    StageManager.GetInstance().SetBackgroundMud3(_x, _y);
+                    StageManager.GetInstance().SetBackgroundMud3(x, y);
                 }
             }
         }
@@ -774,7 +774,7 @@ public partial class GameEngine : MonoBehaviour {
     private void GenerateGameTileBackground() {
         int x, y;
         GameObject go;
-        UISprite s;
+        UISprite sprite;
         for(x=0; x<row; x++) {
             for(y=0; y<colum; y++) {
                 if( !StageManager.GetInstance().BackgroundWallSingle(x, y)) {
@@ -784,10 +784,10 @@ public partial class GameEngine : MonoBehaviour {
                     // x picks the row, placed along local y, and y picks the column, placed along
                     // local x.
                     go.transform.localPosition = new Vector3(y*tileWidth, x*tileHeight, 1f);
-                    s = go.GetComponent(typeof(UISprite)) as UISprite;
-                    _backgroundTileBlockSprite[x,y] = s;
-                    s.spriteName = "FruitBg2";
-                    s.alpha = 1.0f;
+                    sprite = go.GetComponent(typeof(UISprite)) as UISprite;
+                    _backgroundTileBlockSprite[x,y] = sprite;
+                    sprite.spriteName = "FruitBg2";
+                    sprite.alpha = 1.0f;
                 } 
                 if( !NotValidCube(x, y) ) {
                     // These are reset only when the cell is valid, not before each side, but every
@@ -814,18 +814,18 @@ public partial class GameEngine : MonoBehaviour {
                         } else {
                             point_2 = 2;
                         }
-                        GameObject go1 = Instantiate(cubeBackgroundPrefab);
-                        go1.transform.parent = _backgroundTilePanel.transform;
-                        go1.name = "bottomBoarder" + x + "_" + y;
-                        s = go1.GetComponent(typeof(UISprite)) as UISprite;
-                        s.spriteName = "TileBorder_" + point_1 + "_" + point_2;
-                        s.MarkAsChanged();
-                        s.MakePixelPerfect();
+                        GameObject bottomBorder = Instantiate(cubeBackgroundPrefab);
+                        bottomBorder.transform.parent = _backgroundTilePanel.transform;
+                        bottomBorder.name = "bottomBoarder" + x + "_" + y;
+                        sprite = bottomBorder.GetComponent(typeof(UISprite)) as UISprite;
+                        sprite.spriteName = "TileBorder_" + point_1 + "_" + point_2;
+                        sprite.MarkAsChanged();
+                        sprite.MakePixelPerfect();
                         // Each side uses its own offset of border pixels and its own rotation
                         // (180, none, 90, 270), so one set of sprites serves all four sides; the
                         // offsets must stay in step with the rotations.
-                        go1.transform.localPosition = new Vector3((y+1)*tileWidth + border, x*tileHeight, 1f);
-                        go1.transform.Rotate(new Vector3(0f, 0f, 1f), 180f);
+                        bottomBorder.transform.localPosition = new Vector3((y+1)*tileWidth + border, x*tileHeight, 1f);
+                        bottomBorder.transform.Rotate(new Vector3(0f, 0f, 1f), 180f);
                     }
                     if( NotValidCube(x+1, y)) {
                         if( !NotValidCube(x+1, y-1)) {
@@ -842,14 +842,14 @@ public partial class GameEngine : MonoBehaviour {
                         } else {
                             point_2 = 2;
                         }
-                        GameObject go0 = Instantiate(cubeBackgroundPrefab);
-                        go0.transform.parent = _backgroundTilePanel.transform;
-                        go0.name = "topBoarder" + x + "_" + y;
-                        s = go0.GetComponent(typeof(UISprite)) as UISprite;
-                            s.spriteName = "TileBorder_" + point_1 + "_" + point_2;
-                        s.MarkAsChanged();
-                        s.MakePixelPerfect();
-                        go0.transform.localPosition = new Vector3((y)*tileWidth - border, (x+1)*tileHeight, 1f);
+                        GameObject topBorder = Instantiate(cubeBackgroundPrefab);
+                        topBorder.transform.parent = _backgroundTilePanel.transform;
+                        topBorder.name = "topBoarder" + x + "_" + y;
+                        sprite = topBorder.GetComponent(typeof(UISprite)) as UISprite;
+                            sprite.spriteName = "TileBorder_" + point_1 + "_" + point_2;
+                        sprite.MarkAsChanged();
+                        sprite.MakePixelPerfect();
+                        topBorder.transform.localPosition = new Vector3((y)*tileWidth - border, (x+1)*tileHeight, 1f);
                     }
                     if( NotValidCube(x, y-1)) {
                         if( !NotValidCube(x-1, y-1)) {
@@ -866,15 +866,15 @@ public partial class GameEngine : MonoBehaviour {
                         } else {
                             point_2 = 2;
                         }
-                        GameObject go3 = Instantiate(cubeBackgroundPrefab);
-                        go3.transform.parent = _backgroundTilePanel.transform;
-                        go3.name = "leftBoarder" + x + "_" + y;
-                        s = go3.GetComponent(typeof(UISprite)) as UISprite;
-                        s.spriteName = "TileBorder_" + point_1 + "_" + point_2;
-                        s.MarkAsChanged();
-                        s.MakePixelPerfect();
-                        go3.transform.localPosition = new Vector3(y*tileWidth, x*tileHeight-border, 1f);
-                        go3.transform.Rotate(new Vector3(0f, 0f, 1f), 90f);
+                        GameObject leftBorder = Instantiate(cubeBackgroundPrefab);
+                        leftBorder.transform.parent = _backgroundTilePanel.transform;
+                        leftBorder.name = "leftBoarder" + x + "_" + y;
+                        sprite = leftBorder.GetComponent(typeof(UISprite)) as UISprite;
+                        sprite.spriteName = "TileBorder_" + point_1 + "_" + point_2;
+                        sprite.MarkAsChanged();
+                        sprite.MakePixelPerfect();
+                        leftBorder.transform.localPosition = new Vector3(y*tileWidth, x*tileHeight-border, 1f);
+                        leftBorder.transform.Rotate(new Vector3(0f, 0f, 1f), 90f);
                     }
                     if( NotValidCube(x, y+1)) {
                         if( !NotValidCube(x+1, y+1)) {
@@ -891,15 +891,15 @@ public partial class GameEngine : MonoBehaviour {
                         } else {
                             point_2 = 2;
                         }
-                        GameObject go2 = Instantiate(cubeBackgroundPrefab);
-                        go2.transform.parent = _backgroundTilePanel.transform;
-                        go2.name = "rightBoarder" + x + "_" + y;
-                        s = go2.GetComponent(typeof(UISprite)) as UISprite;
-                        s.spriteName = "TileBorder_" + point_1 + "_" + point_2;
-                        s.MarkAsChanged();
-                        s.MakePixelPerfect();
-                        go2.transform.localPosition = new Vector3((y+1)*tileWidth, (x+1)*tileHeight+border, 1f);
-                        go2.transform.Rotate(new Vector3(0f, 0f, 1f), 270f);
+                        GameObject rightBorder = Instantiate(cubeBackgroundPrefab);
+                        rightBorder.transform.parent = _backgroundTilePanel.transform;
+                        rightBorder.name = "rightBoarder" + x + "_" + y;
+                        sprite = rightBorder.GetComponent(typeof(UISprite)) as UISprite;
+                        sprite.spriteName = "TileBorder_" + point_1 + "_" + point_2;
+                        sprite.MarkAsChanged();
+                        sprite.MakePixelPerfect();
+                        rightBorder.transform.localPosition = new Vector3((y+1)*tileWidth, (x+1)*tileHeight+border, 1f);
+                        rightBorder.transform.Rotate(new Vector3(0f, 0f, 1f), 270f);
                     }
                 }
             }

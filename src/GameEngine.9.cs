@@ -97,9 +97,9 @@ public partial class GameEngine : MonoBehaviour
 		// out-of-range cells answer false before the arrays are indexed.
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if((script.Trapped&&script.TrappedType==2)||script.IsBugCube()||script.IsPigCube()||script.IsFlowerCube()||script.IsChained()
 	                ||script.IsSpreadIce())
 	                continue;
@@ -137,9 +137,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if(script.GetCOX() == xCo && script.GetCOY() == yCo)
 	            {
 					if(script.transform.localPosition.y<row*tileHeight-tileHeight/2f)
@@ -176,9 +176,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if((script.Trapped&&script.TrappedType==2)||script.IsBugCube()||script.IsPigCube()||script.IsFlowerCube())// 2014.02.26测试蘑菇郁金香不会落，直接过滤掉
 	                continue;
 	            if (script.GetCOX() == xCo && script.GetCOY() == yCo)
@@ -213,9 +213,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetCOX() == xCo && script.GetCOY() == yCo)
 	            {
 	                return script.transform.localPosition.y;
@@ -246,9 +246,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 				
 				if((script.Trapped&&script.TrappedType==2)||script.IsBugCube()||script.IsPigCube()||script.IsFlowerCube())
 	                continue;
@@ -286,9 +286,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if((script.Trapped&&script.TrappedType==2)||script.IsBugCube()||script.IsPigCube()||script.IsFlowerCube())// 2014.02.26测试蘑菇和郁金香不会落，直接过滤掉
 	                continue;
 	            if (script.GetCOX() == xCo && script.GetCOY() == yCo)
@@ -608,9 +608,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)		
+	 		foreach (GameObject cube in allCubes)		
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo)
 	            {
 					if(script.GetCubeType()==(int)GameMesh.CubeColor.CubeColor_Mushroom_Black || script.GetCubeType()==(int)GameMesh.CubeColor.CubeColor_Mushroom_White
@@ -647,9 +647,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 		            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo )
 		            {
 		                if (script.GetCubeType() == (int)GameMesh.CubeColor.CubeColor_Flower_Black
@@ -691,9 +691,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo)
 	            {
 					if(script.IsSpreadIce())
@@ -727,9 +727,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo)
 	            {
 	                if (script.GetCubeType() == (int)GameMesh.CubeColor.CubeColor_Bug_Normal)
@@ -776,9 +776,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo)
 	            {
 						if (script.GetCubeType() == (int)GameMesh.CubeColor.CubeColor_ThousandBird_Part1)

@@ -50,10 +50,10 @@ public partial class GameEngine : MonoBehaviour
 			if(go == null)
 				continue;
 			
-			GameCube inst = go.GetComponent(typeof(GameCube)) as GameCube;
-			if(inst!=null)
+			GameCube cube = go.GetComponent(typeof(GameCube)) as GameCube;
+			if(cube!=null)
 			{
-				inst.DestroyMeIm();
+				cube.DestroyMeIm();
 			}
 		}
 		
@@ -368,7 +368,7 @@ public partial class GameEngine : MonoBehaviour
 	
 	public int CubeEnemyNum()
 	{
-		int num = 0;
+		int enemyCount = 0;
 		
 		for(int x=0; x<row; x++)
 		{
@@ -376,12 +376,12 @@ public partial class GameEngine : MonoBehaviour
 			{
 				if(_data[x,y] == 15 || _data[x,y] == 14 || _data[x,y] == 13)
 				{
-					num++;
+					enemyCount++;
 				}
 			}
 		}
 		
-		return num;
+		return enemyCount;
 	}
 	
 	public bool CubeEnemy1(int xCo, int yCo)
@@ -451,8 +451,8 @@ public partial class GameEngine : MonoBehaviour
 		
 		int resultIndex = 0;
 		
-		bool hasX = false;
-		int tempX = -1;
+		bool found = false;
+		int foundRow = -1;
 		
 		bool stop = false;
 		
@@ -466,8 +466,8 @@ public partial class GameEngine : MonoBehaviour
 					{
 						if(StageManager.GetInstance().BackgroundMud(x, y) || StageManager.GetInstance().BackgroundMud1(x, y) || StageManager.GetInstance().BackgroundMud2(x, y) || StageManager.GetInstance().BackgroundMud3(x, y))
 						{
-							hasX = true;
-							tempX = x;
+							found = true;
+							foundRow = x;
 							stop = true;
 							break;
 						}
@@ -477,9 +477,9 @@ public partial class GameEngine : MonoBehaviour
 						break;
 				}
 				
-				if(hasX)
+				if(found)
 				{
-					resultIndex = tempX;
+					resultIndex = foundRow;
 				
 					resultIndex -= 3;
 				
@@ -499,23 +499,23 @@ public partial class GameEngine : MonoBehaviour
 				{
 					for(int y=0;y<colum;y++)
 					{
-						hasX = false;
+						found = false;
 						if(StageManager.GetInstance().BackgroundWallSingle(x, y) || StageManager.GetInstance().BackgroundBlackHoleAll(x, y) ||
 							StageManager.GetInstance().BackgroundBlockGold(x, y) || StageManager.GetInstance().BackgroundWhiteMine1(x, y)
 						    || StageManager.GetInstance().BackgroundWhiteMine2(x, y) || StageManager.GetInstance().BackgroundWhiteMine3(x, y))
 						{
-							hasX = true;
-							tempX = x;
+							found = true;
+							foundRow = x;
 						}
 						else if(this.IsCubeKey(x, y))
 						{
-							hasX = true;
-							tempX = x;
+							found = true;
+							foundRow = x;
 						}
 						
-						if(hasX)
+						if(found)
 						{
-							resultIndex = tempX;
+							resultIndex = foundRow;
 						
 							resultIndex -= 6;
 						
@@ -537,16 +537,16 @@ public partial class GameEngine : MonoBehaviour
 				{
 					for(int y=0;y<colum;y++)
 					{
-						hasX = false;
+						found = false;
 						if(this.CubeEnemy1(x, y) || this.CubeEnemy2(x, y) || this.CubeEnemy3(x, y))
 						{
-							hasX = true;
-							tempX = x;
+							found = true;
+							foundRow = x;
 						}
 						
-						if(hasX)
+						if(found)
 						{
-							resultIndex = tempX;
+							resultIndex = foundRow;
 						
 							resultIndex -= 6;
 						
@@ -567,16 +567,16 @@ public partial class GameEngine : MonoBehaviour
 				{
 					for(int y=0;y<colum;y++)
 					{
-						hasX = false;
+						found = false;
 						if(StageManager.GetInstance().BackgroundBlockMushroomAll(x, y))
 						{
-							hasX = true;
-							tempX = x;
+							found = true;
+							foundRow = x;
 						}
 						
-						if(hasX)
+						if(found)
 						{
-							resultIndex = tempX;
+							resultIndex = foundRow;
 						
 							resultIndex -= 2;
 						

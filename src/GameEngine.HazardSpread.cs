@@ -24,7 +24,7 @@ public partial class GameEngine : MonoBehaviour {
 			{
 				if(testCube == true)
 				{
-					GameObject cubeTest = (GameObject)Instantiate(cubeTestPrefab);
+					GameObject cubeTest = Instantiate(cubeTestPrefab);
 					cubeTest.transform.parent = _backgroundPanel.transform;
 					cubeTest.transform.localScale = new Vector3(48,48,1);
 					cubeTest.transform.localPosition = new Vector3(j*tileWidth,i*tileHeight,-4);
@@ -32,7 +32,7 @@ public partial class GameEngine : MonoBehaviour {
 					ctest.SetCoordinates(i,j);
 				}
 
-				GameObject go = (GameObject)Instantiate(cubeBackgroundPrefab);
+				GameObject go = Instantiate(cubeBackgroundPrefab);
 				_backgroundBlock[i,j] = go;
 				go.transform.parent = _backgroundPanel.transform;
 				go.transform.localScale = new Vector3(tileWidth,tileHeight,1);
@@ -414,7 +414,7 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			return;
 		}
-		int targetX,targetY,fromX,fromY;
+		int targetX,targetY;
 		GameCube gc = _cubeData[xCo,yCo].GetComponent(typeof(GameCube)) as GameCube;
 		if(gc.IsPowerCube())
 		{//can't be power cube
@@ -454,24 +454,22 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			targetX = gc.GetCOX();
 			targetY = gc.GetCOY();
-			fromX = targetX;
-			fromY = targetY;
-			GameCube gc2 = fruitObj.GetComponent(typeof(GameCube)) as GameCube;
+			GameCube fruit = fruitObj.GetComponent(typeof(GameCube)) as GameCube;
 			// xCo and yCo are reused here for the trapped fruit's own cell, so the two cubes trade
 			// coordinates.
-			xCo = gc2.GetCOX();
-			yCo = gc2.GetCOY();
+			xCo = fruit.GetCOX();
+			yCo = fruit.GetCOY();
 			
 			
 			// A fruit with trap type 2 stays put, and neither cube is changed.
-			if(gc2.TrappedType == 2)	//if in chocolate,can't move
+			if(fruit.TrappedType == 2)	//if in chocolate,can't move
 			{
 				return;
 			}
 			gc.SetGameCoordinate(xCo,yCo);
 			gc.StartMoveSlow();
-			gc2.SetGameCoordinate(fromX,fromY);
-			gc2.StartMoveSlow();
+			fruit.SetGameCoordinate(targetX,targetY);
+			fruit.StartMoveSlow();
 		}
 	}
 
@@ -583,7 +581,7 @@ public partial class GameEngine : MonoBehaviour {
 			if(_data[tX,tY] ==0 && !StageManager.GetInstance().BackgroundBlockWall(tX,tY) && !StageManager.GetInstance().BackgroundBlockMushroomAll(tX,tY))
 			{
 				//generate a cube here
-				GameObject newcube = (GameObject)Instantiate(cubePrefab);
+				GameObject newcube = Instantiate(cubePrefab);
 				newcube.transform.parent = _gamePanel.transform;
 				newcube.transform.localScale = new Vector3(1,1,1);
 				GameCube gc = newcube.GetComponent(typeof(GameCube)) as GameCube;
@@ -599,29 +597,29 @@ public partial class GameEngine : MonoBehaviour {
 			}
 			return false;
 		}
-		GameCube gc2 = _cubeData[tX,tY].GetComponent(typeof(GameCube)) as GameCube;
-		if(gc2.IsBugCube() || gc2.IsPigCube() || gc2.IsFlowerCube() || gc2.IsEggCube() || gc2.IsPowerCube() || gc2.Trapped || 
-		   gc2.IsDiamondCube() || gc2.IsEnemyCube())
+		GameCube targetCube = _cubeData[tX,tY].GetComponent(typeof(GameCube)) as GameCube;
+		if(targetCube.IsBugCube() || targetCube.IsPigCube() || targetCube.IsFlowerCube() || targetCube.IsEggCube() || targetCube.IsPowerCube() || targetCube.Trapped || 
+		   targetCube.IsDiamondCube() || targetCube.IsEnemyCube())
 		{
 			return false;
 		}
 		
-		if(gc2.IsMoving() || gc2.IsDestroying() || gc2.IsFalling())
+		if(targetCube.IsMoving() || targetCube.IsDestroying() || targetCube.IsFalling())
 		{
 			return false;
 		}
-		if(gc2.IsChained())
+		if(targetCube.IsChained())
 		{
 			return false;
 		}
-		if(gc2.IsSpreadIce())
+		if(targetCube.IsSpreadIce())
 		{
 			return false;
 		}
 		//ok,convert target cube to bug cube now
 		_cubeData[tX,tY].transform.localPosition = GetCubePosition(xCo,yCo);
-		gc2.SetCubeType(26,false);
-		gc2.StartMoveSlow();
+		targetCube.SetCubeType(26,false);
+		targetCube.StartMoveSlow();
 		
 		return true;
 	}
@@ -629,7 +627,7 @@ public partial class GameEngine : MonoBehaviour {
 	public void CheckIceSpread()
 	{
 		GameCube gc;
-		ArrayList uscubes = new ArrayList();
+		ArrayList iceCubes = new ArrayList();
 		if(IceDestroyed)
 		{
 			return;
@@ -640,10 +638,10 @@ public partial class GameEngine : MonoBehaviour {
 			gc = go.GetComponent(typeof(GameCube)) as GameCube;
 			if(gc.IsSpreadIce())
 			{
-				uscubes.Add(go);
+				iceCubes.Add(go);
 			}
 		}
-		if(uscubes.Count<=0)
+		if(iceCubes.Count<=0)
 		{
 			return;//no ice to spread
 		}
@@ -661,11 +659,11 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		// The search starts at a random ice cube and wraps round the list, so every ice cube is
 		// tried once but at most one neighbour gets ice per call.
-		int Uixindex = UnityEngine.Random.Range(0,uscubes.Count);
+		int iceIndex = UnityEngine.Random.Range(0,iceCubes.Count);
 		int cox,coy;
-		for(int i=0;i<uscubes.Count;i++)
+		for(int i=0;i<iceCubes.Count;i++)
 		{
-			gc = (uscubes[Uixindex] as GameObject).GetComponent(typeof(GameCube)) as GameCube;
+			gc = (iceCubes[iceIndex] as GameObject).GetComponent(typeof(GameCube)) as GameCube;
 			cox = gc.GetCOX();
 			coy = gc.GetCOY();
 			//search around
@@ -705,10 +703,10 @@ public partial class GameEngine : MonoBehaviour {
 					randir = 0;
 				}
 			}
-			Uixindex ++;
-			if(Uixindex>=uscubes.Count)
+			iceIndex ++;
+			if(iceIndex>=iceCubes.Count)
 			{
-				Uixindex = 0;
+				iceIndex = 0;
 			}
 		}
 	}
@@ -716,7 +714,7 @@ public partial class GameEngine : MonoBehaviour {
 	public void CheckBugDuplicate()
 	{
 		GameCube gc;
-		ArrayList ubcubes = new ArrayList();
+		ArrayList bugCubes = new ArrayList();
 
 		if(BugDestroyed)
 		{
@@ -728,20 +726,20 @@ public partial class GameEngine : MonoBehaviour {
 			gc = go.GetComponent(typeof(GameCube)) as GameCube;
 			if(gc.IsBugCube())
 			{
-				ubcubes.Add(go);
+				bugCubes.Add(go);
 			}
 		}
-		if(ubcubes.Count<=0)
+		if(bugCubes.Count<=0)
 		{
 			return;//no bugs to duplicate
 		}
 		// The search starts at a random bug and wraps round, so at most one neighbour is infected
 		// or filled per call.
-		int ubixindex = UnityEngine.Random.Range(0,ubcubes.Count);
+		int bugIndex = UnityEngine.Random.Range(0,bugCubes.Count);
 		int cox,coy;
-		for(int i=0;i<ubcubes.Count;i++)
+		for(int i=0;i<bugCubes.Count;i++)
 		{
-			gc = (ubcubes[ubixindex] as GameObject).GetComponent(typeof(GameCube)) as GameCube;
+			gc = (bugCubes[bugIndex] as GameObject).GetComponent(typeof(GameCube)) as GameCube;
 			cox = gc.GetCOX();
 			coy = gc.GetCOY();
 			//search around
@@ -781,10 +779,10 @@ public partial class GameEngine : MonoBehaviour {
 					randir = 0;
 				}
 			}
-			ubixindex ++;
-			if(ubixindex>=ubcubes.Count)
+			bugIndex ++;
+			if(bugIndex>=bugCubes.Count)
 			{
-				ubixindex = 0;
+				bugIndex = 0;
 			}
 		}
 	}
@@ -803,7 +801,7 @@ public partial class GameEngine : MonoBehaviour {
 
 		// Pigs only count in stage mode 12 or pig-gather stages; in any other mode the result is
 		// false.
-		if(StageManager.GetInstance().StageMode != 12 && !StageManager.GetInstance().IsGatherPig())
+		if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG && !StageManager.GetInstance().IsGatherPig())
 		{
 			return false;
 		}
@@ -831,7 +829,7 @@ public partial class GameEngine : MonoBehaviour {
 	
 	public void DestoryAllPigs()
 	{
-		if(StageManager.GetInstance().StageMode != 12 && !StageManager.GetInstance().IsGatherPig())
+		if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG && !StageManager.GetInstance().IsGatherPig())
 		{
 			return;
 		}
@@ -862,7 +860,7 @@ public partial class GameEngine : MonoBehaviour {
 		if (debug) {
 			Debug.Log ("CheckPigDuplicate   enter");
 		}
-		if(StageManager.GetInstance().StageMode != 12 && !StageManager.GetInstance().IsGatherPig())//check if in pig dance mode or pig gather mode
+		if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_PIG && !StageManager.GetInstance().IsGatherPig())//check if in pig dance mode or pig gather mode
 		{
 			if (debug) {
 				Debug.Log ("CheckPigDuplicate   return 1");
@@ -952,7 +950,7 @@ public partial class GameEngine : MonoBehaviour {
 		CheckPigDuplicate();
 		// Trapped fruits only move in stage mode 6; bugs, ice and pigs are updated before this
 		// check in every mode.
-		if(StageManager.GetInstance().StageMode != 6)
+		if(StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_RESCUE)
 		{
 			return;
 		}

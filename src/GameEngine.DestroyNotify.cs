@@ -49,7 +49,7 @@ public partial class GameEngine : MonoBehaviour
         StageManager.GetInstance().SetBackgroundBlank(lastX, lastY);
         if (_backgroundBlock[lastX, lastY] != null)
         {
-            UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+            UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
             tile.spriteName = "cubeBackground";
             tile.alpha = 0;
             tile.MarkAsChanged();
@@ -97,9 +97,9 @@ public partial class GameEngine : MonoBehaviour
 		// out-of-range cells answer false before the arrays are indexed.
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if((script.Trapped&&script.TrappedType==2)||script.IsBugCube()||script.IsPigCube()||script.IsFlowerCube()||script.IsChained()
 	                ||script.IsSpreadIce())
 	                continue;
@@ -137,9 +137,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if(script.GetCOX() == xCo && script.GetCOY() == yCo)
 	            {
 					if(script.transform.localPosition.y<row*tileHeight-tileHeight/2f)
@@ -176,9 +176,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if((script.Trapped&&script.TrappedType==2)||script.IsBugCube()||script.IsPigCube()||script.IsFlowerCube())// 2014.02.26测试蘑菇郁金香不会落，直接过滤掉
 	                continue;
 	            if (script.GetCOX() == xCo && script.GetCOY() == yCo)
@@ -213,9 +213,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetCOX() == xCo && script.GetCOY() == yCo)
 	            {
 	                return script.transform.localPosition.y;
@@ -246,9 +246,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 				
 				if((script.Trapped&&script.TrappedType==2)||script.IsBugCube()||script.IsPigCube()||script.IsFlowerCube())
 	                continue;
@@ -286,9 +286,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if((script.Trapped&&script.TrappedType==2)||script.IsBugCube()||script.IsPigCube()||script.IsFlowerCube())// 2014.02.26测试蘑菇和郁金香不会落，直接过滤掉
 	                continue;
 	            if (script.GetCOX() == xCo && script.GetCOY() == yCo)
@@ -406,7 +406,7 @@ public partial class GameEngine : MonoBehaviour
                 StageManager.GetInstance().SetBackgroundBlank(lastX, lastY);
 
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud1";
                 tile.alpha = 0;
                 tile.MarkAsChanged();
@@ -416,7 +416,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud1";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -425,7 +425,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud1(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud2";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -434,7 +434,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud2(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud3";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -479,7 +479,7 @@ public partial class GameEngine : MonoBehaviour
 				StageManager.GetInstance().SetBackgroundBlank(lastX,lastY);
 
 
-				UISprite tile = (UISprite)_backgroundBlock[lastX,lastY].GetComponent(typeof(UISprite)) as UISprite;
+				UISprite tile = _backgroundBlock[lastX,lastY].GetComponent(typeof(UISprite)) as UISprite;
 				tile.spriteName = "FruitBgMud1";
 				tile.alpha=0;
 				tile.MarkAsChanged();
@@ -489,7 +489,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud1";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -498,7 +498,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud1(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud2";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -507,7 +507,7 @@ public partial class GameEngine : MonoBehaviour
             {
                 StageManager.GetInstance().SetBackgroundMud2(lastX, lastY);
 
-                UISprite tile = (UISprite)_backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
+                UISprite tile = _backgroundBlock[lastX, lastY].GetComponent(typeof(UISprite)) as UISprite;
                 tile.spriteName = "FruitBgMud3";
                 tile.alpha = 1;
                 tile.MarkAsChanged();
@@ -560,7 +560,7 @@ public partial class GameEngine : MonoBehaviour
 			// A blank cell's sprite may be gone: destroyed at build or by a mud or wall clear.
 			if(_backgroundBlock[xCo,yCo] != null)
 			{
-				UISprite tile = (UISprite)_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
+				UISprite tile = _backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
 				tile.spriteName = "cubeBackground1";
 				tile.alpha=1;
 				tile.MarkAsChanged();
@@ -571,27 +571,27 @@ public partial class GameEngine : MonoBehaviour
 		if(StageManager.GetInstance().BackgroundBlockWall2(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundWall1(xCo, yCo);
-			UISprite tile = (UISprite)_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
+			UISprite tile = _backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
 			tile.spriteName = "cubeBackground7";
 			tile.alpha=1;
 			tile.MarkAsChanged();
             MusicManager.GetInstance().PlaySE(SE.se_064_1_sjqboxbreak, 100, 2);
-		    GameObject effect = (GameObject) GameObject.Instantiate((UnityEngine.Object) DestroyWallEffectPrefab);
-		    // The effect's z is pulled toward the camera by SPEED_FACTOR_ACC so that it draws in
+		    GameObject effect = GameObject.Instantiate(DestroyWallEffectPrefab);
+		    // The effect's z is pulled toward the camera by 0.1 so that it draws in
 		    // front of the tile.
-		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-SPEED_FACTOR_ACC);
+		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-0.1f);
 			return;
 		}
 		if(StageManager.GetInstance().BackgroundBlockMushroom(xCo, yCo))
 		{
 			StageManager.GetInstance().SetBackgroundBlank(xCo, yCo);
-			UISprite tile = (UISprite)_backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
+			UISprite tile = _backgroundBlock[xCo,yCo].GetComponent(typeof(UISprite)) as UISprite;
 			tile.spriteName = "cubeBackground";
 			tile.alpha=1;
 			tile.MarkAsChanged();
             MusicManager.GetInstance().PlaySE(SE.se_064_1_sjqboxbreak, 100, 2);
-		    GameObject effect = (GameObject) GameObject.Instantiate((UnityEngine.Object) DestroyWallEffectPrefab);
-		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-SPEED_FACTOR_ACC);
+		    GameObject effect = GameObject.Instantiate(DestroyWallEffectPrefab);
+		    effect.transform.position = new Vector3(tile.transform.position.x,tile.transform.position.y,tile.transform.position.z-0.1f);
 			// The sprite is set to cubeBackground here, but NotifyWallDestroyed then destroys the
 			// same block sprite.
 			NotifyWallDestroyed(xCo, yCo, xCo, yCo);
@@ -608,9 +608,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)		
+	 		foreach (GameObject cube in allCubes)		
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo)
 	            {
 					if(script.GetCubeType()==(int)GameMesh.CubeColor.CubeColor_Mushroom_Black || script.GetCubeType()==(int)GameMesh.CubeColor.CubeColor_Mushroom_White
@@ -647,9 +647,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 		            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo )
 		            {
 		                if (script.GetCubeType() == (int)GameMesh.CubeColor.CubeColor_Flower_Black
@@ -691,9 +691,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo)
 	            {
 					if(script.IsSpreadIce())
@@ -727,9 +727,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo)
 	            {
 	                if (script.GetCubeType() == (int)GameMesh.CubeColor.CubeColor_Bug_Normal)
@@ -776,9 +776,9 @@ public partial class GameEngine : MonoBehaviour
 	{
 		if (!_userCubesReflection)
 		{
-	 		foreach (GameObject gameObject in allCubes)
+	 		foreach (GameObject cube in allCubes)
 			{
-				GameCube script = gameObject.GetComponent(typeof(GameCube)) as GameCube;
+				GameCube script = cube.GetComponent(typeof(GameCube)) as GameCube;
 	            if (script.GetPrevX() == xCo && script.GetPrevY() == yCo)
 	            {
 						if (script.GetCubeType() == (int)GameMesh.CubeColor.CubeColor_ThousandBird_Part1)

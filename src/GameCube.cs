@@ -150,7 +150,7 @@ public class GameCube : MonoBehaviour
 		if (this._mineParticle == null)
 		{
 			// The particle is created only once and is then reused by later mine resets.
-			this._mineParticle = (UnityEngine.Object.Instantiate(this.mineParticlePrefab) as GameObject);
+			this._mineParticle = UnityEngine.Object.Instantiate(this.mineParticlePrefab);
 			this._mineParticle.transform.parent = base.transform;
 			this._mineParticle.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._mineParticle.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -175,7 +175,7 @@ public class GameCube : MonoBehaviour
 		// The counter label is created on the first call, and later calls only update its text.
 		if (this._blackHoleNumLabel == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.blackHoleNumPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.blackHoleNumPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, -1f);
 			this._blackHoleNumLabel = (gameObject.GetComponent(typeof(UILabel)) as UILabel);
@@ -188,7 +188,7 @@ public class GameCube : MonoBehaviour
 
 	public void BlackHoleJewelMoveInStart(float xD, float yD, int bulletType)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab);
 		gameObject.transform.parent = base.transform;
 		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
 		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
@@ -270,7 +270,7 @@ public class GameCube : MonoBehaviour
 		this.SetCubeType(caseType, false);
 		if (this._caseNumSprite == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, -20f, 0f);
 			this._caseNumSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
@@ -283,7 +283,7 @@ public class GameCube : MonoBehaviour
 
 	public void LockKeyMoveInStart(float xD, float yD)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab);
 		gameObject.transform.parent = base.transform;
 		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
 		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
@@ -318,7 +318,7 @@ public class GameCube : MonoBehaviour
 	{
 		UnityEngine.Object.Destroy(this._caseBulletSprite.gameObject);
 		this._caseBulletSprite = null;
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
 		gameObject.transform.parent = base.transform;
 		gameObject.transform.localPosition = new Vector3(0f, 0f, -100f);
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -339,7 +339,7 @@ public class GameCube : MonoBehaviour
 
 	public void CaseJewelMoveInStart(float xD, float yD)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab);
 		gameObject.transform.parent = base.transform;
 		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
 		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
@@ -458,7 +458,7 @@ public class GameCube : MonoBehaviour
 			break;
 		}
 		this.hintIndex = 0;
-		this.hintDot = (UnityEngine.Object.Instantiate(this.hintDotPrefab) as GameObject);
+		this.hintDot = UnityEngine.Object.Instantiate(this.hintDotPrefab);
 		this.hintDot.transform.parent = base.transform;
 		this.hintDot.transform.localScale = new Vector3(1f, 1f, 1f);
 		this.hintDot.transform.localPosition = new Vector3((float)this.hintPos[6], (float)this.hintPos[7], -10f);
@@ -545,7 +545,7 @@ public class GameCube : MonoBehaviour
 				}
 				else
 				{
-					gameObject = (UnityEngine.Object.Instantiate(this.TrappedPrefab) as GameObject);
+					gameObject = UnityEngine.Object.Instantiate(this.TrappedPrefab);
 					gameObject.transform.parent = base.transform;
 					gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 					gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -571,7 +571,7 @@ public class GameCube : MonoBehaviour
 				}
 				else
 				{
-					gameObject = (UnityEngine.Object.Instantiate(this.TrappedLabelPrefab) as GameObject);
+					gameObject = UnityEngine.Object.Instantiate(this.TrappedLabelPrefab);
 					gameObject.transform.parent = base.transform;
 					gameObject.transform.localPosition = new Vector3(30f, -30f, -20f);
 					gameObject.transform.localScale = new Vector3(35f, 35f, 1f);
@@ -636,7 +636,7 @@ public class GameCube : MonoBehaviour
 			}
 			else
 			{
-				gameObject = (UnityEngine.Object.Instantiate(this.TrappedPrefab) as GameObject);
+				gameObject = UnityEngine.Object.Instantiate(this.TrappedPrefab);
 				gameObject.transform.parent = base.transform;
 				gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 				gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -661,7 +661,7 @@ public class GameCube : MonoBehaviour
 			}
 			else
 			{
-				gameObject = (UnityEngine.Object.Instantiate(this.TrappedLabelPrefab) as GameObject);
+				gameObject = UnityEngine.Object.Instantiate(this.TrappedLabelPrefab);
 				gameObject.transform.parent = base.transform;
 				gameObject.transform.localPosition = new Vector3(30f, -30f, -20f);
 				gameObject.transform.localScale = new Vector3(35f, 35f, 1f);
@@ -752,7 +752,7 @@ public class GameCube : MonoBehaviour
 					UnityEngine.Debug.Log("cube power generated!!!!!!!!!!!!!!");
 					if (this._cubePowerObj == null)
 					{
-						this._cubePowerObj = (UnityEngine.Object.Instantiate(this.cubePowerPrefab) as GameObject);
+						this._cubePowerObj = UnityEngine.Object.Instantiate(this.cubePowerPrefab);
 						this._cubePowerObj.transform.parent = base.transform;
 						this._cubePowerObj.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 						this._cubePowerObj.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -773,7 +773,7 @@ public class GameCube : MonoBehaviour
 
 	public void ChangeCubeType(int t)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyingEffectPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyingEffectPrefab);
 		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		this.SetCubeType(t, false);
 	}
@@ -782,7 +782,7 @@ public class GameCube : MonoBehaviour
 	{
 		if (this._cubeLine == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.cubeLinePrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.cubeLinePrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.name = "CubeLine";
@@ -1518,7 +1518,7 @@ public class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().chuiPropBulletPrefab) as GameObject;
+				GameObject gameObject = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().chuiPropBulletPrefab);
 				gameObject.transform.parent = base.transform;
 				gameObject.transform.localScale = new Vector3(90f, 90f, 1f);
 				gameObject.transform.localPosition = new Vector3(90f, 0f, -2f);
@@ -1532,7 +1532,7 @@ public class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().bombPropBulletPrefab) as GameObject;
+				GameObject gameObject2 = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().bombPropBulletPrefab);
 				gameObject2.transform.parent = GameBottomViewBanner.GetInstance().transform.parent;
 				gameObject2.transform.localScale = new Vector3(100f, 100f, 1f);
 				gameObject2.transform.position = new Vector3(GameBottomViewBanner.GetInstance().prop3Script.transform.position.x, GameBottomViewBanner.GetInstance().prop3Script.transform.position.y, GameBottomViewBanner.GetInstance().prop3Script.transform.position.z - 0.1f);
@@ -1645,11 +1645,11 @@ public class GameCube : MonoBehaviour
 		GameObject gameObject;
 		if (type == 3)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(this.coinsLightPrefab) as GameObject);
+			gameObject = UnityEngine.Object.Instantiate(this.coinsLightPrefab);
 			gameObject.transform.parent = base.transform.parent;
 			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 			gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-			gameObject = (UnityEngine.Object.Instantiate(this.coinsBulletPrefab) as GameObject);
+			gameObject = UnityEngine.Object.Instantiate(this.coinsBulletPrefab);
 			gameObject.transform.parent = GameTopBannerView.GetInstance().transform;
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
@@ -1659,7 +1659,7 @@ public class GameCube : MonoBehaviour
 			this.InvokeDestroyEffect(false);
 		}
 		// The piece's FruitScore is added to the game score and shown where the piece was.
-		gameObject = (UnityEngine.Object.Instantiate(this.FruitScorePrefab) as GameObject);
+		gameObject = UnityEngine.Object.Instantiate(this.FruitScorePrefab);
 		gameObject.transform.parent = base.transform.parent;
 		gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
 		UILabel scoreLabel = gameObject.GetComponent(typeof(UILabel)) as UILabel;
@@ -1711,7 +1711,7 @@ public class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(type);
 		if (randomTrappedTarget != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab) as GameObject;
+			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab);
 			gameObject2.transform.parent = base.transform.parent;
 			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
 			gameObject2.transform.localPosition = base.transform.localPosition;
@@ -1740,7 +1740,7 @@ public class GameCube : MonoBehaviour
 		// The diamond count is lowered before the bullet is launched, so the count already
 		// reflects this diamond while the bullet is in flight.
 		GameEngine.GetInstance().CurrentDiamondNum--;
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
 		gameObject.transform.parent = base.transform.parent.parent;
 		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -1766,7 +1766,7 @@ public class GameCube : MonoBehaviour
 		GameObject gameObject;
 		if (destroying)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(this.DestroyEffectGreen) as GameObject);
+			gameObject = UnityEngine.Object.Instantiate(this.DestroyEffectGreen);
 			gameObject.transform.parent = base.transform.parent.parent;
 			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -1775,7 +1775,7 @@ public class GameCube : MonoBehaviour
 			MusicManager.GetInstance().PlaySE(1, 10, 1);
 			return false;
 		}
-		gameObject = (UnityEngine.Object.Instantiate(this.DestroyEffectPurple) as GameObject);
+		gameObject = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
 		gameObject.transform.parent = base.transform.parent.parent;
 		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -1792,7 +1792,7 @@ public class GameCube : MonoBehaviour
 		{
 			if (this._type == 52 && !this.pigDestroyFlag)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
+				GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
 				gameObject.transform.parent = base.transform.parent.parent;
 				gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -1802,7 +1802,7 @@ public class GameCube : MonoBehaviour
 				GatherBullet component = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
 				component.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
 				component.cubeType = this._type;
-				gameObject = (UnityEngine.Object.Instantiate(this.skullDeathPrefab) as GameObject);
+				gameObject = UnityEngine.Object.Instantiate(this.skullDeathPrefab);
 				gameObject.transform.parent = base.transform.parent;
 				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 				gameObject.transform.localPosition = base.transform.localPosition;
@@ -1820,7 +1820,7 @@ public class GameCube : MonoBehaviour
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(1))
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
+			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
 			gameObject2.transform.parent = base.transform.parent.parent;
 			gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -1833,7 +1833,7 @@ public class GameCube : MonoBehaviour
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(2))
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
+			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
 			gameObject3.transform.parent = base.transform.parent.parent;
 			gameObject3.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 			gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -1846,7 +1846,7 @@ public class GameCube : MonoBehaviour
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(3))
 		{
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
+			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
 			gameObject4.transform.parent = base.transform.parent.parent;
 			gameObject4.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -2475,7 +2475,7 @@ public class GameCube : MonoBehaviour
 		// Ice and chains share the child named "Chain", so a cube has at most one of them.
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -2566,7 +2566,7 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -2585,7 +2585,7 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -2605,7 +2605,7 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -2625,7 +2625,7 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -2763,7 +2763,7 @@ public class GameCube : MonoBehaviour
 			this.ChangeCubeType(81);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyEffectPurple) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
 			gameObject.transform.parent = base.transform.parent.parent;
 			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -2773,7 +2773,7 @@ public class GameCube : MonoBehaviour
 			this.ChangeCubeType(82);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.DestroyEffectPurple) as GameObject;
+			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
 			gameObject2.transform.parent = base.transform.parent.parent;
 			gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 			gameObject2.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -2787,7 +2787,7 @@ public class GameCube : MonoBehaviour
 			this.ChangeCubeType(80);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.DestroyEffectPurple) as GameObject;
+			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
 			gameObject3.transform.parent = base.transform.parent.parent;
 			gameObject3.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 			gameObject3.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -2807,7 +2807,7 @@ public class GameCube : MonoBehaviour
 		else if (this._type == 48)
 		{
 			UnityEngine.Debug.Log("GameCube  flower gather   enter");
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
+			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
 			gameObject4.transform.parent = base.transform.parent.parent;
 			gameObject4.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
 			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -2832,7 +2832,7 @@ public class GameCube : MonoBehaviour
 		else if (this._type == 32 && !this.IsChained())
 		{
 			this.SetCubeType(33, false);
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
+			GameObject gameObject5 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
 			gameObject5.transform.parent = base.transform.parent.parent;
 			gameObject5.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
 			gameObject5.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -2885,7 +2885,7 @@ public class GameCube : MonoBehaviour
 			this.SetSelectedType(0);
 			this._selected = false;
 			this.SetCubeType(33, false);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
 			gameObject.transform.parent = base.transform.parent.parent;
 			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
 			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -2902,7 +2902,7 @@ public class GameCube : MonoBehaviour
 
 	public void InvokeDestroyMushroomEffect()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
 		gameObject.transform.parent = base.transform;
 		gameObject.transform.localPosition = new Vector3(0f, 0f, -100f);
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -2934,11 +2934,11 @@ public class GameCube : MonoBehaviour
 		GameObject gameObject;
 		if (type == 3)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(this.coinsLightPrefab) as GameObject);
+			gameObject = UnityEngine.Object.Instantiate(this.coinsLightPrefab);
 			gameObject.transform.parent = base.transform.parent;
 			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 			gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-			gameObject = (UnityEngine.Object.Instantiate(this.coinsBulletPrefab) as GameObject);
+			gameObject = UnityEngine.Object.Instantiate(this.coinsBulletPrefab);
 			gameObject.transform.parent = GameTopBannerView.GetInstance().transform;
 			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
@@ -2986,7 +2986,7 @@ public class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(type);
 		if (randomTrappedTarget != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab) as GameObject;
+			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab);
 			gameObject2.transform.parent = base.transform.parent;
 			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
 			gameObject2.transform.localPosition = base.transform.localPosition;
@@ -3010,7 +3010,7 @@ public class GameCube : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.cubePowerPrefab) as GameObject;
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.cubePowerPrefab);
 		gameObject.transform.parent = base.transform;
 		gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -3088,7 +3088,7 @@ public class GameCube : MonoBehaviour
 					// valid for positioning the egg bullet below.
 					UnityEngine.Object.Destroy(base.gameObject);
 					GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, true);
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.EggBulletPrefab) as GameObject;
+					GameObject gameObject = UnityEngine.Object.Instantiate(this.EggBulletPrefab);
 					gameObject.transform.parent = base.transform.parent;
 					// The bullet is named so it can be found by name elsewhere.
 					gameObject.name = "eggBullet";
@@ -3128,7 +3128,7 @@ public class GameCube : MonoBehaviour
 		// survives in every one of these cases.
 		if (this.IsSpreadIce())
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.DestroyIceEffectPrefab) as GameObject;
+			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.DestroyIceEffectPrefab);
 			gameObject2.transform.parent = base.transform;
 			gameObject2.transform.localPosition = new Vector3(0f, 0f, -100f);
 			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -3152,7 +3152,7 @@ public class GameCube : MonoBehaviour
 		}
 		else if (this.IsChain1())
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
+			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
 			gameObject3.transform.parent = base.transform;
 			gameObject3.transform.localPosition = new Vector3(0f, 0f, -100f);
 			gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -3173,7 +3173,7 @@ public class GameCube : MonoBehaviour
 		}
 		else if (this.IsChain2())
 		{
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
+			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
 			gameObject4.transform.parent = base.transform;
 			gameObject4.transform.localPosition = new Vector3(0f, 0f, -100f);
 			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -3193,7 +3193,7 @@ public class GameCube : MonoBehaviour
 		}
 		else if (this.IsChain3())
 		{
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
+			GameObject gameObject5 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
 			gameObject5.transform.parent = base.transform;
 			gameObject5.transform.localPosition = new Vector3(0f, 0f, -100f);
 			gameObject5.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -3350,7 +3350,7 @@ public class GameCube : MonoBehaviour
 			this._powerBomb = false;
 			// Powers are fired from the last settled cell, not the current coordinates.
 			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 1, this, -1);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.bombSplashPrefab) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.bombSplashPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.name = "powerTag";
 			gameObject.transform.localPosition = new Vector3(0f, 0f, -3f);
@@ -3418,21 +3418,21 @@ public class GameCube : MonoBehaviour
 		switch (type)
 		{
 		case 1:
-			gameObject = (UnityEngine.Object.Instantiate(this._powerBombPrefab) as GameObject);
+			gameObject = UnityEngine.Object.Instantiate(this._powerBombPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._powerBomb = true;
 			break;
 		case 2:
-			gameObject = (UnityEngine.Object.Instantiate(this._powerDestroyColumPrefab) as GameObject);
+			gameObject = UnityEngine.Object.Instantiate(this._powerDestroyColumPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.PowerDestroyRow = true;
 			break;
 		case 3:
-			gameObject = (UnityEngine.Object.Instantiate(this._powerDestroyRowPrefab) as GameObject);
+			gameObject = UnityEngine.Object.Instantiate(this._powerDestroyRowPrefab);
 			gameObject.transform.parent = base.transform;
 			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);

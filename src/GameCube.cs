@@ -13,15 +13,15 @@ public class GameCube : MonoBehaviour
 		{
 			this._covered = value;
 			// Covered tiles are drawn dark and refuse presses in OnPress.
-			GameObject gameObject = base.transform.Find("Background").gameObject;
-			UISprite uISprite = gameObject.GetComponent(typeof(UISprite)) as UISprite;
+			GameObject background = base.transform.Find("Background").gameObject;
+			UISprite backgroundSprite = background.GetComponent(typeof(UISprite)) as UISprite;
 			if (this._covered)
 			{
-				uISprite.color = new Color(0.3f, 0.3f, 0.3f, 1f);
+				backgroundSprite.color = new Color(0.3f, 0.3f, 0.3f, 1f);
 			}
 			else
 			{
-				uISprite.color = new Color(1f, 1f, 1f, 1f);
+				backgroundSprite.color = new Color(1f, 1f, 1f, 1f);
 			}
 		}
 	}
@@ -175,10 +175,10 @@ public class GameCube : MonoBehaviour
 		// The counter label is created on the first call, and later calls only update its text.
 		if (this._blackHoleNumLabel == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.blackHoleNumPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, -1f);
-			this._blackHoleNumLabel = (gameObject.GetComponent(typeof(UILabel)) as UILabel);
+			GameObject counter = UnityEngine.Object.Instantiate(this.blackHoleNumPrefab);
+			counter.transform.parent = base.transform;
+			counter.transform.localPosition = new Vector3(0f, 0f, -1f);
+			this._blackHoleNumLabel = (counter.GetComponent(typeof(UILabel)) as UILabel);
 			this._blackHoleNumLabel.transform.localScale = new Vector3(25f, 25f, 10f);
 			// Depth 72 keeps the counter above the tile sprites (15 to 66).
 			this._blackHoleNumLabel.depth = 72;
@@ -188,10 +188,10 @@ public class GameCube : MonoBehaviour
 
 	public void BlackHoleJewelMoveInStart(float xD, float yD, int bulletType)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab);
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
-		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
+		bullet.transform.parent = base.transform;
+		bullet.transform.localPosition = new Vector3(xD, yD, 0f);
+		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		this._caseBulletSprite.depth = 72;
@@ -270,10 +270,10 @@ public class GameCube : MonoBehaviour
 		this.SetCubeType(caseType, false);
 		if (this._caseNumSprite == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, -20f, 0f);
-			this._caseNumSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject badge = UnityEngine.Object.Instantiate(this.caseNumPrefab);
+			badge.transform.parent = base.transform;
+			badge.transform.localPosition = new Vector3(0f, -20f, 0f);
+			this._caseNumSprite = (badge.GetComponent(typeof(UISprite)) as UISprite);
 			this._caseNumSprite.MakePixelPerfect();
 			this._caseNumSprite.depth = 72;
 		}
@@ -283,10 +283,10 @@ public class GameCube : MonoBehaviour
 
 	public void LockKeyMoveInStart(float xD, float yD)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab);
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
-		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
+		bullet.transform.parent = base.transform;
+		bullet.transform.localPosition = new Vector3(xD, yD, 0f);
+		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		this._caseBulletSprite.depth = 72;
@@ -318,10 +318,10 @@ public class GameCube : MonoBehaviour
 	{
 		UnityEngine.Object.Destroy(this._caseBulletSprite.gameObject);
 		this._caseBulletSprite = null;
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -100f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+		effect.transform.parent = base.transform;
+		effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+		effect.transform.localScale = new Vector3(1f, 1f, 1f);
 		// The arriving key unlocks the chain: the chain is removed, the background cleared and the
 		// engine notified, just as when a Chain1 cube is broken.
 		this.DisableChain();
@@ -339,10 +339,10 @@ public class GameCube : MonoBehaviour
 
 	public void CaseJewelMoveInStart(float xD, float yD)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab);
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
-		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
+		bullet.transform.parent = base.transform;
+		bullet.transform.localPosition = new Vector3(xD, yD, 0f);
+		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		this._caseBulletSprite.depth = 72;
@@ -538,20 +538,20 @@ public class GameCube : MonoBehaviour
 			this._trapped = value;
 			if (this._trapped)
 			{
-				GameObject gameObject = null;
+				GameObject overlay = null;
 				if (base.transform.Find("CubeTrappedBg") != null)
 				{
-					gameObject = base.transform.Find("CubeTrappedBg").gameObject;
+					overlay = base.transform.Find("CubeTrappedBg").gameObject;
 				}
 				else
 				{
-					gameObject = UnityEngine.Object.Instantiate(this.TrappedPrefab);
-					gameObject.transform.parent = base.transform;
-					gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-					gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-					gameObject.name = "CubeTrappedBg";
+					overlay = UnityEngine.Object.Instantiate(this.TrappedPrefab);
+					overlay.transform.parent = base.transform;
+					overlay.transform.localPosition = new Vector3(0f, 0f, 0f);
+					overlay.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+					overlay.name = "CubeTrappedBg";
 				}
-				this._trappedFillSprite = (gameObject.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
+				this._trappedFillSprite = (overlay.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
 				// Trapped type 1 draws a cage, and any other type draws mud.
 				if (this._trappedType == 1)
 				{
@@ -567,17 +567,17 @@ public class GameCube : MonoBehaviour
 				this._trappedFillSprite.depth = 19;
 				if (base.transform.Find("CubeTrappedFg") != null)
 				{
-					gameObject = base.transform.Find("CubeTrappedFg").gameObject;
+					overlay = base.transform.Find("CubeTrappedFg").gameObject;
 				}
 				else
 				{
-					gameObject = UnityEngine.Object.Instantiate(this.TrappedLabelPrefab);
-					gameObject.transform.parent = base.transform;
-					gameObject.transform.localPosition = new Vector3(30f, -30f, -20f);
-					gameObject.transform.localScale = new Vector3(35f, 35f, 1f);
-					gameObject.name = "CubeTrappedFg";
+					overlay = UnityEngine.Object.Instantiate(this.TrappedLabelPrefab);
+					overlay.transform.parent = base.transform;
+					overlay.transform.localPosition = new Vector3(30f, -30f, -20f);
+					overlay.transform.localScale = new Vector3(35f, 35f, 1f);
+					overlay.name = "CubeTrappedFg";
 				}
-				this._trappedLabel = (gameObject.GetComponent(typeof(UILabel)) as UILabel);
+				this._trappedLabel = (overlay.GetComponent(typeof(UILabel)) as UILabel);
 				// The label shows the credits still needed to free the cube.
 				this._trappedLabel.text = (this._targetTrappedCredit - this._trappedCredit).ToString();
 				this._trappedLabel.alpha = 1f;
@@ -585,18 +585,18 @@ public class GameCube : MonoBehaviour
 			}
 			else
 			{
-				GameObject gameObject2 = null;
+				GameObject overlay = null;
 				if (base.transform.Find("CubeTrappedBg") != null)
 				{
-					gameObject2 = base.transform.Find("CubeTrappedBg").gameObject;
-					this._trappedFillSprite = (gameObject2.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
+					overlay = base.transform.Find("CubeTrappedBg").gameObject;
+					this._trappedFillSprite = (overlay.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
 					this._trappedFillSprite.fillAmount = 1f;
 					this._trappedFillSprite.alpha = 0f;
 				}
 				if (base.transform.Find("CubeTrappedFg") != null)
 				{
-					gameObject2 = base.transform.Find("CubeTrappedFg").gameObject;
-					this._trappedLabel = (gameObject2.GetComponent(typeof(UILabel)) as UILabel);
+					overlay = base.transform.Find("CubeTrappedFg").gameObject;
+					this._trappedLabel = (overlay.GetComponent(typeof(UILabel)) as UILabel);
 					this._trappedLabel.alpha = 0f;
 				}
 			}
@@ -629,20 +629,20 @@ public class GameCube : MonoBehaviour
 		set
 		{
 			this._trappedCredit = value;
-			GameObject gameObject = null;
+			GameObject overlay = null;
 			if (base.transform.Find("CubeTrappedBg") != null)
 			{
-				gameObject = base.transform.Find("CubeTrappedBg").gameObject;
+				overlay = base.transform.Find("CubeTrappedBg").gameObject;
 			}
 			else
 			{
-				gameObject = UnityEngine.Object.Instantiate(this.TrappedPrefab);
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-				gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-				gameObject.name = "CubeTrappedBg";
+				overlay = UnityEngine.Object.Instantiate(this.TrappedPrefab);
+				overlay.transform.parent = base.transform;
+				overlay.transform.localPosition = new Vector3(0f, 0f, 0f);
+				overlay.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+				overlay.name = "CubeTrappedBg";
 			}
-			this._trappedFillSprite = (gameObject.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
+			this._trappedFillSprite = (overlay.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
 			if (this._trappedType == 1)
 			{
 				this._trappedFillSprite.spriteName = "CubeTrappedFg";
@@ -657,17 +657,17 @@ public class GameCube : MonoBehaviour
 			this._trappedFillSprite.depth = 19;
 			if (base.transform.Find("CubeTrappedFg") != null)
 			{
-				gameObject = base.transform.Find("CubeTrappedFg").gameObject;
+				overlay = base.transform.Find("CubeTrappedFg").gameObject;
 			}
 			else
 			{
-				gameObject = UnityEngine.Object.Instantiate(this.TrappedLabelPrefab);
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localPosition = new Vector3(30f, -30f, -20f);
-				gameObject.transform.localScale = new Vector3(35f, 35f, 1f);
-				gameObject.name = "CubeTrappedFg";
+				overlay = UnityEngine.Object.Instantiate(this.TrappedLabelPrefab);
+				overlay.transform.parent = base.transform;
+				overlay.transform.localPosition = new Vector3(30f, -30f, -20f);
+				overlay.transform.localScale = new Vector3(35f, 35f, 1f);
+				overlay.name = "CubeTrappedFg";
 			}
-			this._trappedLabel = (gameObject.GetComponent(typeof(UILabel)) as UILabel);
+			this._trappedLabel = (overlay.GetComponent(typeof(UILabel)) as UILabel);
 			this._trappedLabel.alpha = 1f;
 			this._trappedLabel.depth = 20;
 			// The label counts down the remaining credit. The release happens only when the credit
@@ -773,8 +773,8 @@ public class GameCube : MonoBehaviour
 
 	public void ChangeCubeType(int t)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyingEffectPrefab);
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		GameObject effect = UnityEngine.Object.Instantiate(this.DestroyingEffectPrefab);
+		effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		this.SetCubeType(t, false);
 	}
 
@@ -782,11 +782,11 @@ public class GameCube : MonoBehaviour
 	{
 		if (this._cubeLine == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.cubeLinePrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.name = "CubeLine";
-			this._cubeLine = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject line = UnityEngine.Object.Instantiate(this.cubeLinePrefab);
+			line.transform.parent = base.transform;
+			line.transform.localPosition = new Vector3(0f, 0f, 0f);
+			line.name = "CubeLine";
+			this._cubeLine = (line.GetComponent(typeof(UISprite)) as UISprite);
 			this.cubeLineOrigRotation = this._cubeLine.transform.localRotation;
 			this._cubeLine.alpha = 0.01f;
 		}

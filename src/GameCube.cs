@@ -1048,29 +1048,29 @@ public class GameCube : MonoBehaviour
 								}
 								else
 								{
-									float num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
-									float cubePosYWithTargetEx = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo + 1);
-									float cubePosYWithTargetEx2 = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo - 1);
+									float belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
+									float belowRightY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo + 1);
+									float belowLeftY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo - 1);
 									if (base.transform.localPosition.x == cubePosition.x)
 									{
-										num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
+										belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
 									}
 									else if (base.transform.localPosition.x < cubePosition.x)
 									{
-										num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo + 1);
+										belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo + 1);
 									}
 									else
 									{
-										num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo - 1);
+										belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo - 1);
 									}
-									num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
+									belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
 									// A positive value means the cell below is occupied by a cube
 									// still on its way. The tile stops a tile height above it, so
 									// the two do not overlap while falling, and sideways movement
 									// is also held back for this frame.
-									if (num > 0f)
+									if (belowY > 0f)
 									{
-										if (base.transform.localPosition.y - this.MoveSpeed > num + GameEngine.GetInstance().tileHeight)
+										if (base.transform.localPosition.y - this.MoveSpeed > belowY + GameEngine.GetInstance().tileHeight)
 										{
 											base.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y - this.MoveSpeed, 0f);
 										}
@@ -1518,11 +1518,11 @@ public class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().chuiPropBulletPrefab);
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localScale = new Vector3(90f, 90f, 1f);
-				gameObject.transform.localPosition = new Vector3(90f, 0f, -2f);
-				ChuiPropBulletScript chuiPropBulletScript = gameObject.GetComponent(typeof(ChuiPropBulletScript)) as ChuiPropBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().chuiPropBulletPrefab);
+				bullet.transform.parent = base.transform;
+				bullet.transform.localScale = new Vector3(90f, 90f, 1f);
+				bullet.transform.localPosition = new Vector3(90f, 0f, -2f);
+				ChuiPropBulletScript chuiPropBulletScript = bullet.GetComponent(typeof(ChuiPropBulletScript)) as ChuiPropBulletScript;
 				chuiPropBulletScript.SetTargetCube(this);
 				GameBottomViewBanner.GetInstance().NotifyPropUsed(1);
 			}
@@ -1532,11 +1532,11 @@ public class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().bombPropBulletPrefab);
-				gameObject2.transform.parent = GameBottomViewBanner.GetInstance().transform.parent;
-				gameObject2.transform.localScale = new Vector3(100f, 100f, 1f);
-				gameObject2.transform.position = new Vector3(GameBottomViewBanner.GetInstance().prop3Script.transform.position.x, GameBottomViewBanner.GetInstance().prop3Script.transform.position.y, GameBottomViewBanner.GetInstance().prop3Script.transform.position.z - 0.1f);
-				BombPropBulletScript bombPropBulletScript = gameObject2.GetComponent(typeof(BombPropBulletScript)) as BombPropBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().bombPropBulletPrefab);
+				bullet.transform.parent = GameBottomViewBanner.GetInstance().transform.parent;
+				bullet.transform.localScale = new Vector3(100f, 100f, 1f);
+				bullet.transform.position = new Vector3(GameBottomViewBanner.GetInstance().prop3Script.transform.position.x, GameBottomViewBanner.GetInstance().prop3Script.transform.position.y, GameBottomViewBanner.GetInstance().prop3Script.transform.position.z - 0.1f);
+				BombPropBulletScript bombPropBulletScript = bullet.GetComponent(typeof(BombPropBulletScript)) as BombPropBulletScript;
 				bombPropBulletScript.SetTargetCube(this);
 				GameBottomViewBanner.GetInstance().NotifyPropUsed(3);
 			}
@@ -1590,11 +1590,11 @@ public class GameCube : MonoBehaviour
 		}
 		else
 		{
-			int num = this.CheckDirection(this._touchStartPosition, UnityEngine.Input.GetTouch(0).position);
+			int direction = this.CheckDirection(this._touchStartPosition, UnityEngine.Input.GetTouch(0).position);
 			// A release on a cube that is waiting to be destroyed does not report a drag.
 			if (!this._pendingDestroy)
 			{
-				GameEngine.GetInstance().NotifyCubeDragged(this._xCo, this._yCo, num, base.gameObject);
+				GameEngine.GetInstance().NotifyCubeDragged(this._xCo, this._yCo, direction, base.gameObject);
 			}
 			this._press = false;
 		}
@@ -1602,16 +1602,16 @@ public class GameCube : MonoBehaviour
 
 	private int CheckDirection(Vector3 start, Vector3 end)
 	{
-		Vector3 vector = end - start;
+		Vector3 delta = end - start;
 		// Moves shorter than 4 pixels count as taps (direction 0). For longer moves the larger
 		// axis wins and ties go to vertical: (10, 3) is right (4) and (3, -10) is down (2).
-		if (vector.magnitude < 4f)
+		if (delta.magnitude < 4f)
 		{
 			return 0;
 		}
-		if (Mathf.Abs(vector.x) > Mathf.Abs(vector.y))
+		if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
 		{
-			if (vector.x > 0f)
+			if (delta.x > 0f)
 			{
 				return 4;
 			}
@@ -1619,7 +1619,7 @@ public class GameCube : MonoBehaviour
 		}
 		else
 		{
-			if (vector.y > 0f)
+			if (delta.y > 0f)
 			{
 				return 1;
 			}

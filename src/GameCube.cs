@@ -1642,27 +1642,27 @@ public class GameCube : MonoBehaviour
 			return false;
 		}
 		GameEngine.GetInstance().DestoryCubeCurrentFrameFlag = true;
-		GameObject gameObject;
+		GameObject spawned;
 		if (type == 3)
 		{
-			gameObject = UnityEngine.Object.Instantiate(this.coinsLightPrefab);
-			gameObject.transform.parent = base.transform.parent;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-			gameObject = UnityEngine.Object.Instantiate(this.coinsBulletPrefab);
-			gameObject.transform.parent = GameTopBannerView.GetInstance().transform;
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			spawned = UnityEngine.Object.Instantiate(this.coinsLightPrefab);
+			spawned.transform.parent = base.transform.parent;
+			spawned.transform.localScale = new Vector3(1f, 1f, 1f);
+			spawned.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
+			spawned = UnityEngine.Object.Instantiate(this.coinsBulletPrefab);
+			spawned.transform.parent = GameTopBannerView.GetInstance().transform;
+			spawned.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			spawned.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		}
 		else
 		{
 			this.InvokeDestroyEffect(false);
 		}
 		// The piece's FruitScore is added to the game score and shown where the piece was.
-		gameObject = UnityEngine.Object.Instantiate(this.FruitScorePrefab);
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-		UILabel scoreLabel = gameObject.GetComponent(typeof(UILabel)) as UILabel;
+		spawned = UnityEngine.Object.Instantiate(this.FruitScorePrefab);
+		spawned.transform.parent = base.transform.parent;
+		spawned.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
+		UILabel scoreLabel = spawned.GetComponent(typeof(UILabel)) as UILabel;
 		scoreLabel.text = this._fruitScore.ToString();
 		scoreLabel.MakePixelPerfect();
 		GameView.GetInstance().AddScore(this._fruitScore);
@@ -1711,11 +1711,11 @@ public class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(type);
 		if (randomTrappedTarget != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab);
-			gameObject2.transform.parent = base.transform.parent;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject2.transform.localPosition = base.transform.localPosition;
-			FruitTrappedBulletScript fruitTrappedBulletScript = gameObject2.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
+			GameObject trappedBullet = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab);
+			trappedBullet.transform.parent = base.transform.parent;
+			trappedBullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			trappedBullet.transform.localPosition = base.transform.localPosition;
+			FruitTrappedBulletScript fruitTrappedBulletScript = trappedBullet.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
 			fruitTrappedBulletScript.FlyToFruit(randomTrappedTarget);
 		}
 		return true;
@@ -1740,16 +1740,16 @@ public class GameCube : MonoBehaviour
 		// The diamond count is lowered before the bullet is launched, so the count already
 		// reflects this diamond while the bullet is in flight.
 		GameEngine.GetInstance().CurrentDiamondNum--;
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-		gameObject.transform.parent = base.transform.parent.parent;
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-		uISprite.spriteName = "CubeDiamondGather";
-		uISprite.depth = 50;
-		GatherBullet component = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-		component.targetTransform = GameTopBannerView.GetInstance()._diamondSprite.transform;
-		component.cubeType = this._type;
+		GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+		bullet.transform.parent = base.transform.parent.parent;
+		bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+		UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+		bulletSprite.spriteName = "CubeDiamondGather";
+		bulletSprite.depth = 50;
+		GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+		gatherBullet.targetTransform = GameTopBannerView.GetInstance()._diamondSprite.transform;
+		gatherBullet.cubeType = this._type;
 		GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 		if (this._cubePowerObj != null)
 		{
@@ -1763,24 +1763,24 @@ public class GameCube : MonoBehaviour
 
 	private bool InvokeDestroyEffect(bool destroying = false)
 	{
-		GameObject gameObject;
+		GameObject effect;
 		if (destroying)
 		{
-			gameObject = UnityEngine.Object.Instantiate(this.DestroyEffectGreen);
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			effect = UnityEngine.Object.Instantiate(this.DestroyEffectGreen);
+			effect.transform.parent = base.transform.parent.parent;
+			effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 			// A destroy that is starting plays the green effect and a sound. The purple effect,
 			// the gather attack and the engine notice come only when the destroy finishes.
 			MusicManager.GetInstance().PlaySE(1, 10, 1);
 			return false;
 		}
-		gameObject = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
-		gameObject.transform.parent = base.transform.parent.parent;
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-		gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+		effect = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
+		effect.transform.parent = base.transform.parent.parent;
+		effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		this.InvokeCubeAttack();
-		GameEngine.GetInstance().NotifyDestroying(this._xCo, this._yCo, gameObject);
+		GameEngine.GetInstance().NotifyDestroying(this._xCo, this._yCo, effect);
 		return false;
 	}
 
@@ -1792,21 +1792,21 @@ public class GameCube : MonoBehaviour
 		{
 			if (this._type == 52 && !this.pigDestroyFlag)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-				gameObject.transform.parent = base.transform.parent.parent;
-				gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-				uISprite.spriteName = "FruitPig";
-				uISprite.depth = 50;
-				GatherBullet component = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				component.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-				component.cubeType = this._type;
-				gameObject = UnityEngine.Object.Instantiate(this.skullDeathPrefab);
-				gameObject.transform.parent = base.transform.parent;
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				gameObject.transform.localPosition = base.transform.localPosition;
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
+				GameObject spawned = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+				spawned.transform.parent = base.transform.parent.parent;
+				spawned.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+				spawned.transform.localScale = new Vector3(1f, 1f, 1f);
+				UISprite bulletSprite = spawned.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+				bulletSprite.spriteName = "FruitPig";
+				bulletSprite.depth = 50;
+				GatherBullet gatherBullet = spawned.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+				gatherBullet.cubeType = this._type;
+				spawned = UnityEngine.Object.Instantiate(this.skullDeathPrefab);
+				spawned.transform.parent = base.transform.parent;
+				spawned.transform.localScale = new Vector3(1f, 1f, 1f);
+				spawned.transform.localPosition = base.transform.localPosition;
+				spawned.transform.localPosition = new Vector3(spawned.transform.localPosition.x, spawned.transform.localPosition.y, spawned.transform.localPosition.z - 10f);
 				return;
 			}
 		}
@@ -1820,42 +1820,42 @@ public class GameCube : MonoBehaviour
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(1))
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-			gameObject2.transform.parent = base.transform.parent.parent;
-			gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite2 = gameObject2.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite2.spriteName = "Fruit" + this._type + "Gather";
-			uISprite2.depth = 50;
-			GatherBullet component2 = gameObject2.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-			component2.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "Fruit" + this._type + "Gather";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+			gatherBullet.cubeType = this._type;
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(2))
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-			gameObject3.transform.parent = base.transform.parent.parent;
-			gameObject3.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite3 = gameObject3.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite3.spriteName = "Fruit" + this._type + "Gather";
-			uISprite3.depth = 50;
-			GatherBullet component3 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-			component3.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "Fruit" + this._type + "Gather";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+			gatherBullet.cubeType = this._type;
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(3))
 		{
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-			gameObject4.transform.parent = base.transform.parent.parent;
-			gameObject4.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite4 = gameObject4.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite4.spriteName = "Fruit" + this._type + "Gather";
-			uISprite4.depth = 50;
-			GatherBullet component4 = gameObject4.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-			component4.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "Fruit" + this._type + "Gather";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+			gatherBullet.cubeType = this._type;
 		}
 	}
 
@@ -2763,20 +2763,20 @@ public class GameCube : MonoBehaviour
 			this.ChangeCubeType(81);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
+			effect.transform.parent = base.transform.parent.parent;
+			effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		}
 		else if (this._type == 81)
 		{
 			this.ChangeCubeType(82);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
-			gameObject2.transform.parent = base.transform.parent.parent;
-			gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject2.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
+			effect.transform.parent = base.transform.parent.parent;
+			effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		}
 		else if (this._type == 82)
 		{
@@ -2787,10 +2787,10 @@ public class GameCube : MonoBehaviour
 			this.ChangeCubeType(80);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
-			gameObject3.transform.parent = base.transform.parent.parent;
-			gameObject3.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject3.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
+			effect.transform.parent = base.transform.parent.parent;
+			effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		}
 		else if (this._type == 46)
 		{
@@ -2807,16 +2807,16 @@ public class GameCube : MonoBehaviour
 		else if (this._type == 48)
 		{
 			UnityEngine.Debug.Log("GameCube  flower gather   enter");
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-			gameObject4.transform.parent = base.transform.parent.parent;
-			gameObject4.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite = gameObject4.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite.spriteName = "cubeFlower3";
-			uISprite.depth = 50;
-			GatherBullet component = gameObject4.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component.targetTransform = GameTopBannerView.GetInstance()._flowerSprite.transform;
-			component.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "cubeFlower3";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._flowerSprite.transform;
+			gatherBullet.cubeType = this._type;
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -2832,16 +2832,16 @@ public class GameCube : MonoBehaviour
 		else if (this._type == 32 && !this.IsChained())
 		{
 			this.SetCubeType(33, false);
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-			gameObject5.transform.parent = base.transform.parent.parent;
-			gameObject5.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-			gameObject5.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite2 = gameObject5.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite2.spriteName = "cubeEgg3";
-			uISprite2.depth = 50;
-			GatherBullet component2 = gameObject5.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-			component2.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "cubeEgg3";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+			gatherBullet.cubeType = this._type;
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -2885,16 +2885,16 @@ public class GameCube : MonoBehaviour
 			this.SetSelectedType(0);
 			this._selected = false;
 			this.SetCubeType(33, false);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite.spriteName = "cubeEgg3";
-			uISprite.depth = 50;
-			GatherBullet component = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-			component.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "cubeEgg3";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+			gatherBullet.cubeType = this._type;
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, true);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -2902,10 +2902,10 @@ public class GameCube : MonoBehaviour
 
 	public void InvokeDestroyMushroomEffect()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -100f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+		effect.transform.parent = base.transform;
+		effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+		effect.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	public void DestroyKey()
@@ -2931,17 +2931,17 @@ public class GameCube : MonoBehaviour
 			return false;
 		}
 		GameEngine.GetInstance().DestoryCubeCurrentFrameFlag = true;
-		GameObject gameObject;
+		GameObject spawned;
 		if (type == 3)
 		{
-			gameObject = UnityEngine.Object.Instantiate(this.coinsLightPrefab);
-			gameObject.transform.parent = base.transform.parent;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-			gameObject = UnityEngine.Object.Instantiate(this.coinsBulletPrefab);
-			gameObject.transform.parent = GameTopBannerView.GetInstance().transform;
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			spawned = UnityEngine.Object.Instantiate(this.coinsLightPrefab);
+			spawned.transform.parent = base.transform.parent;
+			spawned.transform.localScale = new Vector3(1f, 1f, 1f);
+			spawned.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
+			spawned = UnityEngine.Object.Instantiate(this.coinsBulletPrefab);
+			spawned.transform.parent = GameTopBannerView.GetInstance().transform;
+			spawned.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			spawned.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		}
 		else
 		{
@@ -2986,11 +2986,11 @@ public class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(type);
 		if (randomTrappedTarget != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab);
-			gameObject2.transform.parent = base.transform.parent;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject2.transform.localPosition = base.transform.localPosition;
-			FruitTrappedBulletScript fruitTrappedBulletScript = gameObject2.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
+			GameObject trappedBullet = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab);
+			trappedBullet.transform.parent = base.transform.parent;
+			trappedBullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			trappedBullet.transform.localPosition = base.transform.localPosition;
+			FruitTrappedBulletScript fruitTrappedBulletScript = trappedBullet.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
 			fruitTrappedBulletScript.FlyToFruit(randomTrappedTarget);
 		}
 		return true;
@@ -3010,13 +3010,13 @@ public class GameCube : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.cubePowerPrefab);
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		gameObject.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
-		gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, 0f);
-		CubePowerScript cubePowerScript = gameObject.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+		GameObject cubePower = UnityEngine.Object.Instantiate(this.cubePowerPrefab);
+		cubePower.transform.parent = base.transform;
+		cubePower.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+		cubePower.transform.localPosition = new Vector3(0f, 0f, 0f);
+		cubePower.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
+		cubePower.transform.localPosition = new Vector3(cubePower.transform.localPosition.x, cubePower.transform.localPosition.y, 0f);
+		CubePowerScript cubePowerScript = cubePower.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
 		// Each power that is set is handed to the flying power object and cleared here. If several
 		// are set, the last one checked decides the PowerType.
 		if (this._powerBomb)
@@ -3088,12 +3088,12 @@ public class GameCube : MonoBehaviour
 					// valid for positioning the egg bullet below.
 					UnityEngine.Object.Destroy(base.gameObject);
 					GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, true);
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.EggBulletPrefab);
-					gameObject.transform.parent = base.transform.parent;
+					GameObject eggBullet = UnityEngine.Object.Instantiate(this.EggBulletPrefab);
+					eggBullet.transform.parent = base.transform.parent;
 					// The bullet is named so it can be found by name elsewhere.
-					gameObject.name = "eggBullet";
-					gameObject.transform.localPosition = base.transform.localPosition;
-					EggBulletScript eggBulletScript = gameObject.GetComponent(typeof(EggBulletScript)) as EggBulletScript;
+					eggBullet.name = "eggBullet";
+					eggBullet.transform.localPosition = base.transform.localPosition;
+					EggBulletScript eggBulletScript = eggBullet.GetComponent(typeof(EggBulletScript)) as EggBulletScript;
 					eggBulletScript.FlyTo(GameEngine.GetInstance()._lastEggScript);
 					eggBulletScript.SetType(this._type);
 				}
@@ -3128,10 +3128,10 @@ public class GameCube : MonoBehaviour
 		// survives in every one of these cases.
 		if (this.IsSpreadIce())
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.DestroyIceEffectPrefab);
-			gameObject2.transform.parent = base.transform;
-			gameObject2.transform.localPosition = new Vector3(0f, 0f, -100f);
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyIceEffectPrefab);
+			effect.transform.parent = base.transform;
+			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.DisableSpreadIce();
 			GameEngine.GetInstance().IceDestroyed = true;
 			if (!StageManager.GetInstance().BackgroundBlockGold(this._xCo, this._yCo))
@@ -3145,17 +3145,17 @@ public class GameCube : MonoBehaviour
 			{
 				this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-				CubePowerScript cubePowerScript2 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-				cubePowerScript2.FlyToRandomFruit();
+				CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+				cubePowerScript.FlyToRandomFruit();
 				this._cubePowerObj = null;
 			}
 		}
 		else if (this.IsChain1())
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
-			gameObject3.transform.parent = base.transform;
-			gameObject3.transform.localPosition = new Vector3(0f, 0f, -100f);
-			gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+			effect.transform.parent = base.transform;
+			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.DisableChain();
 			StageManager.GetInstance().SetBackgroundBlank(this._xCo, this._yCo);
 			this.SetSelectedType(0);
@@ -3166,17 +3166,17 @@ public class GameCube : MonoBehaviour
 			{
 				this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-				CubePowerScript cubePowerScript3 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-				cubePowerScript3.FlyToRandomFruit();
+				CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+				cubePowerScript.FlyToRandomFruit();
 				this._cubePowerObj = null;
 			}
 		}
 		else if (this.IsChain2())
 		{
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
-			gameObject4.transform.parent = base.transform;
-			gameObject4.transform.localPosition = new Vector3(0f, 0f, -100f);
-			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+			effect.transform.parent = base.transform;
+			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.EnableChain1();
 			this.SetSelectedType(0);
 			this.Selected = false;
@@ -3186,17 +3186,17 @@ public class GameCube : MonoBehaviour
 			{
 				this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-				CubePowerScript cubePowerScript4 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-				cubePowerScript4.FlyToRandomFruit();
+				CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+				cubePowerScript.FlyToRandomFruit();
 				this._cubePowerObj = null;
 			}
 		}
 		else if (this.IsChain3())
 		{
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
-			gameObject5.transform.parent = base.transform;
-			gameObject5.transform.localPosition = new Vector3(0f, 0f, -100f);
-			gameObject5.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+			effect.transform.parent = base.transform;
+			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.EnableChain2(true);
 			this.SetSelectedType(0);
 			this.Selected = false;
@@ -3206,8 +3206,8 @@ public class GameCube : MonoBehaviour
 			{
 				this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-				CubePowerScript cubePowerScript5 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-				cubePowerScript5.FlyToRandomFruit();
+				CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+				cubePowerScript.FlyToRandomFruit();
 				this._cubePowerObj = null;
 			}
 		}
@@ -3350,14 +3350,14 @@ public class GameCube : MonoBehaviour
 			this._powerBomb = false;
 			// Powers are fired from the last settled cell, not the current coordinates.
 			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 1, this, -1);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.bombSplashPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.name = "powerTag";
-			gameObject.transform.localPosition = new Vector3(0f, 0f, -3f);
+			GameObject splash = UnityEngine.Object.Instantiate(this.bombSplashPrefab);
+			splash.transform.parent = base.transform;
+			splash.name = "powerTag";
+			splash.transform.localPosition = new Vector3(0f, 0f, -3f);
 			// The splash is placed on the cube first and then moved to the power panel, so it
 			// starts at the cube's position but outlives the cube.
-			gameObject.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
-			BombPowerScript bombPowerScript = gameObject.GetComponent(typeof(BombPowerScript)) as BombPowerScript;
+			splash.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
+			BombPowerScript bombPowerScript = splash.GetComponent(typeof(BombPowerScript)) as BombPowerScript;
 			bombPowerScript.TargetMatrix = 3;
 		}
 		if (this._powerDestroyColum)

@@ -2107,18 +2107,18 @@ public class GameCube : MonoBehaviour
 			UnityEngine.Debug.Log("-----GameCube  SetCubeType  Type = " + type);
 		}
 		this._type = type;
-		GameObject gameObject = base.transform.Find("Background").gameObject;
-		UIImageButton uIImageButton = base.gameObject.GetComponent(typeof(UIImageButton)) as UIImageButton;
-		UISprite uISprite = gameObject.GetComponent(typeof(UISprite)) as UISprite;
+		GameObject background = base.transform.Find("Background").gameObject;
+		UIImageButton imageButton = base.gameObject.GetComponent(typeof(UIImageButton)) as UIImageButton;
+		UISprite backgroundSprite = background.GetComponent(typeof(UISprite)) as UISprite;
 		// The super power look overrides every type, and the rest of this method is skipped for
 		// it.
 		if (this.IsPowerSuperBomb())
 		{
-			uIImageButton.normalSprite = "FruitSuper";
-			uIImageButton.hoverSprite = "FruitSuper";
-			uIImageButton.pressedSprite = "FruitSuper";
-			uISprite.spriteName = "FruitSuper";
-			uISprite.depth = 63;
+			imageButton.normalSprite = "FruitSuper";
+			imageButton.hoverSprite = "FruitSuper";
+			imageButton.pressedSprite = "FruitSuper";
+			backgroundSprite.spriteName = "FruitSuper";
+			backgroundSprite.depth = 63;
 			return;
 		}
 		switch (this._type)
@@ -2129,371 +2129,371 @@ public class GameCube : MonoBehaviour
 			// dimmed ("Off") when not.
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit1Power";
-				uIImageButton.hoverSprite = "Fruit1Power";
-				uIImageButton.pressedSprite = "Fruit1Power";
-				uISprite.spriteName = "Fruit1Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit1Power";
+				imageButton.hoverSprite = "Fruit1Power";
+				imageButton.pressedSprite = "Fruit1Power";
+				backgroundSprite.spriteName = "Fruit1Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit1";
-				uIImageButton.hoverSprite = "Fruit1";
-				uIImageButton.pressedSprite = "Fruit1";
-				uISprite.spriteName = "Fruit1";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit1";
+				imageButton.hoverSprite = "Fruit1";
+				imageButton.pressedSprite = "Fruit1";
+				backgroundSprite.spriteName = "Fruit1";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit1Off";
-				uIImageButton.hoverSprite = "Fruit1Off";
-				uIImageButton.pressedSprite = "Fruit1Off";
-				uISprite.spriteName = "Fruit1Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit1Off";
+				imageButton.hoverSprite = "Fruit1Off";
+				imageButton.pressedSprite = "Fruit1Off";
+				backgroundSprite.spriteName = "Fruit1Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 2:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit2Power";
-				uIImageButton.hoverSprite = "Fruit2Power";
-				uIImageButton.pressedSprite = "Fruit2Power";
-				uISprite.spriteName = "Fruit2Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit2Power";
+				imageButton.hoverSprite = "Fruit2Power";
+				imageButton.pressedSprite = "Fruit2Power";
+				backgroundSprite.spriteName = "Fruit2Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit2";
-				uIImageButton.hoverSprite = "Fruit2";
-				uIImageButton.pressedSprite = "Fruit2";
-				uISprite.spriteName = "Fruit2";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit2";
+				imageButton.hoverSprite = "Fruit2";
+				imageButton.pressedSprite = "Fruit2";
+				backgroundSprite.spriteName = "Fruit2";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit2Off";
-				uIImageButton.hoverSprite = "Fruit2Off";
-				uIImageButton.pressedSprite = "Fruit2Off";
-				uISprite.spriteName = "Fruit2Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit2Off";
+				imageButton.hoverSprite = "Fruit2Off";
+				imageButton.pressedSprite = "Fruit2Off";
+				backgroundSprite.spriteName = "Fruit2Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 3:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit3Power";
-				uIImageButton.hoverSprite = "Fruit3Power";
-				uIImageButton.pressedSprite = "Fruit3Power";
-				uISprite.spriteName = "Fruit3Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit3Power";
+				imageButton.hoverSprite = "Fruit3Power";
+				imageButton.pressedSprite = "Fruit3Power";
+				backgroundSprite.spriteName = "Fruit3Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit3";
-				uIImageButton.hoverSprite = "Fruit3";
-				uIImageButton.pressedSprite = "Fruit3";
-				uISprite.spriteName = "Fruit3";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit3";
+				imageButton.hoverSprite = "Fruit3";
+				imageButton.pressedSprite = "Fruit3";
+				backgroundSprite.spriteName = "Fruit3";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit3Off";
-				uIImageButton.hoverSprite = "Fruit3Off";
-				uIImageButton.pressedSprite = "Fruit3Off";
-				uISprite.spriteName = "Fruit3Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit3Off";
+				imageButton.hoverSprite = "Fruit3Off";
+				imageButton.pressedSprite = "Fruit3Off";
+				backgroundSprite.spriteName = "Fruit3Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 4:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit4Power";
-				uIImageButton.hoverSprite = "Fruit4Power";
-				uIImageButton.pressedSprite = "Fruit4Power";
-				uISprite.spriteName = "Fruit4Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit4Power";
+				imageButton.hoverSprite = "Fruit4Power";
+				imageButton.pressedSprite = "Fruit4Power";
+				backgroundSprite.spriteName = "Fruit4Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit4";
-				uIImageButton.hoverSprite = "Fruit4";
-				uIImageButton.pressedSprite = "Fruit4";
-				uISprite.spriteName = "Fruit4";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit4";
+				imageButton.hoverSprite = "Fruit4";
+				imageButton.pressedSprite = "Fruit4";
+				backgroundSprite.spriteName = "Fruit4";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit4Off";
-				uIImageButton.hoverSprite = "Fruit4Off";
-				uIImageButton.pressedSprite = "Fruit4Off";
-				uISprite.spriteName = "Fruit4Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit4Off";
+				imageButton.hoverSprite = "Fruit4Off";
+				imageButton.pressedSprite = "Fruit4Off";
+				backgroundSprite.spriteName = "Fruit4Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 5:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit5Power";
-				uIImageButton.hoverSprite = "Fruit5Power";
-				uIImageButton.pressedSprite = "Fruit5Power";
-				uISprite.spriteName = "Fruit5Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit5Power";
+				imageButton.hoverSprite = "Fruit5Power";
+				imageButton.pressedSprite = "Fruit5Power";
+				backgroundSprite.spriteName = "Fruit5Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit5";
-				uIImageButton.hoverSprite = "Fruit5";
-				uIImageButton.pressedSprite = "Fruit5";
-				uISprite.spriteName = "Fruit5";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit5";
+				imageButton.hoverSprite = "Fruit5";
+				imageButton.pressedSprite = "Fruit5";
+				backgroundSprite.spriteName = "Fruit5";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit5Off";
-				uIImageButton.hoverSprite = "Fruit5Off";
-				uIImageButton.pressedSprite = "Fruit5Off";
-				uISprite.spriteName = "Fruit5Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit5Off";
+				imageButton.hoverSprite = "Fruit5Off";
+				imageButton.pressedSprite = "Fruit5Off";
+				backgroundSprite.spriteName = "Fruit5Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 6:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit6Power";
-				uIImageButton.hoverSprite = "Fruit6Power";
-				uIImageButton.pressedSprite = "Fruit6Power";
-				uISprite.spriteName = "Fruit6Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit6Power";
+				imageButton.hoverSprite = "Fruit6Power";
+				imageButton.pressedSprite = "Fruit6Power";
+				backgroundSprite.spriteName = "Fruit6Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit6";
-				uIImageButton.hoverSprite = "Fruit6";
-				uIImageButton.pressedSprite = "Fruit6";
-				uISprite.spriteName = "Fruit6";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit6";
+				imageButton.hoverSprite = "Fruit6";
+				imageButton.pressedSprite = "Fruit6";
+				backgroundSprite.spriteName = "Fruit6";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit6Off";
-				uIImageButton.hoverSprite = "Fruit6Off";
-				uIImageButton.pressedSprite = "Fruit6Off";
-				uISprite.spriteName = "Fruit6Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit6Off";
+				imageButton.hoverSprite = "Fruit6Off";
+				imageButton.pressedSprite = "Fruit6Off";
+				backgroundSprite.spriteName = "Fruit6Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 13:
-			uIImageButton.normalSprite = "FruitE3";
-			uIImageButton.hoverSprite = "FruitE3";
-			uIImageButton.pressedSprite = "FruitE3";
-			uISprite.spriteName = "FruitE3";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "FruitE3";
+			imageButton.hoverSprite = "FruitE3";
+			imageButton.pressedSprite = "FruitE3";
+			backgroundSprite.spriteName = "FruitE3";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 14:
-			uIImageButton.normalSprite = "FruitE2";
-			uIImageButton.hoverSprite = "FruitE2";
-			uIImageButton.pressedSprite = "FruitE2";
-			uISprite.spriteName = "FruitE2";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "FruitE2";
+			imageButton.hoverSprite = "FruitE2";
+			imageButton.pressedSprite = "FruitE2";
+			backgroundSprite.spriteName = "FruitE2";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 15:
-			uIImageButton.normalSprite = "FruitE1";
-			uIImageButton.hoverSprite = "FruitE1";
-			uIImageButton.pressedSprite = "FruitE1";
-			uISprite.spriteName = "FruitE1";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "FruitE1";
+			imageButton.hoverSprite = "FruitE1";
+			imageButton.pressedSprite = "FruitE1";
+			backgroundSprite.spriteName = "FruitE1";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 26:
-			uIImageButton.normalSprite = "fruitBug";
-			uIImageButton.hoverSprite = "fruitBug";
-			uIImageButton.pressedSprite = "fruitBug";
-			uISprite.spriteName = "fruitBug";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "fruitBug";
+			imageButton.hoverSprite = "fruitBug";
+			imageButton.pressedSprite = "fruitBug";
+			backgroundSprite.spriteName = "fruitBug";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 31:
-			uIImageButton.normalSprite = "cubeEgg1";
-			uIImageButton.hoverSprite = "cubeEgg1";
-			uIImageButton.pressedSprite = "cubeEgg1";
-			uISprite.spriteName = "cubeEgg1";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeEgg1";
+			imageButton.hoverSprite = "cubeEgg1";
+			imageButton.pressedSprite = "cubeEgg1";
+			backgroundSprite.spriteName = "cubeEgg1";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 32:
-			uIImageButton.normalSprite = "cubeEgg2";
-			uIImageButton.hoverSprite = "cubeEgg2";
-			uIImageButton.pressedSprite = "cubeEgg2";
-			uISprite.spriteName = "cubeEgg2";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeEgg2";
+			imageButton.hoverSprite = "cubeEgg2";
+			imageButton.pressedSprite = "cubeEgg2";
+			backgroundSprite.spriteName = "cubeEgg2";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 33:
-			uIImageButton.normalSprite = "cubeEgg3";
-			uIImageButton.hoverSprite = "cubeEgg3";
-			uIImageButton.pressedSprite = "cubeEgg3";
-			uISprite.spriteName = "cubeEgg3";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeEgg3";
+			imageButton.hoverSprite = "cubeEgg3";
+			imageButton.pressedSprite = "cubeEgg3";
+			backgroundSprite.spriteName = "cubeEgg3";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 46:
-			uIImageButton.normalSprite = "cubeFlower1";
-			uIImageButton.hoverSprite = "cubeFlower1";
-			uIImageButton.pressedSprite = "cubeFlower1";
-			uISprite.spriteName = "cubeFlower1";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeFlower1";
+			imageButton.hoverSprite = "cubeFlower1";
+			imageButton.pressedSprite = "cubeFlower1";
+			backgroundSprite.spriteName = "cubeFlower1";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 47:
-			uIImageButton.normalSprite = "cubeFlower2";
-			uIImageButton.hoverSprite = "cubeFlower2";
-			uIImageButton.pressedSprite = "cubeFlower2";
-			uISprite.spriteName = "cubeFlower2";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeFlower2";
+			imageButton.hoverSprite = "cubeFlower2";
+			imageButton.pressedSprite = "cubeFlower2";
+			backgroundSprite.spriteName = "cubeFlower2";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 48:
-			uIImageButton.normalSprite = "cubeFlower3";
-			uIImageButton.hoverSprite = "cubeFlower3";
-			uIImageButton.pressedSprite = "cubeFlower3";
-			uISprite.spriteName = "cubeFlower3";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeFlower3";
+			imageButton.hoverSprite = "cubeFlower3";
+			imageButton.pressedSprite = "cubeFlower3";
+			backgroundSprite.spriteName = "cubeFlower3";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 52:
-			uIImageButton.normalSprite = "FruitPig";
-			uIImageButton.hoverSprite = "FruitPig";
-			uIImageButton.pressedSprite = "FruitPig";
-			uISprite.spriteName = "FruitPig";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "FruitPig";
+			imageButton.hoverSprite = "FruitPig";
+			imageButton.pressedSprite = "FruitPig";
+			backgroundSprite.spriteName = "FruitPig";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 55:
-			uIImageButton.normalSprite = "caseRedJewel";
-			uIImageButton.hoverSprite = "caseRedJewel";
-			uIImageButton.pressedSprite = "caseRedJewel";
-			uISprite.spriteName = "caseRedJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseRedJewel";
+			imageButton.hoverSprite = "caseRedJewel";
+			imageButton.pressedSprite = "caseRedJewel";
+			backgroundSprite.spriteName = "caseRedJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 56:
-			uIImageButton.normalSprite = "caseBlueJewel";
-			uIImageButton.hoverSprite = "caseBlueJewel";
-			uIImageButton.pressedSprite = "caseBlueJewel";
-			uISprite.spriteName = "caseBlueJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseBlueJewel";
+			imageButton.hoverSprite = "caseBlueJewel";
+			imageButton.pressedSprite = "caseBlueJewel";
+			backgroundSprite.spriteName = "caseBlueJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 57:
-			uIImageButton.normalSprite = "caseWhiteJewel";
-			uIImageButton.hoverSprite = "caseWhiteJewel";
-			uIImageButton.pressedSprite = "caseWhiteJewel";
-			uISprite.spriteName = "caseWhiteJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseWhiteJewel";
+			imageButton.hoverSprite = "caseWhiteJewel";
+			imageButton.pressedSprite = "caseWhiteJewel";
+			backgroundSprite.spriteName = "caseWhiteJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 58:
-			uIImageButton.normalSprite = "caseGreenJewel";
-			uIImageButton.hoverSprite = "caseGreenJewel";
-			uIImageButton.pressedSprite = "caseGreenJewel";
-			uISprite.spriteName = "caseGreenJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseGreenJewel";
+			imageButton.hoverSprite = "caseGreenJewel";
+			imageButton.pressedSprite = "caseGreenJewel";
+			backgroundSprite.spriteName = "caseGreenJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 59:
-			uIImageButton.normalSprite = "casePurpleJewel";
-			uIImageButton.hoverSprite = "casePurpleJewel";
-			uIImageButton.pressedSprite = "casePurpleJewel";
-			uISprite.spriteName = "casePurpleJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "casePurpleJewel";
+			imageButton.hoverSprite = "casePurpleJewel";
+			imageButton.pressedSprite = "casePurpleJewel";
+			backgroundSprite.spriteName = "casePurpleJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 60:
-			uIImageButton.normalSprite = "caseFull";
-			uIImageButton.hoverSprite = "caseFull";
-			uIImageButton.pressedSprite = "caseFull";
-			uISprite.spriteName = "caseFull";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseFull";
+			imageButton.hoverSprite = "caseFull";
+			imageButton.pressedSprite = "caseFull";
+			backgroundSprite.spriteName = "caseFull";
+			backgroundSprite.depth = 15;
 			break;
 		case 62:
-			uIImageButton.normalSprite = "ChainKey";
-			uIImageButton.hoverSprite = "ChainKey";
-			uIImageButton.pressedSprite = "ChainKey";
-			uISprite.spriteName = "ChainKey";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "ChainKey";
+			imageButton.hoverSprite = "ChainKey";
+			imageButton.pressedSprite = "ChainKey";
+			backgroundSprite.spriteName = "ChainKey";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 63:
-			uIImageButton.normalSprite = "blackHole";
-			uIImageButton.hoverSprite = "blackHole";
-			uIImageButton.pressedSprite = "blackHole";
-			uISprite.spriteName = "blackHole";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "blackHole";
+			imageButton.hoverSprite = "blackHole";
+			imageButton.pressedSprite = "blackHole";
+			backgroundSprite.spriteName = "blackHole";
+			backgroundSprite.depth = 15;
 			break;
 		case 64:
-			uIImageButton.normalSprite = "blackHoleClose";
-			uIImageButton.hoverSprite = "blackHoleClose";
-			uIImageButton.pressedSprite = "blackHoleClose";
-			uISprite.spriteName = "blackHoleClose";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "blackHoleClose";
+			imageButton.hoverSprite = "blackHoleClose";
+			imageButton.pressedSprite = "blackHoleClose";
+			backgroundSprite.spriteName = "blackHoleClose";
+			backgroundSprite.depth = 15;
 			break;
 		case 80:
-			uIImageButton.normalSprite = "mine1";
-			uIImageButton.hoverSprite = "mine1";
-			uIImageButton.pressedSprite = "mine1";
-			uISprite.spriteName = "mine1";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "mine1";
+			imageButton.hoverSprite = "mine1";
+			imageButton.pressedSprite = "mine1";
+			backgroundSprite.spriteName = "mine1";
+			backgroundSprite.depth = 15;
 			break;
 		case 81:
-			uIImageButton.normalSprite = "mine2";
-			uIImageButton.hoverSprite = "mine2";
-			uIImageButton.pressedSprite = "mine2";
-			uISprite.spriteName = "mine2";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "mine2";
+			imageButton.hoverSprite = "mine2";
+			imageButton.pressedSprite = "mine2";
+			backgroundSprite.spriteName = "mine2";
+			backgroundSprite.depth = 15;
 			break;
 		case 82:
-			uIImageButton.normalSprite = "mine3";
-			uIImageButton.hoverSprite = "mine3";
-			uIImageButton.pressedSprite = "mine3";
-			uISprite.spriteName = "mine3";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "mine3";
+			imageButton.hoverSprite = "mine3";
+			imageButton.pressedSprite = "mine3";
+			backgroundSprite.spriteName = "mine3";
+			backgroundSprite.depth = 15;
 			break;
 		case 100:
-			uIImageButton.normalSprite = "CubeDiamond";
-			uIImageButton.hoverSprite = "CubeDiamond";
-			uIImageButton.pressedSprite = "CubeDiamond";
-			uISprite.spriteName = "CubeDiamond";
+			imageButton.normalSprite = "CubeDiamond";
+			imageButton.hoverSprite = "CubeDiamond";
+			imageButton.pressedSprite = "CubeDiamond";
+			backgroundSprite.spriteName = "CubeDiamond";
 			break;
 		default:
 			// Unknown types lose their background sprite entirely. Any later lookup of that sprite
 			// on this cube gets nothing back.
-			UnityEngine.Object.Destroy(uISprite);
+			UnityEngine.Object.Destroy(backgroundSprite);
 			break;
 		}
 	}
 
 	public void EnableSpreadIce(int magicIndex = 0)
 	{
-		UISprite uISprite;
+		UISprite iceSprite;
 		// Ice and chains share the child named "Chain", so a cube has at most one of them.
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			uISprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			iceSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
-			uISprite = (base.transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite);
+			iceSprite = (base.transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite);
 		}
-		uISprite.spriteName = "ChainIce";
+		iceSprite.spriteName = "ChainIce";
 		// Indices 1 to 4 slide the ice in from 80 units up, down, right or left. Any other value
 		// places it directly.
 		switch (magicIndex)
 		{
 		case 1:
-			uISprite.transform.localPosition = new Vector3(0f, 80f, 0f);
-			iTween.MoveTo(uISprite.gameObject, iTween.Hash(new object[]
+			iceSprite.transform.localPosition = new Vector3(0f, 80f, 0f);
+			iTween.MoveTo(iceSprite.gameObject, iTween.Hash(new object[]
 			{
 				"position",
 				new Vector3(0f, 0f, 0f),
@@ -2504,8 +2504,8 @@ public class GameCube : MonoBehaviour
 			}));
 			break;
 		case 2:
-			uISprite.transform.localPosition = new Vector3(0f, -80f, 0f);
-			iTween.MoveTo(uISprite.gameObject, iTween.Hash(new object[]
+			iceSprite.transform.localPosition = new Vector3(0f, -80f, 0f);
+			iTween.MoveTo(iceSprite.gameObject, iTween.Hash(new object[]
 			{
 				"position",
 				new Vector3(0f, 0f, 0f),
@@ -2516,8 +2516,8 @@ public class GameCube : MonoBehaviour
 			}));
 			break;
 		case 3:
-			uISprite.transform.localPosition = new Vector3(80f, 0f, 0f);
-			iTween.MoveTo(uISprite.gameObject, iTween.Hash(new object[]
+			iceSprite.transform.localPosition = new Vector3(80f, 0f, 0f);
+			iTween.MoveTo(iceSprite.gameObject, iTween.Hash(new object[]
 			{
 				"position",
 				new Vector3(0f, 0f, 0f),
@@ -2528,8 +2528,8 @@ public class GameCube : MonoBehaviour
 			}));
 			break;
 		case 4:
-			uISprite.transform.localPosition = new Vector3(-80f, 0f, 0f);
-			iTween.MoveTo(uISprite.gameObject, iTween.Hash(new object[]
+			iceSprite.transform.localPosition = new Vector3(-80f, 0f, 0f);
+			iTween.MoveTo(iceSprite.gameObject, iTween.Hash(new object[]
 			{
 				"position",
 				new Vector3(0f, 0f, 0f),
@@ -2540,7 +2540,7 @@ public class GameCube : MonoBehaviour
 			}));
 			break;
 		default:
-			uISprite.transform.localPosition = new Vector3(0f, 0f, 0f);
+			iceSprite.transform.localPosition = new Vector3(0f, 0f, 0f);
 			break;
 		}
 		this.iceType = 1;
@@ -2550,8 +2550,8 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") != null)
 		{
-			GameObject gameObject = base.transform.Find("Chain").gameObject;
-			UnityEngine.Object.Destroy(gameObject);
+			GameObject chain = base.transform.Find("Chain").gameObject;
+			UnityEngine.Object.Destroy(chain);
 		}
 		this.iceType = 0;
 		MusicManager.GetInstance().PlaySE(31, 100, 3);
@@ -2566,12 +2566,12 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			this.chainSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			this.chainSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
@@ -2585,12 +2585,12 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			this.chainSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			this.chainSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
@@ -2605,12 +2605,12 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			this.chainSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			this.chainSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
@@ -2625,12 +2625,12 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			this.chainSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			this.chainSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
@@ -2650,8 +2650,8 @@ public class GameCube : MonoBehaviour
 	{
 		if (base.transform.Find("Chain") != null)
 		{
-			GameObject gameObject = base.transform.Find("Chain").gameObject;
-			UnityEngine.Object.Destroy(gameObject);
+			GameObject chain = base.transform.Find("Chain").gameObject;
+			UnityEngine.Object.Destroy(chain);
 		}
 		this.chainType = 0;
 	}
@@ -3412,40 +3412,40 @@ public class GameCube : MonoBehaviour
 		{
 			this._pendingDestroy = false;
 		}
-		GameObject gameObject = base.transform.Find("Background").gameObject;
-		UIImageButton uIImageButton = base.gameObject.GetComponent(typeof(UIImageButton)) as UIImageButton;
-		UISprite uISprite = gameObject.GetComponent(typeof(UISprite)) as UISprite;
+		GameObject child = base.transform.Find("Background").gameObject;
+		UIImageButton imageButton = base.gameObject.GetComponent(typeof(UIImageButton)) as UIImageButton;
+		UISprite backgroundSprite = child.GetComponent(typeof(UISprite)) as UISprite;
 		switch (type)
 		{
 		case 1:
-			gameObject = UnityEngine.Object.Instantiate(this._powerBombPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			child = UnityEngine.Object.Instantiate(this._powerBombPrefab);
+			child.transform.parent = base.transform;
+			child.transform.localPosition = new Vector3(0f, 0f, 0f);
+			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._powerBomb = true;
 			break;
 		case 2:
-			gameObject = UnityEngine.Object.Instantiate(this._powerDestroyColumPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			child = UnityEngine.Object.Instantiate(this._powerDestroyColumPrefab);
+			child.transform.parent = base.transform;
+			child.transform.localPosition = new Vector3(0f, 0f, 0f);
+			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.PowerDestroyRow = true;
 			break;
 		case 3:
-			gameObject = UnityEngine.Object.Instantiate(this._powerDestroyRowPrefab);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+			child = UnityEngine.Object.Instantiate(this._powerDestroyRowPrefab);
+			child.transform.parent = base.transform;
+			child.transform.localPosition = new Vector3(0f, 0f, 0f);
+			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._powerDestroyColum = true;
 			break;
 		case 4:
 			this._powerDestroyCross = true;
 			break;
 		case 5:
-			uIImageButton.normalSprite = "FruitSuper";
-			uIImageButton.hoverSprite = "FruitSuper";
-			uIImageButton.pressedSprite = "FruitSuper";
-			uISprite.spriteName = "FruitSuper";
+			imageButton.normalSprite = "FruitSuper";
+			imageButton.hoverSprite = "FruitSuper";
+			imageButton.pressedSprite = "FruitSuper";
+			backgroundSprite.spriteName = "FruitSuper";
 			this._powerDestroyThisType = true;
 			break;
 		}

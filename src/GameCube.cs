@@ -167,10 +167,10 @@ public class GameCube : MonoBehaviour
 		this.SetCubeType(82, false);
 	}
 
-	public void EnableBlackHole(int sSize)
+	public void EnableBlackHole(int size)
 	{
 		this._blackHole = true;
-		this._blackHoleSize = sSize;
+		this._blackHoleSize = size;
 		this.SetCubeType(63, false);
 		// The counter label is created on the first call, and later calls only update its text.
 		if (this._blackHoleNumLabel == null)
@@ -186,11 +186,11 @@ public class GameCube : MonoBehaviour
 		this._blackHoleNumLabel.text = this.BlackHoleSize.ToString();
 	}
 
-	public void BlackHoleJewelMoveInStart(float xD, float yD, int bulletType)
+	public void BlackHoleJewelMoveInStart(float startX, float startY, int bulletType)
 	{
 		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
 		bullet.transform.parent = base.transform;
-		bullet.transform.localPosition = new Vector3(xD, yD, 0f);
+		bullet.transform.localPosition = new Vector3(startX, startY, 0f);
 		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -261,12 +261,12 @@ public class GameCube : MonoBehaviour
 		}
 	}
 
-	public void EnableCase(int caseType, int cTarget)
+	public void EnableCase(int caseType, int targetCredit)
 	{
 		this._case = true;
 		this._caseType = caseType;
 		this._caseCredit = 0;
-		this._caseTargetCredit = cTarget;
+		this._caseTargetCredit = targetCredit;
 		this.SetCubeType(caseType, false);
 		if (this._caseNumSprite == null)
 		{
@@ -281,11 +281,11 @@ public class GameCube : MonoBehaviour
 		this._caseNumSprite.spriteName = "+" + (this._caseTargetCredit - this._caseCredit).ToString();
 	}
 
-	public void LockKeyMoveInStart(float xD, float yD)
+	public void LockKeyMoveInStart(float startX, float startY)
 	{
 		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
 		bullet.transform.parent = base.transform;
-		bullet.transform.localPosition = new Vector3(xD, yD, 0f);
+		bullet.transform.localPosition = new Vector3(startX, startY, 0f);
 		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -337,11 +337,11 @@ public class GameCube : MonoBehaviour
 		}
 	}
 
-	public void CaseJewelMoveInStart(float xD, float yD)
+	public void CaseJewelMoveInStart(float startX, float startY)
 	{
 		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
 		bullet.transform.parent = base.transform;
-		bullet.transform.localPosition = new Vector3(xD, yD, 0f);
+		bullet.transform.localPosition = new Vector3(startX, startY, 0f);
 		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
@@ -771,11 +771,11 @@ public class GameCube : MonoBehaviour
 	{
 	}
 
-	public void ChangeCubeType(int t)
+	public void ChangeCubeType(int type)
 	{
 		GameObject effect = UnityEngine.Object.Instantiate(this.DestroyingEffectPrefab);
 		effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-		this.SetCubeType(t, false);
+		this.SetCubeType(type, false);
 	}
 
 	private void CreateCubeLine()
@@ -800,9 +800,9 @@ public class GameCube : MonoBehaviour
 		}
 	}
 
-	public void SetSelectedType(int t)
+	public void SetSelectedType(int selectedType)
 	{
-		this._selectedType = t;
+		this._selectedType = selectedType;
 		if (!this._selected)
 		{
 			return;
@@ -2469,7 +2469,7 @@ public class GameCube : MonoBehaviour
 		}
 	}
 
-	public void EnableSpreadIce(int magicIndex = 0)
+	public void EnableSpreadIce(int spreadDirection = 0)
 	{
 		UISprite iceSprite;
 		// Ice and chains share the child named "Chain", so a cube has at most one of them.
@@ -2489,7 +2489,7 @@ public class GameCube : MonoBehaviour
 		iceSprite.spriteName = "ChainIce";
 		// Indices 1 to 4 slide the ice in from 80 units up, down, right or left. Any other value
 		// places it directly.
-		switch (magicIndex)
+		switch (spreadDirection)
 		{
 		case 1:
 			iceSprite.transform.localPosition = new Vector3(0f, 80f, 0f);
@@ -2621,7 +2621,7 @@ public class GameCube : MonoBehaviour
 		this.chainType = 3;
 	}
 
-	public void EnableChain2(bool magicFlag = false)
+	public void EnableChain2(bool restoreRotation = false)
 	{
 		if (base.transform.Find("Chain") == null)
 		{
@@ -2637,7 +2637,7 @@ public class GameCube : MonoBehaviour
 			this.chainSprite = (base.transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite);
 		}
 		this.chainSprite.spriteName = "Chain2";
-		if (magicFlag)
+		if (restoreRotation)
 		{
 			// When a Chain3 drops to Chain2, the rotation saved in EnableChain3 is restored,
 			// undoing the spin that Update applied.

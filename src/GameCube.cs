@@ -924,7 +924,7 @@ public class GameCube : MonoBehaviour
 				this._pendingDiamondFrameIndex++;
 				// The diamond is collected after more than 36 frames
 				// (DIAMOND_GATHER_PENDING_FRAMES), so the counter counts frames, not time.
-				if (this._pendingDiamondFrameIndex > 36)
+				if (this._pendingDiamondFrameIndex > DIAMOND_GATHER_PENDING_FRAMES)
 				{
 					this.DiamondGather();
 					this._pendingDiamondGather = false;
@@ -966,7 +966,7 @@ public class GameCube : MonoBehaviour
 				if (this._pendingFall)
 				{
 					this._pendingFallFrameCount++;
-					if (this._pendingFallFrameCount == 6)
+					if (this._pendingFallFrameCount == PENDING_FALL_FRAME_COUNT)
 					{
 						this.StartFall();
 						this._pendingFall = false;
@@ -1148,7 +1148,7 @@ public class GameCube : MonoBehaviour
 			this.StopSniff();
 		}
 		this.BackupSniffPos();
-		this._sniff = 1;
+		this._sniff = SNIFF_TYPE_FALL_JUMP;
 		this.sniffFallJumpDirection = true;
 		this.sniffFallJumpWScaleAmt = 1f;
 		this.sniffFallJumpScaleTimes = 1;
@@ -1178,7 +1178,7 @@ public class GameCube : MonoBehaviour
 		{
 			switch (this._sniff)
 			{
-			case 1:
+			case SNIFF_TYPE_FALL_JUMP:
 				if (this.sniffFallJumpDirection)
 				{
 					switch (this.sniffFallJumpScaleTimes)
@@ -1187,14 +1187,14 @@ public class GameCube : MonoBehaviour
 						// The scale steps are per second (3 per second), so the bounce lasts the
 						// same time at any frame rate. Stage jumps and drag swipes step per frame
 						// instead.
-						this.sniffFallJumpWScaleAmt += 3f * UnityEngine.Time.deltaTime;
+						this.sniffFallJumpWScaleAmt += sniffFallJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffFallJumpWScaleAmt >= 1.08f)
 						{
 							this.sniffFallJumpDirection = false;
 						}
 						break;
 					case 2:
-						this.sniffFallJumpWScaleAmt += 3f * UnityEngine.Time.deltaTime;
+						this.sniffFallJumpWScaleAmt += sniffFallJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffFallJumpWScaleAmt >= 1.01f)
 						{
 							this.sniffFallJumpDirection = false;
@@ -1210,7 +1210,7 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffFallJumpScaleTimes)
 					{
 					case 1:
-						this.sniffFallJumpWScaleAmt -= 3f * UnityEngine.Time.deltaTime;
+						this.sniffFallJumpWScaleAmt -= sniffFallJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffFallJumpWScaleAmt <= 1f)
 						{
 							this.sniffFallJumpScaleTimes = 2;
@@ -1218,7 +1218,7 @@ public class GameCube : MonoBehaviour
 						}
 						break;
 					case 2:
-						this.sniffFallJumpWScaleAmt -= 3f * UnityEngine.Time.deltaTime;
+						this.sniffFallJumpWScaleAmt -= sniffFallJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffFallJumpWScaleAmt <= 1f)
 						{
 							this.sniffFallJumpScaleTimes = 3;
@@ -1233,20 +1233,20 @@ public class GameCube : MonoBehaviour
 				// 1.08 moves it 0.08 tile heights below its resting spot.
 				base.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + GameEngine.GetInstance().tileHeight * (1f - this.sniffFallJumpWScaleAmt), this._sniffOriPosition.z);
 				break;
-			case 2:
+			case SNIFF_TYPE_SELECT_JUMP:
 				if (this.sniffSelectJumpDirection)
 				{
 					switch (this.sniffSelectJumpScaleTimes)
 					{
 					case 1:
-						this.sniffSelectJumpWScaleAmt -= 3f * UnityEngine.Time.deltaTime;
+						this.sniffSelectJumpWScaleAmt -= sniffSelectJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffSelectJumpWScaleAmt <= 0.88f)
 						{
 							this.sniffSelectJumpDirection = false;
 						}
 						break;
 					case 2:
-						this.sniffSelectJumpWScaleAmt -= 3f * UnityEngine.Time.deltaTime;
+						this.sniffSelectJumpWScaleAmt -= sniffSelectJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffSelectJumpWScaleAmt <= 0.99f)
 						{
 							this.sniffSelectJumpDirection = false;
@@ -1261,7 +1261,7 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffSelectJumpScaleTimes)
 					{
 					case 1:
-						this.sniffSelectJumpWScaleAmt += 3f * UnityEngine.Time.deltaTime;
+						this.sniffSelectJumpWScaleAmt += sniffSelectJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffSelectJumpWScaleAmt >= 1.06f)
 						{
 							this.sniffSelectJumpScaleTimes = 2;
@@ -1269,7 +1269,7 @@ public class GameCube : MonoBehaviour
 						}
 						break;
 					case 2:
-						this.sniffSelectJumpWScaleAmt += 3f * UnityEngine.Time.deltaTime;
+						this.sniffSelectJumpWScaleAmt += sniffSelectJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffSelectJumpWScaleAmt >= 1f)
 						{
 							this.sniffSelectJumpScaleTimes = 3;
@@ -1282,21 +1282,21 @@ public class GameCube : MonoBehaviour
 				}
 				base.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + GameEngine.GetInstance().tileHeight * (1f - this.sniffSelectJumpWScaleAmt), this._sniffOriPosition.z);
 				break;
-			case 3:
+			case SNIFF_TYPE_STAGE_JUMP:
 			{
 				if (this.sniffStageJumpDirection)
 				{
 					switch (this.sniffStageJumpScaleTimes)
 					{
 					case 1:
-						this.sniffStageJumpWScaleAmt -= 0.075f;
+						this.sniffStageJumpWScaleAmt -= sniffStageJumpScaleStep;
 						if (this.sniffStageJumpWScaleAmt <= 0.84f)
 						{
 							this.sniffStageJumpDirection = false;
 						}
 						break;
 					case 2:
-						this.sniffStageJumpWScaleAmt -= 0.075f;
+						this.sniffStageJumpWScaleAmt -= sniffStageJumpScaleStep;
 						if (this.sniffStageJumpWScaleAmt <= 0.95f)
 						{
 							this.sniffStageJumpDirection = false;
@@ -1309,7 +1309,7 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffStageJumpScaleTimes)
 					{
 					case 1:
-						this.sniffStageJumpWScaleAmt += 0.075f;
+						this.sniffStageJumpWScaleAmt += sniffStageJumpScaleStep;
 						if (this.sniffStageJumpWScaleAmt >= 1.09f)
 						{
 							this.sniffStageJumpScaleTimes = 2;
@@ -1317,7 +1317,7 @@ public class GameCube : MonoBehaviour
 						}
 						break;
 					case 2:
-						this.sniffStageJumpWScaleAmt += 0.075f;
+						this.sniffStageJumpWScaleAmt += sniffStageJumpScaleStep;
 						if (this.sniffStageJumpWScaleAmt >= 1f)
 						{
 							this.sniffStageJumpScaleTimes = 3;
@@ -1331,13 +1331,13 @@ public class GameCube : MonoBehaviour
 				base.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + GameEngine.GetInstance().tileHeight * (1f - this.sniffStageJumpWScaleAmt), this._sniffOriPosition.z);
 				break;
 			}
-			case 4:
+			case SNIFF_TYPE_DRAG_SWIPE:
 				if (this.sniffDragSwipeDirection)
 				{
 					switch (this.sniffDragSwipeScaleTimes)
 					{
 					case 1:
-						this.sniffDragSwipeWScaleAmt += 0.04f;
+						this.sniffDragSwipeWScaleAmt += sniffDragSwipeScaleStep;
 						if (this.sniffDragSwipeWScaleAmt >= 1.14f)
 						{
 							this.sniffDragSwipeDirection = false;
@@ -1358,7 +1358,7 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffDragSwipeScaleTimes)
 					{
 					case 1:
-						this.sniffDragSwipeWScaleAmt -= 0.04f;
+						this.sniffDragSwipeWScaleAmt -= sniffDragSwipeScaleStep;
 						if (this.sniffDragSwipeWScaleAmt <= 0.93f)
 						{
 							this.sniffDragSwipeScaleTimes = 2;
@@ -1366,7 +1366,7 @@ public class GameCube : MonoBehaviour
 						}
 						break;
 					case 2:
-						this.sniffDragSwipeWScaleAmt -= 0.04f;
+						this.sniffDragSwipeWScaleAmt -= sniffDragSwipeScaleStep;
 						if (this.sniffDragSwipeWScaleAmt <= 1f)
 						{
 							this.sniffDragSwipeScaleTimes = 3;
@@ -1380,7 +1380,7 @@ public class GameCube : MonoBehaviour
 				}
 				base.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + GameEngine.GetInstance().tileHeight * (1f - this.sniffDragSwipeWScaleAmt), this._sniffOriPosition.z);
 				break;
-			case 6:
+			case SNIFF_TYPE_ROTATE:
 				if (this._sniffFlag)
 				{
 					this._sniffHorAmt += 0.05f;
@@ -1405,13 +1405,13 @@ public class GameCube : MonoBehaviour
 					this.StopSniff();
 				}
 				break;
-			case 7:
+			case SNIFF_TYPE_DESTROY_SCALE:
 				if (this.sniffDestroyScaleDirection)
 				{
 					switch (this.sniffDestroyScaleTimes)
 					{
 					case 1:
-						this.sniffDestroyScaleAmt += 1.16f * UnityEngine.Time.deltaTime;
+						this.sniffDestroyScaleAmt += sniffDestroyScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffDestroyScaleAmt >= 1.2f)
 						{
 							this.sniffDestroyScaleDirection = false;
@@ -1424,10 +1424,10 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffFallJumpScaleTimes)
 					{
 					case 1:
-						this.sniffDestroyScaleAmt -= 1.16f * UnityEngine.Time.deltaTime;
+						this.sniffDestroyScaleAmt -= sniffDestroyScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffDestroyScaleAmt <= 1.1f)
 						{
-							this._sniff = 0;
+							this._sniff = SNIFF_TYPE_NONE;
 							return;
 						}
 						break;
@@ -1454,7 +1454,7 @@ public class GameCube : MonoBehaviour
 			base.transform.localRotation = this._sniffOriRotate;
 			base.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
-		this._sniff = 0;
+		this._sniff = SNIFF_TYPE_NONE;
 	}
 
 	private void OnClick()

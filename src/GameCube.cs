@@ -326,7 +326,7 @@ public class GameCube : MonoBehaviour
 		// engine notified, just as when a Chain1 cube is broken.
 		this.DisableChain();
 		StageManager.GetInstance().SetBackgroundBlank(this._xCo, this._yCo);
-		this.SetSelectedType(0);
+		this.SetSelectedType(SELECTED_NONE);
 		this.Selected = false;
 		GameEngine.GetInstance().NotifyCubeNChained(this._xCo, this._yCo, this._type, base.gameObject);
 		MusicManager.GetInstance().PlaySE(16, 100, 2);
@@ -441,19 +441,19 @@ public class GameCube : MonoBehaviour
 		}
 		switch (direct)
 		{
-		case 1:
+		case GameEngine.HINT_DRECTION_LEFT:
 			// The four corners of a square path, as x,y pairs, traced by the hint dot. The dot
 			// starts at the last corner. Each case shifts the square one tile toward the hinted
 			// direction.
 			this.hintPos = new int[] { -120, 40, 40, 40, 40, -40, -120, -40 };
 			break;
-		case 2:
+		case GameEngine.HINT_DRECTION_RIGHT:
 			this.hintPos = new int[] { -40, 40, 120, 40, 120, -40, -40, -40 };
 			break;
-		case 3:
+		case GameEngine.HINT_DRECTION_UP:
 			this.hintPos = new int[] { -40, 120, 40, 120, 40, -40, -40, -40 };
 			break;
-		case 4:
+		case GameEngine.HINT_DRECTION_DOWN:
 			this.hintPos = new int[] { -40, 40, 40, 40, 40, -120, -40, -120 };
 			break;
 		}
@@ -720,7 +720,7 @@ public class GameCube : MonoBehaviour
 		this._press = false;
 		this._sniffOriPosition = base.transform.localPosition;
 		this._selected = false;
-		this._selectedType = 0;
+		this._selectedType = SELECTED_NONE;
 		int num = UnityEngine.Random.Range(1, 5);
 	}
 
@@ -809,7 +809,7 @@ public class GameCube : MonoBehaviour
 		}
 		switch (this._selectedType)
 		{
-		case 1:
+		case SELECTED_LEFT:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -817,14 +817,14 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 2:
+		case SELECTED_RIGHT:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 3:
+		case SELECTED_UP:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -832,7 +832,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 4:
+		case SELECTED_DOWN:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -840,7 +840,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 5:
+		case SELECTED_LEFTUP:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -848,7 +848,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * 1.5f, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 6:
+		case SELECTED_LEFTDOWN:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -856,7 +856,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * 1.5f, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 7:
+		case SELECTED_RIGHTUP:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -864,7 +864,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * 1.5f, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 8:
+		case SELECTED_RIGHTDOWN:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -1607,23 +1607,23 @@ public class GameCube : MonoBehaviour
 		// axis wins and ties go to vertical: (10, 3) is right (4) and (3, -10) is down (2).
 		if (delta.magnitude < 4f)
 		{
-			return 0;
+			return TOUCH_DIRECTION_NONE;
 		}
 		if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
 		{
 			if (delta.x > 0f)
 			{
-				return 4;
+				return TOUCH_DIRECTION_RIGHT;
 			}
-			return 3;
+			return TOUCH_DIRECTION_LEFT;
 		}
 		else
 		{
 			if (delta.y > 0f)
 			{
-				return 1;
+				return TOUCH_DIRECTION_UP;
 			}
-			return 2;
+			return TOUCH_DIRECTION_DOWN;
 		}
 	}
 
@@ -2873,7 +2873,7 @@ public class GameCube : MonoBehaviour
 		if (this._type == 31)
 		{
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, 32, this);
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this._selected = false;
 			this.SetCubeType(32, false);
 			// The golden background is set at the last settled cell, not the current one.
@@ -2882,7 +2882,7 @@ public class GameCube : MonoBehaviour
 		else if (this._type == 32)
 		{
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, 32, this);
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this._selected = false;
 			this.SetCubeType(33, false);
 			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
@@ -3107,7 +3107,7 @@ public class GameCube : MonoBehaviour
 		{
 			if (this.Selected)
 			{
-				this.SetSelectedType(0);
+				this.SetSelectedType(SELECTED_NONE);
 				this._selected = false;
 				this.SetCubeType(this._type, false);
 				GameEngine.GetInstance().NotifyTrappedCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY);
@@ -3138,7 +3138,7 @@ public class GameCube : MonoBehaviour
 			{
 				StageManager.GetInstance().SetBackgroundBlank(this._xCo, this._yCo);
 			}
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this.Selected = false;
 			GameEngine.GetInstance().NotifyCubeIceNChained(this._xCo, this._yCo, this._type, base.gameObject);
 			if (this._cubePowerObj != null)
@@ -3158,7 +3158,7 @@ public class GameCube : MonoBehaviour
 			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.DisableChain();
 			StageManager.GetInstance().SetBackgroundBlank(this._xCo, this._yCo);
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this.Selected = false;
 			GameEngine.GetInstance().NotifyCubeNChained(this._xCo, this._yCo, this._type, base.gameObject);
 			MusicManager.GetInstance().PlaySE(16, 100, 2);
@@ -3178,7 +3178,7 @@ public class GameCube : MonoBehaviour
 			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
 			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.EnableChain1();
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this.Selected = false;
 			StageManager.GetInstance().SetBackgroundChain1(this._xCo, this._yCo);
 			MusicManager.GetInstance().PlaySE(16, 100, 2);
@@ -3198,7 +3198,7 @@ public class GameCube : MonoBehaviour
 			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
 			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.EnableChain2(true);
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this.Selected = false;
 			StageManager.GetInstance().SetBackgroundChain1(this._xCo, this._yCo);
 			MusicManager.GetInstance().PlaySE(16, 100, 2);

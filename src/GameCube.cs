@@ -82,19 +82,19 @@ public class GameCube : MonoBehaviour
 		// this-type.
 		if (this._powerBomb)
 		{
-			return 1;
+			return POWER_BOMB;
 		}
 		if (this._powerDestroyColum)
 		{
-			return 3;
+			return POWER_DESTROY_COLUM;
 		}
 		if (this._powerDestroyRow)
 		{
-			return 2;
+			return POWER_DESTROY_ROW;
 		}
 		if (this._powerDestroyThisType)
 		{
-			return 5;
+			return POWER_DESTROY_THIS_TYPE;
 		}
 		return -1;
 	}
@@ -3021,22 +3021,22 @@ public class GameCube : MonoBehaviour
 		// are set, the last one checked decides the PowerType.
 		if (this._powerBomb)
 		{
-			cubePowerScript.PowerType = 1;
+			cubePowerScript.PowerType = POWER_BOMB;
 			this._powerBomb = false;
 		}
 		if (this.PowerDestroyRow)
 		{
-			cubePowerScript.PowerType = 2;
+			cubePowerScript.PowerType = POWER_DESTROY_ROW;
 			this.PowerDestroyRow = false;
 		}
 		if (this._powerDestroyColum)
 		{
-			cubePowerScript.PowerType = 3;
+			cubePowerScript.PowerType = POWER_DESTROY_COLUM;
 			this._powerDestroyColum = false;
 		}
 		if (this._powerDestroyThisType)
 		{
-			cubePowerScript.PowerType = 5;
+			cubePowerScript.PowerType = POWER_DESTROY_THIS_TYPE;
 			this._powerDestroyThisType = false;
 		}
 		cubePowerScript.FlyToRandomFruit();
@@ -3349,7 +3349,7 @@ public class GameCube : MonoBehaviour
 		{
 			this._powerBomb = false;
 			// Powers are fired from the last settled cell, not the current coordinates.
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 1, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_BOMB, this, -1);
 			GameObject splash = UnityEngine.Object.Instantiate(this.bombSplashPrefab);
 			splash.transform.parent = base.transform;
 			splash.name = "powerTag";
@@ -3363,22 +3363,22 @@ public class GameCube : MonoBehaviour
 		if (this._powerDestroyColum)
 		{
 			this._powerDestroyColum = false;
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 3, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_DESTROY_COLUM, this, -1);
 		}
 		if (this._powerDestroyCross)
 		{
 			this._powerDestroyCross = false;
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 4, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_DESTROY_CROSS, this, -1);
 		}
 		if (this._powerDestroyRow)
 		{
 			this._powerDestroyRow = false;
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 2, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_DESTROY_ROW, this, -1);
 		}
 		if (this._powerDestroyThisType)
 		{
 			this._powerDestroyThisType = false;
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 5, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_DESTROY_THIS_TYPE, this, -1);
 		}
 	}
 
@@ -3417,31 +3417,31 @@ public class GameCube : MonoBehaviour
 		UISprite backgroundSprite = child.GetComponent(typeof(UISprite)) as UISprite;
 		switch (type)
 		{
-		case 1:
+		case POWER_BOMB:
 			child = UnityEngine.Object.Instantiate(this._powerBombPrefab);
 			child.transform.parent = base.transform;
 			child.transform.localPosition = new Vector3(0f, 0f, 0f);
 			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._powerBomb = true;
 			break;
-		case 2:
+		case POWER_DESTROY_ROW:
 			child = UnityEngine.Object.Instantiate(this._powerDestroyColumPrefab);
 			child.transform.parent = base.transform;
 			child.transform.localPosition = new Vector3(0f, 0f, 0f);
 			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.PowerDestroyRow = true;
 			break;
-		case 3:
+		case POWER_DESTROY_COLUM:
 			child = UnityEngine.Object.Instantiate(this._powerDestroyRowPrefab);
 			child.transform.parent = base.transform;
 			child.transform.localPosition = new Vector3(0f, 0f, 0f);
 			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._powerDestroyColum = true;
 			break;
-		case 4:
+		case POWER_DESTROY_CROSS:
 			this._powerDestroyCross = true;
 			break;
-		case 5:
+		case POWER_DESTROY_THIS_TYPE:
 			imageButton.normalSprite = "FruitSuper";
 			imageButton.hoverSprite = "FruitSuper";
 			imageButton.pressedSprite = "FruitSuper";

@@ -553,7 +553,7 @@ public class GameCube : MonoBehaviour
 				}
 				this._trappedFillSprite = (overlay.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
 				// Trapped type 1 draws a cage, and any other type draws mud.
-				if (this._trappedType == 1)
+				if (this._trappedType == TRAPPED_TYPE_1)
 				{
 					this._trappedFillSprite.spriteName = "CubeTrappedFg";
 				}
@@ -643,7 +643,7 @@ public class GameCube : MonoBehaviour
 				overlay.name = "CubeTrappedBg";
 			}
 			this._trappedFillSprite = (overlay.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
-			if (this._trappedType == 1)
+			if (this._trappedType == TRAPPED_TYPE_1)
 			{
 				this._trappedFillSprite.spriteName = "CubeTrappedFg";
 			}
@@ -1041,7 +1041,7 @@ public class GameCube : MonoBehaviour
 								if (base.transform.localPosition.y - cubePosition.y < this.MoveSpeed)
 								{
 									base.transform.localPosition = new Vector3(base.transform.localPosition.x, cubePosition.y, 0f);
-									if (this.Trapped && this.TrappedType == 1)
+									if (this.Trapped && this.TrappedType == TRAPPED_TYPE_1)
 									{
 										UnityEngine.Debug.Log("Update  enter stop move  y=" + base.transform.localPosition.y);
 									}
@@ -1920,7 +1920,7 @@ public class GameCube : MonoBehaviour
 
 	public void StartMove(float fast = 1f)
 	{
-		if (this.Trapped && this.TrappedType == 1)
+		if (this.Trapped && this.TrappedType == TRAPPED_TYPE_1)
 		{
 			UnityEngine.Debug.Log(string.Concat(new object[]
 			{
@@ -2543,7 +2543,7 @@ public class GameCube : MonoBehaviour
 			iceSprite.transform.localPosition = new Vector3(0f, 0f, 0f);
 			break;
 		}
-		this.iceType = 1;
+		this.iceType = ICE_1;
 	}
 
 	public void DisableSpreadIce()
@@ -2553,13 +2553,13 @@ public class GameCube : MonoBehaviour
 			GameObject chain = base.transform.Find("Chain").gameObject;
 			UnityEngine.Object.Destroy(chain);
 		}
-		this.iceType = 0;
+		this.iceType = ICE_NONE;
 		MusicManager.GetInstance().PlaySE(31, 100, 3);
 	}
 
 	public bool IsSpreadIce()
 	{
-		return this.iceType == 1;
+		return this.iceType == ICE_1;
 	}
 
 	public void EnableChain1()
@@ -2578,7 +2578,7 @@ public class GameCube : MonoBehaviour
 			this.chainSprite = (base.transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite);
 		}
 		this.chainSprite.spriteName = "Chain1";
-		this.chainType = 1;
+		this.chainType = CHAIN_1;
 	}
 
 	public void EnableChainLock()
@@ -2598,7 +2598,7 @@ public class GameCube : MonoBehaviour
 		}
 		this.chainSprite.spriteName = "ChainLock";
 		this.origRotation = this.chainSprite.transform.localRotation;
-		this.chainType = 4;
+		this.chainType = CHAIN_4;
 	}
 
 	public void EnableChain3()
@@ -2618,7 +2618,7 @@ public class GameCube : MonoBehaviour
 		}
 		this.chainSprite.spriteName = "Chain3";
 		this.origRotation = this.chainSprite.transform.localRotation;
-		this.chainType = 3;
+		this.chainType = CHAIN_3;
 	}
 
 	public void EnableChain2(bool restoreRotation = false)
@@ -2643,7 +2643,7 @@ public class GameCube : MonoBehaviour
 			// undoing the spin that Update applied.
 			this.chainSprite.transform.localRotation = this.origRotation;
 		}
-		this.chainType = 2;
+		this.chainType = CHAIN_2;
 	}
 
 	public void DisableChain()
@@ -2653,33 +2653,33 @@ public class GameCube : MonoBehaviour
 			GameObject chain = base.transform.Find("Chain").gameObject;
 			UnityEngine.Object.Destroy(chain);
 		}
-		this.chainType = 0;
+		this.chainType = CHAIN_NONE;
 	}
 
 	public bool IsChain1()
 	{
-		return this.chainType == 1;
+		return this.chainType == CHAIN_1;
 	}
 
 	public bool IsChain2()
 	{
-		return this.chainType == 2;
+		return this.chainType == CHAIN_2;
 	}
 
 	public bool IsChain3()
 	{
-		return this.chainType == 3;
+		return this.chainType == CHAIN_3;
 	}
 
 	public bool IsChainLock()
 	{
-		return this.chainType == 4;
+		return this.chainType == CHAIN_4;
 	}
 
 	public bool IsChained()
 	{
 		// Black holes count as chained, so they refuse presses.
-		return this.chainType == 2 || this.chainType == 1 || this.chainType == 3 || this.chainType == 4 || this.IsBlackHole();
+		return this.chainType == CHAIN_2 || this.chainType == CHAIN_1 || this.chainType == CHAIN_3 || this.chainType == CHAIN_4 || this.IsBlackHole();
 	}
 
 	public void DestroyMeIm()

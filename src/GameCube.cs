@@ -412,7 +412,7 @@ public class GameCube : MonoBehaviour
 		if (this._caseCredit >= this._caseTargetCredit)
 		{
 			this._caseNumSprite.alpha = 0f;
-			StageManager.GetInstance().AddGatherType(60);
+			StageManager.GetInstance().AddGatherType(ConstDef.CUBE_TARGET_CASE);
 			this.SetCubeType(60, false);
 			GameEngine.GetInstance().SetBackgroundGolden(this._xCo, this._yCo);
 		}
@@ -1788,7 +1788,7 @@ public class GameCube : MonoBehaviour
 	{
 		// Pigs are counted only in pig stages. Fruit gathering runs only in stage mode 3, and each
 		// matching gather slot gets its own bullet.
-		if (StageManager.GetInstance().StageMode == 12 || StageManager.GetInstance().IsGatherPig())
+		if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_PIG || StageManager.GetInstance().IsGatherPig())
 		{
 			if (this._type == 52 && !this.pigDestroyFlag)
 			{
@@ -1810,11 +1810,11 @@ public class GameCube : MonoBehaviour
 				return;
 			}
 		}
-		if (StageManager.GetInstance().StageMode == 12 || StageManager.GetInstance().IsGatherPig())
+		if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_PIG || StageManager.GetInstance().IsGatherPig())
 		{
 			return;
 		}
-		if (StageManager.GetInstance().StageMode != 3)
+		if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_GATHER)
 		{
 			return;
 		}

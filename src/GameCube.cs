@@ -1022,7 +1022,7 @@ public class GameCube : MonoBehaviour
 						{
 							this._fallingClear = false;
 						}
-						// _falled is never reset in the code shown, so the landing sound plays
+						// _falled is never reset, so the landing sound plays
 						// once per cube, on its first landing.
 						if (!this._falled)
 						{
@@ -1933,7 +1933,7 @@ public class GameCube : MonoBehaviour
 		this.StopSniff();
 		this._moving = true;
 		// At the default fast of 1 the factor is 1.15. _speedFactor is not read by the movement
-		// code shown.
+		// code.
 		this._speedFactor = 1.15f * fast;
 	}
 
@@ -2734,8 +2734,8 @@ public class GameCube : MonoBehaviour
 
 	public void DestroyMeByPower()
 	{
-		// A cube reacts to at most one power hit. Later power hits are ignored because this flag
-		// is never cleared in the code shown.
+		// A cube reacts to at most one power hit. Later power hits are ignored until the engine
+		// clears this flag.
 		if (this.HaveDestroyedByPower)
 		{
 			return;

@@ -13,15 +13,15 @@ public class GameCube : MonoBehaviour
 		{
 			this._covered = value;
 			// Covered tiles are drawn dark and refuse presses in OnPress.
-			GameObject gameObject = base.transform.Find("Background").gameObject;
-			UISprite uISprite = gameObject.GetComponent(typeof(UISprite)) as UISprite;
+			GameObject background = base.transform.Find("Background").gameObject;
+			UISprite backgroundSprite = background.GetComponent(typeof(UISprite)) as UISprite;
 			if (this._covered)
 			{
-				uISprite.color = new Color(0.3f, 0.3f, 0.3f, 1f);
+				backgroundSprite.color = new Color(0.3f, 0.3f, 0.3f, 1f);
 			}
 			else
 			{
-				uISprite.color = new Color(1f, 1f, 1f, 1f);
+				backgroundSprite.color = new Color(1f, 1f, 1f, 1f);
 			}
 		}
 	}
@@ -82,19 +82,19 @@ public class GameCube : MonoBehaviour
 		// this-type.
 		if (this._powerBomb)
 		{
-			return 1;
+			return POWER_BOMB;
 		}
 		if (this._powerDestroyColum)
 		{
-			return 3;
+			return POWER_DESTROY_COLUM;
 		}
 		if (this._powerDestroyRow)
 		{
-			return 2;
+			return POWER_DESTROY_ROW;
 		}
 		if (this._powerDestroyThisType)
 		{
-			return 5;
+			return POWER_DESTROY_THIS_TYPE;
 		}
 		return -1;
 	}
@@ -150,7 +150,7 @@ public class GameCube : MonoBehaviour
 		if (this._mineParticle == null)
 		{
 			// The particle is created only once and is then reused by later mine resets.
-			this._mineParticle = (UnityEngine.Object.Instantiate(this.mineParticlePrefab) as GameObject);
+			this._mineParticle = UnityEngine.Object.Instantiate(this.mineParticlePrefab);
 			this._mineParticle.transform.parent = base.transform;
 			this._mineParticle.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._mineParticle.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -167,18 +167,18 @@ public class GameCube : MonoBehaviour
 		this.SetCubeType(82, false);
 	}
 
-	public void EnableBlackHole(int sSize)
+	public void EnableBlackHole(int size)
 	{
 		this._blackHole = true;
-		this._blackHoleSize = sSize;
+		this._blackHoleSize = size;
 		this.SetCubeType(63, false);
 		// The counter label is created on the first call, and later calls only update its text.
 		if (this._blackHoleNumLabel == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.blackHoleNumPrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, -1f);
-			this._blackHoleNumLabel = (gameObject.GetComponent(typeof(UILabel)) as UILabel);
+			GameObject counter = UnityEngine.Object.Instantiate(this.blackHoleNumPrefab);
+			counter.transform.parent = base.transform;
+			counter.transform.localPosition = new Vector3(0f, 0f, -1f);
+			this._blackHoleNumLabel = (counter.GetComponent(typeof(UILabel)) as UILabel);
 			this._blackHoleNumLabel.transform.localScale = new Vector3(25f, 25f, 10f);
 			// Depth 72 keeps the counter above the tile sprites (15 to 66).
 			this._blackHoleNumLabel.depth = 72;
@@ -186,12 +186,12 @@ public class GameCube : MonoBehaviour
 		this._blackHoleNumLabel.text = this.BlackHoleSize.ToString();
 	}
 
-	public void BlackHoleJewelMoveInStart(float xD, float yD, int bulletType)
+	public void BlackHoleJewelMoveInStart(float startX, float startY, int bulletType)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
-		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
+		bullet.transform.parent = base.transform;
+		bullet.transform.localPosition = new Vector3(startX, startY, 0f);
+		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		this._caseBulletSprite.depth = 72;
@@ -261,19 +261,19 @@ public class GameCube : MonoBehaviour
 		}
 	}
 
-	public void EnableCase(int caseType, int cTarget)
+	public void EnableCase(int caseType, int targetCredit)
 	{
 		this._case = true;
 		this._caseType = caseType;
 		this._caseCredit = 0;
-		this._caseTargetCredit = cTarget;
+		this._caseTargetCredit = targetCredit;
 		this.SetCubeType(caseType, false);
 		if (this._caseNumSprite == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, -20f, 0f);
-			this._caseNumSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject badge = UnityEngine.Object.Instantiate(this.caseNumPrefab);
+			badge.transform.parent = base.transform;
+			badge.transform.localPosition = new Vector3(0f, -20f, 0f);
+			this._caseNumSprite = (badge.GetComponent(typeof(UISprite)) as UISprite);
 			this._caseNumSprite.MakePixelPerfect();
 			this._caseNumSprite.depth = 72;
 		}
@@ -281,12 +281,12 @@ public class GameCube : MonoBehaviour
 		this._caseNumSprite.spriteName = "+" + (this._caseTargetCredit - this._caseCredit).ToString();
 	}
 
-	public void LockKeyMoveInStart(float xD, float yD)
+	public void LockKeyMoveInStart(float startX, float startY)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
-		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
+		bullet.transform.parent = base.transform;
+		bullet.transform.localPosition = new Vector3(startX, startY, 0f);
+		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		this._caseBulletSprite.depth = 72;
@@ -318,15 +318,15 @@ public class GameCube : MonoBehaviour
 	{
 		UnityEngine.Object.Destroy(this._caseBulletSprite.gameObject);
 		this._caseBulletSprite = null;
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -100f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+		effect.transform.parent = base.transform;
+		effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+		effect.transform.localScale = new Vector3(1f, 1f, 1f);
 		// The arriving key unlocks the chain: the chain is removed, the background cleared and the
 		// engine notified, just as when a Chain1 cube is broken.
 		this.DisableChain();
 		StageManager.GetInstance().SetBackgroundBlank(this._xCo, this._yCo);
-		this.SetSelectedType(0);
+		this.SetSelectedType(SELECTED_NONE);
 		this.Selected = false;
 		GameEngine.GetInstance().NotifyCubeNChained(this._xCo, this._yCo, this._type, base.gameObject);
 		MusicManager.GetInstance().PlaySE(16, 100, 2);
@@ -337,12 +337,12 @@ public class GameCube : MonoBehaviour
 		}
 	}
 
-	public void CaseJewelMoveInStart(float xD, float yD)
+	public void CaseJewelMoveInStart(float startX, float startY)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.caseNumPrefab) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(xD, yD, 0f);
-		this._caseBulletSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+		GameObject bullet = UnityEngine.Object.Instantiate(this.caseNumPrefab);
+		bullet.transform.parent = base.transform;
+		bullet.transform.localPosition = new Vector3(startX, startY, 0f);
+		this._caseBulletSprite = (bullet.GetComponent(typeof(UISprite)) as UISprite);
 		this._caseBulletSprite.MakePixelPerfect();
 		this._caseBulletSprite.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		this._caseBulletSprite.depth = 72;
@@ -412,7 +412,7 @@ public class GameCube : MonoBehaviour
 		if (this._caseCredit >= this._caseTargetCredit)
 		{
 			this._caseNumSprite.alpha = 0f;
-			StageManager.GetInstance().AddGatherType(60);
+			StageManager.GetInstance().AddGatherType(ConstDef.CUBE_TARGET_CASE);
 			this.SetCubeType(60, false);
 			GameEngine.GetInstance().SetBackgroundGolden(this._xCo, this._yCo);
 		}
@@ -441,24 +441,24 @@ public class GameCube : MonoBehaviour
 		}
 		switch (direct)
 		{
-		case 1:
+		case GameEngine.HINT_DRECTION_LEFT:
 			// The four corners of a square path, as x,y pairs, traced by the hint dot. The dot
 			// starts at the last corner. Each case shifts the square one tile toward the hinted
 			// direction.
 			this.hintPos = new int[] { -120, 40, 40, 40, 40, -40, -120, -40 };
 			break;
-		case 2:
+		case GameEngine.HINT_DRECTION_RIGHT:
 			this.hintPos = new int[] { -40, 40, 120, 40, 120, -40, -40, -40 };
 			break;
-		case 3:
+		case GameEngine.HINT_DRECTION_UP:
 			this.hintPos = new int[] { -40, 120, 40, 120, 40, -40, -40, -40 };
 			break;
-		case 4:
+		case GameEngine.HINT_DRECTION_DOWN:
 			this.hintPos = new int[] { -40, 40, 40, 40, 40, -120, -40, -120 };
 			break;
 		}
 		this.hintIndex = 0;
-		this.hintDot = (UnityEngine.Object.Instantiate(this.hintDotPrefab) as GameObject);
+		this.hintDot = UnityEngine.Object.Instantiate(this.hintDotPrefab);
 		this.hintDot.transform.parent = base.transform;
 		this.hintDot.transform.localScale = new Vector3(1f, 1f, 1f);
 		this.hintDot.transform.localPosition = new Vector3((float)this.hintPos[6], (float)this.hintPos[7], -10f);
@@ -538,22 +538,22 @@ public class GameCube : MonoBehaviour
 			this._trapped = value;
 			if (this._trapped)
 			{
-				GameObject gameObject = null;
+				GameObject overlay = null;
 				if (base.transform.Find("CubeTrappedBg") != null)
 				{
-					gameObject = base.transform.Find("CubeTrappedBg").gameObject;
+					overlay = base.transform.Find("CubeTrappedBg").gameObject;
 				}
 				else
 				{
-					gameObject = (UnityEngine.Object.Instantiate(this.TrappedPrefab) as GameObject);
-					gameObject.transform.parent = base.transform;
-					gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-					gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-					gameObject.name = "CubeTrappedBg";
+					overlay = UnityEngine.Object.Instantiate(this.TrappedPrefab);
+					overlay.transform.parent = base.transform;
+					overlay.transform.localPosition = new Vector3(0f, 0f, 0f);
+					overlay.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+					overlay.name = "CubeTrappedBg";
 				}
-				this._trappedFillSprite = (gameObject.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
+				this._trappedFillSprite = (overlay.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
 				// Trapped type 1 draws a cage, and any other type draws mud.
-				if (this._trappedType == 1)
+				if (this._trappedType == TRAPPED_TYPE_1)
 				{
 					this._trappedFillSprite.spriteName = "CubeTrappedFg";
 				}
@@ -567,17 +567,17 @@ public class GameCube : MonoBehaviour
 				this._trappedFillSprite.depth = 19;
 				if (base.transform.Find("CubeTrappedFg") != null)
 				{
-					gameObject = base.transform.Find("CubeTrappedFg").gameObject;
+					overlay = base.transform.Find("CubeTrappedFg").gameObject;
 				}
 				else
 				{
-					gameObject = (UnityEngine.Object.Instantiate(this.TrappedLabelPrefab) as GameObject);
-					gameObject.transform.parent = base.transform;
-					gameObject.transform.localPosition = new Vector3(30f, -30f, -20f);
-					gameObject.transform.localScale = new Vector3(35f, 35f, 1f);
-					gameObject.name = "CubeTrappedFg";
+					overlay = UnityEngine.Object.Instantiate(this.TrappedLabelPrefab);
+					overlay.transform.parent = base.transform;
+					overlay.transform.localPosition = new Vector3(30f, -30f, -20f);
+					overlay.transform.localScale = new Vector3(35f, 35f, 1f);
+					overlay.name = "CubeTrappedFg";
 				}
-				this._trappedLabel = (gameObject.GetComponent(typeof(UILabel)) as UILabel);
+				this._trappedLabel = (overlay.GetComponent(typeof(UILabel)) as UILabel);
 				// The label shows the credits still needed to free the cube.
 				this._trappedLabel.text = (this._targetTrappedCredit - this._trappedCredit).ToString();
 				this._trappedLabel.alpha = 1f;
@@ -585,18 +585,18 @@ public class GameCube : MonoBehaviour
 			}
 			else
 			{
-				GameObject gameObject2 = null;
+				GameObject overlay = null;
 				if (base.transform.Find("CubeTrappedBg") != null)
 				{
-					gameObject2 = base.transform.Find("CubeTrappedBg").gameObject;
-					this._trappedFillSprite = (gameObject2.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
+					overlay = base.transform.Find("CubeTrappedBg").gameObject;
+					this._trappedFillSprite = (overlay.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
 					this._trappedFillSprite.fillAmount = 1f;
 					this._trappedFillSprite.alpha = 0f;
 				}
 				if (base.transform.Find("CubeTrappedFg") != null)
 				{
-					gameObject2 = base.transform.Find("CubeTrappedFg").gameObject;
-					this._trappedLabel = (gameObject2.GetComponent(typeof(UILabel)) as UILabel);
+					overlay = base.transform.Find("CubeTrappedFg").gameObject;
+					this._trappedLabel = (overlay.GetComponent(typeof(UILabel)) as UILabel);
 					this._trappedLabel.alpha = 0f;
 				}
 			}
@@ -629,21 +629,21 @@ public class GameCube : MonoBehaviour
 		set
 		{
 			this._trappedCredit = value;
-			GameObject gameObject = null;
+			GameObject overlay = null;
 			if (base.transform.Find("CubeTrappedBg") != null)
 			{
-				gameObject = base.transform.Find("CubeTrappedBg").gameObject;
+				overlay = base.transform.Find("CubeTrappedBg").gameObject;
 			}
 			else
 			{
-				gameObject = (UnityEngine.Object.Instantiate(this.TrappedPrefab) as GameObject);
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-				gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-				gameObject.name = "CubeTrappedBg";
+				overlay = UnityEngine.Object.Instantiate(this.TrappedPrefab);
+				overlay.transform.parent = base.transform;
+				overlay.transform.localPosition = new Vector3(0f, 0f, 0f);
+				overlay.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+				overlay.name = "CubeTrappedBg";
 			}
-			this._trappedFillSprite = (gameObject.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
-			if (this._trappedType == 1)
+			this._trappedFillSprite = (overlay.GetComponent(typeof(UIFilledSprite)) as UIFilledSprite);
+			if (this._trappedType == TRAPPED_TYPE_1)
 			{
 				this._trappedFillSprite.spriteName = "CubeTrappedFg";
 			}
@@ -657,17 +657,17 @@ public class GameCube : MonoBehaviour
 			this._trappedFillSprite.depth = 19;
 			if (base.transform.Find("CubeTrappedFg") != null)
 			{
-				gameObject = base.transform.Find("CubeTrappedFg").gameObject;
+				overlay = base.transform.Find("CubeTrappedFg").gameObject;
 			}
 			else
 			{
-				gameObject = (UnityEngine.Object.Instantiate(this.TrappedLabelPrefab) as GameObject);
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localPosition = new Vector3(30f, -30f, -20f);
-				gameObject.transform.localScale = new Vector3(35f, 35f, 1f);
-				gameObject.name = "CubeTrappedFg";
+				overlay = UnityEngine.Object.Instantiate(this.TrappedLabelPrefab);
+				overlay.transform.parent = base.transform;
+				overlay.transform.localPosition = new Vector3(30f, -30f, -20f);
+				overlay.transform.localScale = new Vector3(35f, 35f, 1f);
+				overlay.name = "CubeTrappedFg";
 			}
-			this._trappedLabel = (gameObject.GetComponent(typeof(UILabel)) as UILabel);
+			this._trappedLabel = (overlay.GetComponent(typeof(UILabel)) as UILabel);
 			this._trappedLabel.alpha = 1f;
 			this._trappedLabel.depth = 20;
 			// The label counts down the remaining credit. The release happens only when the credit
@@ -720,7 +720,7 @@ public class GameCube : MonoBehaviour
 		this._press = false;
 		this._sniffOriPosition = base.transform.localPosition;
 		this._selected = false;
-		this._selectedType = 0;
+		this._selectedType = SELECTED_NONE;
 		int num = UnityEngine.Random.Range(1, 5);
 	}
 
@@ -752,7 +752,7 @@ public class GameCube : MonoBehaviour
 					UnityEngine.Debug.Log("cube power generated!!!!!!!!!!!!!!");
 					if (this._cubePowerObj == null)
 					{
-						this._cubePowerObj = (UnityEngine.Object.Instantiate(this.cubePowerPrefab) as GameObject);
+						this._cubePowerObj = UnityEngine.Object.Instantiate(this.cubePowerPrefab);
 						this._cubePowerObj.transform.parent = base.transform;
 						this._cubePowerObj.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 						this._cubePowerObj.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -771,22 +771,22 @@ public class GameCube : MonoBehaviour
 	{
 	}
 
-	public void ChangeCubeType(int t)
+	public void ChangeCubeType(int type)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyingEffectPrefab) as GameObject;
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-		this.SetCubeType(t, false);
+		GameObject effect = UnityEngine.Object.Instantiate(this.DestroyingEffectPrefab);
+		effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		this.SetCubeType(type, false);
 	}
 
 	private void CreateCubeLine()
 	{
 		if (this._cubeLine == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.cubeLinePrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.name = "CubeLine";
-			this._cubeLine = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject line = UnityEngine.Object.Instantiate(this.cubeLinePrefab);
+			line.transform.parent = base.transform;
+			line.transform.localPosition = new Vector3(0f, 0f, 0f);
+			line.name = "CubeLine";
+			this._cubeLine = (line.GetComponent(typeof(UISprite)) as UISprite);
 			this.cubeLineOrigRotation = this._cubeLine.transform.localRotation;
 			this._cubeLine.alpha = 0.01f;
 		}
@@ -800,16 +800,16 @@ public class GameCube : MonoBehaviour
 		}
 	}
 
-	public void SetSelectedType(int t)
+	public void SetSelectedType(int selectedType)
 	{
-		this._selectedType = t;
+		this._selectedType = selectedType;
 		if (!this._selected)
 		{
 			return;
 		}
 		switch (this._selectedType)
 		{
-		case 1:
+		case SELECTED_LEFT:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -817,14 +817,14 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 2:
+		case SELECTED_RIGHT:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 3:
+		case SELECTED_UP:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -832,7 +832,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 4:
+		case SELECTED_DOWN:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -840,7 +840,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 5:
+		case SELECTED_LEFTUP:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -848,7 +848,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * 1.5f, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 6:
+		case SELECTED_LEFTDOWN:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -856,7 +856,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * 1.5f, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 7:
+		case SELECTED_RIGHTUP:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -864,7 +864,7 @@ public class GameCube : MonoBehaviour
 			this._cubeLine.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth * 1.5f, GameEngine.GetInstance().tileWidth, 1f);
 			this._cubeLine.MarkAsChanged();
 			break;
-		case 8:
+		case SELECTED_RIGHTDOWN:
 			this.CreateCubeLine();
 			this.SetCubeLineColor();
 			this._cubeLine.alpha = 1f;
@@ -924,7 +924,7 @@ public class GameCube : MonoBehaviour
 				this._pendingDiamondFrameIndex++;
 				// The diamond is collected after more than 36 frames
 				// (DIAMOND_GATHER_PENDING_FRAMES), so the counter counts frames, not time.
-				if (this._pendingDiamondFrameIndex > 36)
+				if (this._pendingDiamondFrameIndex > DIAMOND_GATHER_PENDING_FRAMES)
 				{
 					this.DiamondGather();
 					this._pendingDiamondGather = false;
@@ -966,7 +966,7 @@ public class GameCube : MonoBehaviour
 				if (this._pendingFall)
 				{
 					this._pendingFallFrameCount++;
-					if (this._pendingFallFrameCount == 6)
+					if (this._pendingFallFrameCount == PENDING_FALL_FRAME_COUNT)
 					{
 						this.StartFall();
 						this._pendingFall = false;
@@ -1022,7 +1022,7 @@ public class GameCube : MonoBehaviour
 						{
 							this._fallingClear = false;
 						}
-						// _falled is never reset in the code shown, so the landing sound plays
+						// _falled is never reset, so the landing sound plays
 						// once per cube, on its first landing.
 						if (!this._falled)
 						{
@@ -1041,36 +1041,36 @@ public class GameCube : MonoBehaviour
 								if (base.transform.localPosition.y - cubePosition.y < this.MoveSpeed)
 								{
 									base.transform.localPosition = new Vector3(base.transform.localPosition.x, cubePosition.y, 0f);
-									if (this.Trapped && this.TrappedType == 1)
+									if (this.Trapped && this.TrappedType == TRAPPED_TYPE_1)
 									{
 										UnityEngine.Debug.Log("Update  enter stop move  y=" + base.transform.localPosition.y);
 									}
 								}
 								else
 								{
-									float num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
-									float cubePosYWithTargetEx = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo + 1);
-									float cubePosYWithTargetEx2 = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo - 1);
+									float belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
+									float belowRightY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo + 1);
+									float belowLeftY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo - 1);
 									if (base.transform.localPosition.x == cubePosition.x)
 									{
-										num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
+										belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
 									}
 									else if (base.transform.localPosition.x < cubePosition.x)
 									{
-										num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo + 1);
+										belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo + 1);
 									}
 									else
 									{
-										num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo - 1);
+										belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo - 1);
 									}
-									num = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
+									belowY = GameEngine.GetInstance().GetCubePosYWithTargetEx(this._xCo - 1, this._yCo);
 									// A positive value means the cell below is occupied by a cube
 									// still on its way. The tile stops a tile height above it, so
 									// the two do not overlap while falling, and sideways movement
 									// is also held back for this frame.
-									if (num > 0f)
+									if (belowY > 0f)
 									{
-										if (base.transform.localPosition.y - this.MoveSpeed > num + GameEngine.GetInstance().tileHeight)
+										if (base.transform.localPosition.y - this.MoveSpeed > belowY + GameEngine.GetInstance().tileHeight)
 										{
 											base.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y - this.MoveSpeed, 0f);
 										}
@@ -1148,7 +1148,7 @@ public class GameCube : MonoBehaviour
 			this.StopSniff();
 		}
 		this.BackupSniffPos();
-		this._sniff = 1;
+		this._sniff = SNIFF_TYPE_FALL_JUMP;
 		this.sniffFallJumpDirection = true;
 		this.sniffFallJumpWScaleAmt = 1f;
 		this.sniffFallJumpScaleTimes = 1;
@@ -1178,7 +1178,7 @@ public class GameCube : MonoBehaviour
 		{
 			switch (this._sniff)
 			{
-			case 1:
+			case SNIFF_TYPE_FALL_JUMP:
 				if (this.sniffFallJumpDirection)
 				{
 					switch (this.sniffFallJumpScaleTimes)
@@ -1187,14 +1187,14 @@ public class GameCube : MonoBehaviour
 						// The scale steps are per second (3 per second), so the bounce lasts the
 						// same time at any frame rate. Stage jumps and drag swipes step per frame
 						// instead.
-						this.sniffFallJumpWScaleAmt += 3f * UnityEngine.Time.deltaTime;
+						this.sniffFallJumpWScaleAmt += sniffFallJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffFallJumpWScaleAmt >= 1.08f)
 						{
 							this.sniffFallJumpDirection = false;
 						}
 						break;
 					case 2:
-						this.sniffFallJumpWScaleAmt += 3f * UnityEngine.Time.deltaTime;
+						this.sniffFallJumpWScaleAmt += sniffFallJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffFallJumpWScaleAmt >= 1.01f)
 						{
 							this.sniffFallJumpDirection = false;
@@ -1210,7 +1210,7 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffFallJumpScaleTimes)
 					{
 					case 1:
-						this.sniffFallJumpWScaleAmt -= 3f * UnityEngine.Time.deltaTime;
+						this.sniffFallJumpWScaleAmt -= sniffFallJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffFallJumpWScaleAmt <= 1f)
 						{
 							this.sniffFallJumpScaleTimes = 2;
@@ -1218,7 +1218,7 @@ public class GameCube : MonoBehaviour
 						}
 						break;
 					case 2:
-						this.sniffFallJumpWScaleAmt -= 3f * UnityEngine.Time.deltaTime;
+						this.sniffFallJumpWScaleAmt -= sniffFallJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffFallJumpWScaleAmt <= 1f)
 						{
 							this.sniffFallJumpScaleTimes = 3;
@@ -1233,20 +1233,20 @@ public class GameCube : MonoBehaviour
 				// 1.08 moves it 0.08 tile heights below its resting spot.
 				base.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + GameEngine.GetInstance().tileHeight * (1f - this.sniffFallJumpWScaleAmt), this._sniffOriPosition.z);
 				break;
-			case 2:
+			case SNIFF_TYPE_SELECT_JUMP:
 				if (this.sniffSelectJumpDirection)
 				{
 					switch (this.sniffSelectJumpScaleTimes)
 					{
 					case 1:
-						this.sniffSelectJumpWScaleAmt -= 3f * UnityEngine.Time.deltaTime;
+						this.sniffSelectJumpWScaleAmt -= sniffSelectJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffSelectJumpWScaleAmt <= 0.88f)
 						{
 							this.sniffSelectJumpDirection = false;
 						}
 						break;
 					case 2:
-						this.sniffSelectJumpWScaleAmt -= 3f * UnityEngine.Time.deltaTime;
+						this.sniffSelectJumpWScaleAmt -= sniffSelectJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffSelectJumpWScaleAmt <= 0.99f)
 						{
 							this.sniffSelectJumpDirection = false;
@@ -1261,7 +1261,7 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffSelectJumpScaleTimes)
 					{
 					case 1:
-						this.sniffSelectJumpWScaleAmt += 3f * UnityEngine.Time.deltaTime;
+						this.sniffSelectJumpWScaleAmt += sniffSelectJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffSelectJumpWScaleAmt >= 1.06f)
 						{
 							this.sniffSelectJumpScaleTimes = 2;
@@ -1269,7 +1269,7 @@ public class GameCube : MonoBehaviour
 						}
 						break;
 					case 2:
-						this.sniffSelectJumpWScaleAmt += 3f * UnityEngine.Time.deltaTime;
+						this.sniffSelectJumpWScaleAmt += sniffSelectJumpScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffSelectJumpWScaleAmt >= 1f)
 						{
 							this.sniffSelectJumpScaleTimes = 3;
@@ -1282,21 +1282,21 @@ public class GameCube : MonoBehaviour
 				}
 				base.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + GameEngine.GetInstance().tileHeight * (1f - this.sniffSelectJumpWScaleAmt), this._sniffOriPosition.z);
 				break;
-			case 3:
+			case SNIFF_TYPE_STAGE_JUMP:
 			{
 				if (this.sniffStageJumpDirection)
 				{
 					switch (this.sniffStageJumpScaleTimes)
 					{
 					case 1:
-						this.sniffStageJumpWScaleAmt -= 0.075f;
+						this.sniffStageJumpWScaleAmt -= sniffStageJumpScaleStep;
 						if (this.sniffStageJumpWScaleAmt <= 0.84f)
 						{
 							this.sniffStageJumpDirection = false;
 						}
 						break;
 					case 2:
-						this.sniffStageJumpWScaleAmt -= 0.075f;
+						this.sniffStageJumpWScaleAmt -= sniffStageJumpScaleStep;
 						if (this.sniffStageJumpWScaleAmt <= 0.95f)
 						{
 							this.sniffStageJumpDirection = false;
@@ -1309,7 +1309,7 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffStageJumpScaleTimes)
 					{
 					case 1:
-						this.sniffStageJumpWScaleAmt += 0.075f;
+						this.sniffStageJumpWScaleAmt += sniffStageJumpScaleStep;
 						if (this.sniffStageJumpWScaleAmt >= 1.09f)
 						{
 							this.sniffStageJumpScaleTimes = 2;
@@ -1317,7 +1317,7 @@ public class GameCube : MonoBehaviour
 						}
 						break;
 					case 2:
-						this.sniffStageJumpWScaleAmt += 0.075f;
+						this.sniffStageJumpWScaleAmt += sniffStageJumpScaleStep;
 						if (this.sniffStageJumpWScaleAmt >= 1f)
 						{
 							this.sniffStageJumpScaleTimes = 3;
@@ -1331,13 +1331,13 @@ public class GameCube : MonoBehaviour
 				base.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + GameEngine.GetInstance().tileHeight * (1f - this.sniffStageJumpWScaleAmt), this._sniffOriPosition.z);
 				break;
 			}
-			case 4:
+			case SNIFF_TYPE_DRAG_SWIPE:
 				if (this.sniffDragSwipeDirection)
 				{
 					switch (this.sniffDragSwipeScaleTimes)
 					{
 					case 1:
-						this.sniffDragSwipeWScaleAmt += 0.04f;
+						this.sniffDragSwipeWScaleAmt += sniffDragSwipeScaleStep;
 						if (this.sniffDragSwipeWScaleAmt >= 1.14f)
 						{
 							this.sniffDragSwipeDirection = false;
@@ -1358,7 +1358,7 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffDragSwipeScaleTimes)
 					{
 					case 1:
-						this.sniffDragSwipeWScaleAmt -= 0.04f;
+						this.sniffDragSwipeWScaleAmt -= sniffDragSwipeScaleStep;
 						if (this.sniffDragSwipeWScaleAmt <= 0.93f)
 						{
 							this.sniffDragSwipeScaleTimes = 2;
@@ -1366,7 +1366,7 @@ public class GameCube : MonoBehaviour
 						}
 						break;
 					case 2:
-						this.sniffDragSwipeWScaleAmt -= 0.04f;
+						this.sniffDragSwipeWScaleAmt -= sniffDragSwipeScaleStep;
 						if (this.sniffDragSwipeWScaleAmt <= 1f)
 						{
 							this.sniffDragSwipeScaleTimes = 3;
@@ -1380,7 +1380,7 @@ public class GameCube : MonoBehaviour
 				}
 				base.transform.localPosition = new Vector3(this._sniffOriPosition.x, this._sniffOriPosition.y + GameEngine.GetInstance().tileHeight * (1f - this.sniffDragSwipeWScaleAmt), this._sniffOriPosition.z);
 				break;
-			case 6:
+			case SNIFF_TYPE_ROTATE:
 				if (this._sniffFlag)
 				{
 					this._sniffHorAmt += 0.05f;
@@ -1405,13 +1405,13 @@ public class GameCube : MonoBehaviour
 					this.StopSniff();
 				}
 				break;
-			case 7:
+			case SNIFF_TYPE_DESTROY_SCALE:
 				if (this.sniffDestroyScaleDirection)
 				{
 					switch (this.sniffDestroyScaleTimes)
 					{
 					case 1:
-						this.sniffDestroyScaleAmt += 1.16f * UnityEngine.Time.deltaTime;
+						this.sniffDestroyScaleAmt += sniffDestroyScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffDestroyScaleAmt >= 1.2f)
 						{
 							this.sniffDestroyScaleDirection = false;
@@ -1424,10 +1424,10 @@ public class GameCube : MonoBehaviour
 					switch (this.sniffFallJumpScaleTimes)
 					{
 					case 1:
-						this.sniffDestroyScaleAmt -= 1.16f * UnityEngine.Time.deltaTime;
+						this.sniffDestroyScaleAmt -= sniffDestroyScaleStep * UnityEngine.Time.deltaTime;
 						if (this.sniffDestroyScaleAmt <= 1.1f)
 						{
-							this._sniff = 0;
+							this._sniff = SNIFF_TYPE_NONE;
 							return;
 						}
 						break;
@@ -1454,7 +1454,7 @@ public class GameCube : MonoBehaviour
 			base.transform.localRotation = this._sniffOriRotate;
 			base.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
-		this._sniff = 0;
+		this._sniff = SNIFF_TYPE_NONE;
 	}
 
 	private void OnClick()
@@ -1518,11 +1518,11 @@ public class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().chuiPropBulletPrefab) as GameObject;
-				gameObject.transform.parent = base.transform;
-				gameObject.transform.localScale = new Vector3(90f, 90f, 1f);
-				gameObject.transform.localPosition = new Vector3(90f, 0f, -2f);
-				ChuiPropBulletScript chuiPropBulletScript = gameObject.GetComponent(typeof(ChuiPropBulletScript)) as ChuiPropBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().chuiPropBulletPrefab);
+				bullet.transform.parent = base.transform;
+				bullet.transform.localScale = new Vector3(90f, 90f, 1f);
+				bullet.transform.localPosition = new Vector3(90f, 0f, -2f);
+				ChuiPropBulletScript chuiPropBulletScript = bullet.GetComponent(typeof(ChuiPropBulletScript)) as ChuiPropBulletScript;
 				chuiPropBulletScript.SetTargetCube(this);
 				GameBottomViewBanner.GetInstance().NotifyPropUsed(1);
 			}
@@ -1532,11 +1532,11 @@ public class GameCube : MonoBehaviour
 		{
 			if (!press)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().bombPropBulletPrefab) as GameObject;
-				gameObject2.transform.parent = GameBottomViewBanner.GetInstance().transform.parent;
-				gameObject2.transform.localScale = new Vector3(100f, 100f, 1f);
-				gameObject2.transform.position = new Vector3(GameBottomViewBanner.GetInstance().prop3Script.transform.position.x, GameBottomViewBanner.GetInstance().prop3Script.transform.position.y, GameBottomViewBanner.GetInstance().prop3Script.transform.position.z - 0.1f);
-				BombPropBulletScript bombPropBulletScript = gameObject2.GetComponent(typeof(BombPropBulletScript)) as BombPropBulletScript;
+				GameObject bullet = UnityEngine.Object.Instantiate(GameBottomViewBanner.GetInstance().bombPropBulletPrefab);
+				bullet.transform.parent = GameBottomViewBanner.GetInstance().transform.parent;
+				bullet.transform.localScale = new Vector3(100f, 100f, 1f);
+				bullet.transform.position = new Vector3(GameBottomViewBanner.GetInstance().prop3Script.transform.position.x, GameBottomViewBanner.GetInstance().prop3Script.transform.position.y, GameBottomViewBanner.GetInstance().prop3Script.transform.position.z - 0.1f);
+				BombPropBulletScript bombPropBulletScript = bullet.GetComponent(typeof(BombPropBulletScript)) as BombPropBulletScript;
 				bombPropBulletScript.SetTargetCube(this);
 				GameBottomViewBanner.GetInstance().NotifyPropUsed(3);
 			}
@@ -1590,11 +1590,11 @@ public class GameCube : MonoBehaviour
 		}
 		else
 		{
-			int num = this.CheckDirection(this._touchStartPosition, UnityEngine.Input.GetTouch(0).position);
+			int direction = this.CheckDirection(this._touchStartPosition, UnityEngine.Input.GetTouch(0).position);
 			// A release on a cube that is waiting to be destroyed does not report a drag.
 			if (!this._pendingDestroy)
 			{
-				GameEngine.GetInstance().NotifyCubeDragged(this._xCo, this._yCo, num, base.gameObject);
+				GameEngine.GetInstance().NotifyCubeDragged(this._xCo, this._yCo, direction, base.gameObject);
 			}
 			this._press = false;
 		}
@@ -1602,28 +1602,28 @@ public class GameCube : MonoBehaviour
 
 	private int CheckDirection(Vector3 start, Vector3 end)
 	{
-		Vector3 vector = end - start;
+		Vector3 delta = end - start;
 		// Moves shorter than 4 pixels count as taps (direction 0). For longer moves the larger
 		// axis wins and ties go to vertical: (10, 3) is right (4) and (3, -10) is down (2).
-		if (vector.magnitude < 4f)
+		if (delta.magnitude < 4f)
 		{
-			return 0;
+			return TOUCH_DIRECTION_NONE;
 		}
-		if (Mathf.Abs(vector.x) > Mathf.Abs(vector.y))
+		if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
 		{
-			if (vector.x > 0f)
+			if (delta.x > 0f)
 			{
-				return 4;
+				return TOUCH_DIRECTION_RIGHT;
 			}
-			return 3;
+			return TOUCH_DIRECTION_LEFT;
 		}
 		else
 		{
-			if (vector.y > 0f)
+			if (delta.y > 0f)
 			{
-				return 1;
+				return TOUCH_DIRECTION_UP;
 			}
-			return 2;
+			return TOUCH_DIRECTION_DOWN;
 		}
 	}
 
@@ -1642,27 +1642,27 @@ public class GameCube : MonoBehaviour
 			return false;
 		}
 		GameEngine.GetInstance().DestoryCubeCurrentFrameFlag = true;
-		GameObject gameObject;
+		GameObject spawned;
 		if (type == 3)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(this.coinsLightPrefab) as GameObject);
-			gameObject.transform.parent = base.transform.parent;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-			gameObject = (UnityEngine.Object.Instantiate(this.coinsBulletPrefab) as GameObject);
-			gameObject.transform.parent = GameTopBannerView.GetInstance().transform;
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			spawned = UnityEngine.Object.Instantiate(this.coinsLightPrefab);
+			spawned.transform.parent = base.transform.parent;
+			spawned.transform.localScale = new Vector3(1f, 1f, 1f);
+			spawned.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
+			spawned = UnityEngine.Object.Instantiate(this.coinsBulletPrefab);
+			spawned.transform.parent = GameTopBannerView.GetInstance().transform;
+			spawned.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			spawned.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		}
 		else
 		{
 			this.InvokeDestroyEffect(false);
 		}
 		// The piece's FruitScore is added to the game score and shown where the piece was.
-		gameObject = (UnityEngine.Object.Instantiate(this.FruitScorePrefab) as GameObject);
-		gameObject.transform.parent = base.transform.parent;
-		gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-		UILabel scoreLabel = gameObject.GetComponent(typeof(UILabel)) as UILabel;
+		spawned = UnityEngine.Object.Instantiate(this.FruitScorePrefab);
+		spawned.transform.parent = base.transform.parent;
+		spawned.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
+		UILabel scoreLabel = spawned.GetComponent(typeof(UILabel)) as UILabel;
 		scoreLabel.text = this._fruitScore.ToString();
 		scoreLabel.MakePixelPerfect();
 		GameView.GetInstance().AddScore(this._fruitScore);
@@ -1711,11 +1711,11 @@ public class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(type);
 		if (randomTrappedTarget != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab) as GameObject;
-			gameObject2.transform.parent = base.transform.parent;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject2.transform.localPosition = base.transform.localPosition;
-			FruitTrappedBulletScript fruitTrappedBulletScript = gameObject2.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
+			GameObject trappedBullet = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab);
+			trappedBullet.transform.parent = base.transform.parent;
+			trappedBullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			trappedBullet.transform.localPosition = base.transform.localPosition;
+			FruitTrappedBulletScript fruitTrappedBulletScript = trappedBullet.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
 			fruitTrappedBulletScript.FlyToFruit(randomTrappedTarget);
 		}
 		return true;
@@ -1740,16 +1740,16 @@ public class GameCube : MonoBehaviour
 		// The diamond count is lowered before the bullet is launched, so the count already
 		// reflects this diamond while the bullet is in flight.
 		GameEngine.GetInstance().CurrentDiamondNum--;
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
-		gameObject.transform.parent = base.transform.parent.parent;
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-		UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-		uISprite.spriteName = "CubeDiamondGather";
-		uISprite.depth = 50;
-		GatherBullet component = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-		component.targetTransform = GameTopBannerView.GetInstance()._diamondSprite.transform;
-		component.cubeType = this._type;
+		GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+		bullet.transform.parent = base.transform.parent.parent;
+		bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+		UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+		bulletSprite.spriteName = "CubeDiamondGather";
+		bulletSprite.depth = 50;
+		GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+		gatherBullet.targetTransform = GameTopBannerView.GetInstance()._diamondSprite.transform;
+		gatherBullet.cubeType = this._type;
 		GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 		if (this._cubePowerObj != null)
 		{
@@ -1763,24 +1763,24 @@ public class GameCube : MonoBehaviour
 
 	private bool InvokeDestroyEffect(bool destroying = false)
 	{
-		GameObject gameObject;
+		GameObject effect;
 		if (destroying)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(this.DestroyEffectGreen) as GameObject);
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			effect = UnityEngine.Object.Instantiate(this.DestroyEffectGreen);
+			effect.transform.parent = base.transform.parent.parent;
+			effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 			// A destroy that is starting plays the green effect and a sound. The purple effect,
 			// the gather attack and the engine notice come only when the destroy finishes.
 			MusicManager.GetInstance().PlaySE(1, 10, 1);
 			return false;
 		}
-		gameObject = (UnityEngine.Object.Instantiate(this.DestroyEffectPurple) as GameObject);
-		gameObject.transform.parent = base.transform.parent.parent;
-		gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-		gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+		effect = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
+		effect.transform.parent = base.transform.parent.parent;
+		effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+		effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		this.InvokeCubeAttack();
-		GameEngine.GetInstance().NotifyDestroying(this._xCo, this._yCo, gameObject);
+		GameEngine.GetInstance().NotifyDestroying(this._xCo, this._yCo, effect);
 		return false;
 	}
 
@@ -1788,74 +1788,74 @@ public class GameCube : MonoBehaviour
 	{
 		// Pigs are counted only in pig stages. Fruit gathering runs only in stage mode 3, and each
 		// matching gather slot gets its own bullet.
-		if (StageManager.GetInstance().StageMode == 12 || StageManager.GetInstance().IsGatherPig())
+		if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_PIG || StageManager.GetInstance().IsGatherPig())
 		{
 			if (this._type == 52 && !this.pigDestroyFlag)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
-				gameObject.transform.parent = base.transform.parent.parent;
-				gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-				uISprite.spriteName = "FruitPig";
-				uISprite.depth = 50;
-				GatherBullet component = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-				component.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-				component.cubeType = this._type;
-				gameObject = (UnityEngine.Object.Instantiate(this.skullDeathPrefab) as GameObject);
-				gameObject.transform.parent = base.transform.parent;
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				gameObject.transform.localPosition = base.transform.localPosition;
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z - 10f);
+				GameObject spawned = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+				spawned.transform.parent = base.transform.parent.parent;
+				spawned.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+				spawned.transform.localScale = new Vector3(1f, 1f, 1f);
+				UISprite bulletSprite = spawned.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+				bulletSprite.spriteName = "FruitPig";
+				bulletSprite.depth = 50;
+				GatherBullet gatherBullet = spawned.GetComponent(typeof(GatherBullet)) as GatherBullet;
+				gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+				gatherBullet.cubeType = this._type;
+				spawned = UnityEngine.Object.Instantiate(this.skullDeathPrefab);
+				spawned.transform.parent = base.transform.parent;
+				spawned.transform.localScale = new Vector3(1f, 1f, 1f);
+				spawned.transform.localPosition = base.transform.localPosition;
+				spawned.transform.localPosition = new Vector3(spawned.transform.localPosition.x, spawned.transform.localPosition.y, spawned.transform.localPosition.z - 10f);
 				return;
 			}
 		}
-		if (StageManager.GetInstance().StageMode == 12 || StageManager.GetInstance().IsGatherPig())
+		if (StageManager.GetInstance().StageMode == StageManager.STAGE_MODE_PIG || StageManager.GetInstance().IsGatherPig())
 		{
 			return;
 		}
-		if (StageManager.GetInstance().StageMode != 3)
+		if (StageManager.GetInstance().StageMode != StageManager.STAGE_MODE_GATHER)
 		{
 			return;
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(1))
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
-			gameObject2.transform.parent = base.transform.parent.parent;
-			gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite2 = gameObject2.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite2.spriteName = "Fruit" + this._type + "Gather";
-			uISprite2.depth = 50;
-			GatherBullet component2 = gameObject2.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
-			component2.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "Fruit" + this._type + "Gather";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit1.transform;
+			gatherBullet.cubeType = this._type;
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(2))
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
-			gameObject3.transform.parent = base.transform.parent.parent;
-			gameObject3.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite3 = gameObject3.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite3.spriteName = "Fruit" + this._type + "Gather";
-			uISprite3.depth = 50;
-			GatherBullet component3 = gameObject3.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component3.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-			component3.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "Fruit" + this._type + "Gather";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+			gatherBullet.cubeType = this._type;
 		}
 		if (this._type == StageManager.GetInstance().GetGatherType(3))
 		{
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
-			gameObject4.transform.parent = base.transform.parent.parent;
-			gameObject4.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite4 = gameObject4.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite4.spriteName = "Fruit" + this._type + "Gather";
-			uISprite4.depth = 50;
-			GatherBullet component4 = gameObject4.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component4.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
-			component4.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "Fruit" + this._type + "Gather";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit3.transform;
+			gatherBullet.cubeType = this._type;
 		}
 	}
 
@@ -1920,7 +1920,7 @@ public class GameCube : MonoBehaviour
 
 	public void StartMove(float fast = 1f)
 	{
-		if (this.Trapped && this.TrappedType == 1)
+		if (this.Trapped && this.TrappedType == TRAPPED_TYPE_1)
 		{
 			UnityEngine.Debug.Log(string.Concat(new object[]
 			{
@@ -1933,7 +1933,7 @@ public class GameCube : MonoBehaviour
 		this.StopSniff();
 		this._moving = true;
 		// At the default fast of 1 the factor is 1.15. _speedFactor is not read by the movement
-		// code shown.
+		// code.
 		this._speedFactor = 1.15f * fast;
 	}
 
@@ -2107,18 +2107,18 @@ public class GameCube : MonoBehaviour
 			UnityEngine.Debug.Log("-----GameCube  SetCubeType  Type = " + type);
 		}
 		this._type = type;
-		GameObject gameObject = base.transform.Find("Background").gameObject;
-		UIImageButton uIImageButton = base.gameObject.GetComponent(typeof(UIImageButton)) as UIImageButton;
-		UISprite uISprite = gameObject.GetComponent(typeof(UISprite)) as UISprite;
+		GameObject background = base.transform.Find("Background").gameObject;
+		UIImageButton imageButton = base.gameObject.GetComponent(typeof(UIImageButton)) as UIImageButton;
+		UISprite backgroundSprite = background.GetComponent(typeof(UISprite)) as UISprite;
 		// The super power look overrides every type, and the rest of this method is skipped for
 		// it.
 		if (this.IsPowerSuperBomb())
 		{
-			uIImageButton.normalSprite = "FruitSuper";
-			uIImageButton.hoverSprite = "FruitSuper";
-			uIImageButton.pressedSprite = "FruitSuper";
-			uISprite.spriteName = "FruitSuper";
-			uISprite.depth = 63;
+			imageButton.normalSprite = "FruitSuper";
+			imageButton.hoverSprite = "FruitSuper";
+			imageButton.pressedSprite = "FruitSuper";
+			backgroundSprite.spriteName = "FruitSuper";
+			backgroundSprite.depth = 63;
 			return;
 		}
 		switch (this._type)
@@ -2129,371 +2129,371 @@ public class GameCube : MonoBehaviour
 			// dimmed ("Off") when not.
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit1Power";
-				uIImageButton.hoverSprite = "Fruit1Power";
-				uIImageButton.pressedSprite = "Fruit1Power";
-				uISprite.spriteName = "Fruit1Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit1Power";
+				imageButton.hoverSprite = "Fruit1Power";
+				imageButton.pressedSprite = "Fruit1Power";
+				backgroundSprite.spriteName = "Fruit1Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit1";
-				uIImageButton.hoverSprite = "Fruit1";
-				uIImageButton.pressedSprite = "Fruit1";
-				uISprite.spriteName = "Fruit1";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit1";
+				imageButton.hoverSprite = "Fruit1";
+				imageButton.pressedSprite = "Fruit1";
+				backgroundSprite.spriteName = "Fruit1";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit1Off";
-				uIImageButton.hoverSprite = "Fruit1Off";
-				uIImageButton.pressedSprite = "Fruit1Off";
-				uISprite.spriteName = "Fruit1Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit1Off";
+				imageButton.hoverSprite = "Fruit1Off";
+				imageButton.pressedSprite = "Fruit1Off";
+				backgroundSprite.spriteName = "Fruit1Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 2:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit2Power";
-				uIImageButton.hoverSprite = "Fruit2Power";
-				uIImageButton.pressedSprite = "Fruit2Power";
-				uISprite.spriteName = "Fruit2Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit2Power";
+				imageButton.hoverSprite = "Fruit2Power";
+				imageButton.pressedSprite = "Fruit2Power";
+				backgroundSprite.spriteName = "Fruit2Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit2";
-				uIImageButton.hoverSprite = "Fruit2";
-				uIImageButton.pressedSprite = "Fruit2";
-				uISprite.spriteName = "Fruit2";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit2";
+				imageButton.hoverSprite = "Fruit2";
+				imageButton.pressedSprite = "Fruit2";
+				backgroundSprite.spriteName = "Fruit2";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit2Off";
-				uIImageButton.hoverSprite = "Fruit2Off";
-				uIImageButton.pressedSprite = "Fruit2Off";
-				uISprite.spriteName = "Fruit2Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit2Off";
+				imageButton.hoverSprite = "Fruit2Off";
+				imageButton.pressedSprite = "Fruit2Off";
+				backgroundSprite.spriteName = "Fruit2Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 3:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit3Power";
-				uIImageButton.hoverSprite = "Fruit3Power";
-				uIImageButton.pressedSprite = "Fruit3Power";
-				uISprite.spriteName = "Fruit3Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit3Power";
+				imageButton.hoverSprite = "Fruit3Power";
+				imageButton.pressedSprite = "Fruit3Power";
+				backgroundSprite.spriteName = "Fruit3Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit3";
-				uIImageButton.hoverSprite = "Fruit3";
-				uIImageButton.pressedSprite = "Fruit3";
-				uISprite.spriteName = "Fruit3";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit3";
+				imageButton.hoverSprite = "Fruit3";
+				imageButton.pressedSprite = "Fruit3";
+				backgroundSprite.spriteName = "Fruit3";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit3Off";
-				uIImageButton.hoverSprite = "Fruit3Off";
-				uIImageButton.pressedSprite = "Fruit3Off";
-				uISprite.spriteName = "Fruit3Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit3Off";
+				imageButton.hoverSprite = "Fruit3Off";
+				imageButton.pressedSprite = "Fruit3Off";
+				backgroundSprite.spriteName = "Fruit3Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 4:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit4Power";
-				uIImageButton.hoverSprite = "Fruit4Power";
-				uIImageButton.pressedSprite = "Fruit4Power";
-				uISprite.spriteName = "Fruit4Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit4Power";
+				imageButton.hoverSprite = "Fruit4Power";
+				imageButton.pressedSprite = "Fruit4Power";
+				backgroundSprite.spriteName = "Fruit4Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit4";
-				uIImageButton.hoverSprite = "Fruit4";
-				uIImageButton.pressedSprite = "Fruit4";
-				uISprite.spriteName = "Fruit4";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit4";
+				imageButton.hoverSprite = "Fruit4";
+				imageButton.pressedSprite = "Fruit4";
+				backgroundSprite.spriteName = "Fruit4";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit4Off";
-				uIImageButton.hoverSprite = "Fruit4Off";
-				uIImageButton.pressedSprite = "Fruit4Off";
-				uISprite.spriteName = "Fruit4Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit4Off";
+				imageButton.hoverSprite = "Fruit4Off";
+				imageButton.pressedSprite = "Fruit4Off";
+				backgroundSprite.spriteName = "Fruit4Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 5:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit5Power";
-				uIImageButton.hoverSprite = "Fruit5Power";
-				uIImageButton.pressedSprite = "Fruit5Power";
-				uISprite.spriteName = "Fruit5Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit5Power";
+				imageButton.hoverSprite = "Fruit5Power";
+				imageButton.pressedSprite = "Fruit5Power";
+				backgroundSprite.spriteName = "Fruit5Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit5";
-				uIImageButton.hoverSprite = "Fruit5";
-				uIImageButton.pressedSprite = "Fruit5";
-				uISprite.spriteName = "Fruit5";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit5";
+				imageButton.hoverSprite = "Fruit5";
+				imageButton.pressedSprite = "Fruit5";
+				backgroundSprite.spriteName = "Fruit5";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit5Off";
-				uIImageButton.hoverSprite = "Fruit5Off";
-				uIImageButton.pressedSprite = "Fruit5Off";
-				uISprite.spriteName = "Fruit5Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit5Off";
+				imageButton.hoverSprite = "Fruit5Off";
+				imageButton.pressedSprite = "Fruit5Off";
+				backgroundSprite.spriteName = "Fruit5Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 6:
 			if (this._cubePowerObjEx != null || this.IsPowerCube())
 			{
-				uIImageButton.normalSprite = "Fruit6Power";
-				uIImageButton.hoverSprite = "Fruit6Power";
-				uIImageButton.pressedSprite = "Fruit6Power";
-				uISprite.spriteName = "Fruit6Power";
-				uISprite.depth = 63;
+				imageButton.normalSprite = "Fruit6Power";
+				imageButton.hoverSprite = "Fruit6Power";
+				imageButton.pressedSprite = "Fruit6Power";
+				backgroundSprite.spriteName = "Fruit6Power";
+				backgroundSprite.depth = 63;
 			}
 			else if (selected)
 			{
-				uIImageButton.normalSprite = "Fruit6";
-				uIImageButton.hoverSprite = "Fruit6";
-				uIImageButton.pressedSprite = "Fruit6";
-				uISprite.spriteName = "Fruit6";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit6";
+				imageButton.hoverSprite = "Fruit6";
+				imageButton.pressedSprite = "Fruit6";
+				backgroundSprite.spriteName = "Fruit6";
+				backgroundSprite.depth = 15;
 			}
 			else
 			{
-				uIImageButton.normalSprite = "Fruit6Off";
-				uIImageButton.hoverSprite = "Fruit6Off";
-				uIImageButton.pressedSprite = "Fruit6Off";
-				uISprite.spriteName = "Fruit6Off";
-				uISprite.depth = 15;
+				imageButton.normalSprite = "Fruit6Off";
+				imageButton.hoverSprite = "Fruit6Off";
+				imageButton.pressedSprite = "Fruit6Off";
+				backgroundSprite.spriteName = "Fruit6Off";
+				backgroundSprite.depth = 15;
 			}
 			break;
 		case 13:
-			uIImageButton.normalSprite = "FruitE3";
-			uIImageButton.hoverSprite = "FruitE3";
-			uIImageButton.pressedSprite = "FruitE3";
-			uISprite.spriteName = "FruitE3";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "FruitE3";
+			imageButton.hoverSprite = "FruitE3";
+			imageButton.pressedSprite = "FruitE3";
+			backgroundSprite.spriteName = "FruitE3";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 14:
-			uIImageButton.normalSprite = "FruitE2";
-			uIImageButton.hoverSprite = "FruitE2";
-			uIImageButton.pressedSprite = "FruitE2";
-			uISprite.spriteName = "FruitE2";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "FruitE2";
+			imageButton.hoverSprite = "FruitE2";
+			imageButton.pressedSprite = "FruitE2";
+			backgroundSprite.spriteName = "FruitE2";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 15:
-			uIImageButton.normalSprite = "FruitE1";
-			uIImageButton.hoverSprite = "FruitE1";
-			uIImageButton.pressedSprite = "FruitE1";
-			uISprite.spriteName = "FruitE1";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "FruitE1";
+			imageButton.hoverSprite = "FruitE1";
+			imageButton.pressedSprite = "FruitE1";
+			backgroundSprite.spriteName = "FruitE1";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 26:
-			uIImageButton.normalSprite = "fruitBug";
-			uIImageButton.hoverSprite = "fruitBug";
-			uIImageButton.pressedSprite = "fruitBug";
-			uISprite.spriteName = "fruitBug";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "fruitBug";
+			imageButton.hoverSprite = "fruitBug";
+			imageButton.pressedSprite = "fruitBug";
+			backgroundSprite.spriteName = "fruitBug";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 31:
-			uIImageButton.normalSprite = "cubeEgg1";
-			uIImageButton.hoverSprite = "cubeEgg1";
-			uIImageButton.pressedSprite = "cubeEgg1";
-			uISprite.spriteName = "cubeEgg1";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeEgg1";
+			imageButton.hoverSprite = "cubeEgg1";
+			imageButton.pressedSprite = "cubeEgg1";
+			backgroundSprite.spriteName = "cubeEgg1";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 32:
-			uIImageButton.normalSprite = "cubeEgg2";
-			uIImageButton.hoverSprite = "cubeEgg2";
-			uIImageButton.pressedSprite = "cubeEgg2";
-			uISprite.spriteName = "cubeEgg2";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeEgg2";
+			imageButton.hoverSprite = "cubeEgg2";
+			imageButton.pressedSprite = "cubeEgg2";
+			backgroundSprite.spriteName = "cubeEgg2";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 33:
-			uIImageButton.normalSprite = "cubeEgg3";
-			uIImageButton.hoverSprite = "cubeEgg3";
-			uIImageButton.pressedSprite = "cubeEgg3";
-			uISprite.spriteName = "cubeEgg3";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeEgg3";
+			imageButton.hoverSprite = "cubeEgg3";
+			imageButton.pressedSprite = "cubeEgg3";
+			backgroundSprite.spriteName = "cubeEgg3";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 46:
-			uIImageButton.normalSprite = "cubeFlower1";
-			uIImageButton.hoverSprite = "cubeFlower1";
-			uIImageButton.pressedSprite = "cubeFlower1";
-			uISprite.spriteName = "cubeFlower1";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeFlower1";
+			imageButton.hoverSprite = "cubeFlower1";
+			imageButton.pressedSprite = "cubeFlower1";
+			backgroundSprite.spriteName = "cubeFlower1";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 47:
-			uIImageButton.normalSprite = "cubeFlower2";
-			uIImageButton.hoverSprite = "cubeFlower2";
-			uIImageButton.pressedSprite = "cubeFlower2";
-			uISprite.spriteName = "cubeFlower2";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeFlower2";
+			imageButton.hoverSprite = "cubeFlower2";
+			imageButton.pressedSprite = "cubeFlower2";
+			backgroundSprite.spriteName = "cubeFlower2";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 48:
-			uIImageButton.normalSprite = "cubeFlower3";
-			uIImageButton.hoverSprite = "cubeFlower3";
-			uIImageButton.pressedSprite = "cubeFlower3";
-			uISprite.spriteName = "cubeFlower3";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "cubeFlower3";
+			imageButton.hoverSprite = "cubeFlower3";
+			imageButton.pressedSprite = "cubeFlower3";
+			backgroundSprite.spriteName = "cubeFlower3";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 52:
-			uIImageButton.normalSprite = "FruitPig";
-			uIImageButton.hoverSprite = "FruitPig";
-			uIImageButton.pressedSprite = "FruitPig";
-			uISprite.spriteName = "FruitPig";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "FruitPig";
+			imageButton.hoverSprite = "FruitPig";
+			imageButton.pressedSprite = "FruitPig";
+			backgroundSprite.spriteName = "FruitPig";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 55:
-			uIImageButton.normalSprite = "caseRedJewel";
-			uIImageButton.hoverSprite = "caseRedJewel";
-			uIImageButton.pressedSprite = "caseRedJewel";
-			uISprite.spriteName = "caseRedJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseRedJewel";
+			imageButton.hoverSprite = "caseRedJewel";
+			imageButton.pressedSprite = "caseRedJewel";
+			backgroundSprite.spriteName = "caseRedJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 56:
-			uIImageButton.normalSprite = "caseBlueJewel";
-			uIImageButton.hoverSprite = "caseBlueJewel";
-			uIImageButton.pressedSprite = "caseBlueJewel";
-			uISprite.spriteName = "caseBlueJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseBlueJewel";
+			imageButton.hoverSprite = "caseBlueJewel";
+			imageButton.pressedSprite = "caseBlueJewel";
+			backgroundSprite.spriteName = "caseBlueJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 57:
-			uIImageButton.normalSprite = "caseWhiteJewel";
-			uIImageButton.hoverSprite = "caseWhiteJewel";
-			uIImageButton.pressedSprite = "caseWhiteJewel";
-			uISprite.spriteName = "caseWhiteJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseWhiteJewel";
+			imageButton.hoverSprite = "caseWhiteJewel";
+			imageButton.pressedSprite = "caseWhiteJewel";
+			backgroundSprite.spriteName = "caseWhiteJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 58:
-			uIImageButton.normalSprite = "caseGreenJewel";
-			uIImageButton.hoverSprite = "caseGreenJewel";
-			uIImageButton.pressedSprite = "caseGreenJewel";
-			uISprite.spriteName = "caseGreenJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseGreenJewel";
+			imageButton.hoverSprite = "caseGreenJewel";
+			imageButton.pressedSprite = "caseGreenJewel";
+			backgroundSprite.spriteName = "caseGreenJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 59:
-			uIImageButton.normalSprite = "casePurpleJewel";
-			uIImageButton.hoverSprite = "casePurpleJewel";
-			uIImageButton.pressedSprite = "casePurpleJewel";
-			uISprite.spriteName = "casePurpleJewel";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "casePurpleJewel";
+			imageButton.hoverSprite = "casePurpleJewel";
+			imageButton.pressedSprite = "casePurpleJewel";
+			backgroundSprite.spriteName = "casePurpleJewel";
+			backgroundSprite.depth = 15;
 			break;
 		case 60:
-			uIImageButton.normalSprite = "caseFull";
-			uIImageButton.hoverSprite = "caseFull";
-			uIImageButton.pressedSprite = "caseFull";
-			uISprite.spriteName = "caseFull";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "caseFull";
+			imageButton.hoverSprite = "caseFull";
+			imageButton.pressedSprite = "caseFull";
+			backgroundSprite.spriteName = "caseFull";
+			backgroundSprite.depth = 15;
 			break;
 		case 62:
-			uIImageButton.normalSprite = "ChainKey";
-			uIImageButton.hoverSprite = "ChainKey";
-			uIImageButton.pressedSprite = "ChainKey";
-			uISprite.spriteName = "ChainKey";
-			uISprite.depth = 15;
-			uISprite.MakePixelPerfect();
+			imageButton.normalSprite = "ChainKey";
+			imageButton.hoverSprite = "ChainKey";
+			imageButton.pressedSprite = "ChainKey";
+			backgroundSprite.spriteName = "ChainKey";
+			backgroundSprite.depth = 15;
+			backgroundSprite.MakePixelPerfect();
 			break;
 		case 63:
-			uIImageButton.normalSprite = "blackHole";
-			uIImageButton.hoverSprite = "blackHole";
-			uIImageButton.pressedSprite = "blackHole";
-			uISprite.spriteName = "blackHole";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "blackHole";
+			imageButton.hoverSprite = "blackHole";
+			imageButton.pressedSprite = "blackHole";
+			backgroundSprite.spriteName = "blackHole";
+			backgroundSprite.depth = 15;
 			break;
 		case 64:
-			uIImageButton.normalSprite = "blackHoleClose";
-			uIImageButton.hoverSprite = "blackHoleClose";
-			uIImageButton.pressedSprite = "blackHoleClose";
-			uISprite.spriteName = "blackHoleClose";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "blackHoleClose";
+			imageButton.hoverSprite = "blackHoleClose";
+			imageButton.pressedSprite = "blackHoleClose";
+			backgroundSprite.spriteName = "blackHoleClose";
+			backgroundSprite.depth = 15;
 			break;
 		case 80:
-			uIImageButton.normalSprite = "mine1";
-			uIImageButton.hoverSprite = "mine1";
-			uIImageButton.pressedSprite = "mine1";
-			uISprite.spriteName = "mine1";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "mine1";
+			imageButton.hoverSprite = "mine1";
+			imageButton.pressedSprite = "mine1";
+			backgroundSprite.spriteName = "mine1";
+			backgroundSprite.depth = 15;
 			break;
 		case 81:
-			uIImageButton.normalSprite = "mine2";
-			uIImageButton.hoverSprite = "mine2";
-			uIImageButton.pressedSprite = "mine2";
-			uISprite.spriteName = "mine2";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "mine2";
+			imageButton.hoverSprite = "mine2";
+			imageButton.pressedSprite = "mine2";
+			backgroundSprite.spriteName = "mine2";
+			backgroundSprite.depth = 15;
 			break;
 		case 82:
-			uIImageButton.normalSprite = "mine3";
-			uIImageButton.hoverSprite = "mine3";
-			uIImageButton.pressedSprite = "mine3";
-			uISprite.spriteName = "mine3";
-			uISprite.depth = 15;
+			imageButton.normalSprite = "mine3";
+			imageButton.hoverSprite = "mine3";
+			imageButton.pressedSprite = "mine3";
+			backgroundSprite.spriteName = "mine3";
+			backgroundSprite.depth = 15;
 			break;
 		case 100:
-			uIImageButton.normalSprite = "CubeDiamond";
-			uIImageButton.hoverSprite = "CubeDiamond";
-			uIImageButton.pressedSprite = "CubeDiamond";
-			uISprite.spriteName = "CubeDiamond";
+			imageButton.normalSprite = "CubeDiamond";
+			imageButton.hoverSprite = "CubeDiamond";
+			imageButton.pressedSprite = "CubeDiamond";
+			backgroundSprite.spriteName = "CubeDiamond";
 			break;
 		default:
 			// Unknown types lose their background sprite entirely. Any later lookup of that sprite
 			// on this cube gets nothing back.
-			UnityEngine.Object.Destroy(uISprite);
+			UnityEngine.Object.Destroy(backgroundSprite);
 			break;
 		}
 	}
 
-	public void EnableSpreadIce(int magicIndex = 0)
+	public void EnableSpreadIce(int spreadDirection = 0)
 	{
-		UISprite uISprite;
+		UISprite iceSprite;
 		// Ice and chains share the child named "Chain", so a cube has at most one of them.
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			uISprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			iceSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
-			uISprite = (base.transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite);
+			iceSprite = (base.transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite);
 		}
-		uISprite.spriteName = "ChainIce";
+		iceSprite.spriteName = "ChainIce";
 		// Indices 1 to 4 slide the ice in from 80 units up, down, right or left. Any other value
 		// places it directly.
-		switch (magicIndex)
+		switch (spreadDirection)
 		{
 		case 1:
-			uISprite.transform.localPosition = new Vector3(0f, 80f, 0f);
-			iTween.MoveTo(uISprite.gameObject, iTween.Hash(new object[]
+			iceSprite.transform.localPosition = new Vector3(0f, 80f, 0f);
+			iTween.MoveTo(iceSprite.gameObject, iTween.Hash(new object[]
 			{
 				"position",
 				new Vector3(0f, 0f, 0f),
@@ -2504,8 +2504,8 @@ public class GameCube : MonoBehaviour
 			}));
 			break;
 		case 2:
-			uISprite.transform.localPosition = new Vector3(0f, -80f, 0f);
-			iTween.MoveTo(uISprite.gameObject, iTween.Hash(new object[]
+			iceSprite.transform.localPosition = new Vector3(0f, -80f, 0f);
+			iTween.MoveTo(iceSprite.gameObject, iTween.Hash(new object[]
 			{
 				"position",
 				new Vector3(0f, 0f, 0f),
@@ -2516,8 +2516,8 @@ public class GameCube : MonoBehaviour
 			}));
 			break;
 		case 3:
-			uISprite.transform.localPosition = new Vector3(80f, 0f, 0f);
-			iTween.MoveTo(uISprite.gameObject, iTween.Hash(new object[]
+			iceSprite.transform.localPosition = new Vector3(80f, 0f, 0f);
+			iTween.MoveTo(iceSprite.gameObject, iTween.Hash(new object[]
 			{
 				"position",
 				new Vector3(0f, 0f, 0f),
@@ -2528,8 +2528,8 @@ public class GameCube : MonoBehaviour
 			}));
 			break;
 		case 4:
-			uISprite.transform.localPosition = new Vector3(-80f, 0f, 0f);
-			iTween.MoveTo(uISprite.gameObject, iTween.Hash(new object[]
+			iceSprite.transform.localPosition = new Vector3(-80f, 0f, 0f);
+			iTween.MoveTo(iceSprite.gameObject, iTween.Hash(new object[]
 			{
 				"position",
 				new Vector3(0f, 0f, 0f),
@@ -2540,57 +2540,57 @@ public class GameCube : MonoBehaviour
 			}));
 			break;
 		default:
-			uISprite.transform.localPosition = new Vector3(0f, 0f, 0f);
+			iceSprite.transform.localPosition = new Vector3(0f, 0f, 0f);
 			break;
 		}
-		this.iceType = 1;
+		this.iceType = ICE_1;
 	}
 
 	public void DisableSpreadIce()
 	{
 		if (base.transform.Find("Chain") != null)
 		{
-			GameObject gameObject = base.transform.Find("Chain").gameObject;
-			UnityEngine.Object.Destroy(gameObject);
+			GameObject chain = base.transform.Find("Chain").gameObject;
+			UnityEngine.Object.Destroy(chain);
 		}
-		this.iceType = 0;
+		this.iceType = ICE_NONE;
 		MusicManager.GetInstance().PlaySE(31, 100, 3);
 	}
 
 	public bool IsSpreadIce()
 	{
-		return this.iceType == 1;
+		return this.iceType == ICE_1;
 	}
 
 	public void EnableChain1()
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			this.chainSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			this.chainSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
 			this.chainSprite = (base.transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite);
 		}
 		this.chainSprite.spriteName = "Chain1";
-		this.chainType = 1;
+		this.chainType = CHAIN_1;
 	}
 
 	public void EnableChainLock()
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			this.chainSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			this.chainSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
@@ -2598,19 +2598,19 @@ public class GameCube : MonoBehaviour
 		}
 		this.chainSprite.spriteName = "ChainLock";
 		this.origRotation = this.chainSprite.transform.localRotation;
-		this.chainType = 4;
+		this.chainType = CHAIN_4;
 	}
 
 	public void EnableChain3()
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			this.chainSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			this.chainSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
@@ -2618,68 +2618,68 @@ public class GameCube : MonoBehaviour
 		}
 		this.chainSprite.spriteName = "Chain3";
 		this.origRotation = this.chainSprite.transform.localRotation;
-		this.chainType = 3;
+		this.chainType = CHAIN_3;
 	}
 
-	public void EnableChain2(bool magicFlag = false)
+	public void EnableChain2(bool restoreRotation = false)
 	{
 		if (base.transform.Find("Chain") == null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.FruitChainPrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.name = "Chain";
-			this.chainSprite = (gameObject.GetComponent(typeof(UISprite)) as UISprite);
+			GameObject chain = UnityEngine.Object.Instantiate(this.FruitChainPrefab);
+			chain.transform.parent = base.transform;
+			chain.transform.localPosition = new Vector3(0f, 0f, 0f);
+			chain.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			chain.name = "Chain";
+			this.chainSprite = (chain.GetComponent(typeof(UISprite)) as UISprite);
 		}
 		else
 		{
 			this.chainSprite = (base.transform.Find("Chain").GetComponent(typeof(UISprite)) as UISprite);
 		}
 		this.chainSprite.spriteName = "Chain2";
-		if (magicFlag)
+		if (restoreRotation)
 		{
 			// When a Chain3 drops to Chain2, the rotation saved in EnableChain3 is restored,
 			// undoing the spin that Update applied.
 			this.chainSprite.transform.localRotation = this.origRotation;
 		}
-		this.chainType = 2;
+		this.chainType = CHAIN_2;
 	}
 
 	public void DisableChain()
 	{
 		if (base.transform.Find("Chain") != null)
 		{
-			GameObject gameObject = base.transform.Find("Chain").gameObject;
-			UnityEngine.Object.Destroy(gameObject);
+			GameObject chain = base.transform.Find("Chain").gameObject;
+			UnityEngine.Object.Destroy(chain);
 		}
-		this.chainType = 0;
+		this.chainType = CHAIN_NONE;
 	}
 
 	public bool IsChain1()
 	{
-		return this.chainType == 1;
+		return this.chainType == CHAIN_1;
 	}
 
 	public bool IsChain2()
 	{
-		return this.chainType == 2;
+		return this.chainType == CHAIN_2;
 	}
 
 	public bool IsChain3()
 	{
-		return this.chainType == 3;
+		return this.chainType == CHAIN_3;
 	}
 
 	public bool IsChainLock()
 	{
-		return this.chainType == 4;
+		return this.chainType == CHAIN_4;
 	}
 
 	public bool IsChained()
 	{
 		// Black holes count as chained, so they refuse presses.
-		return this.chainType == 2 || this.chainType == 1 || this.chainType == 3 || this.chainType == 4 || this.IsBlackHole();
+		return this.chainType == CHAIN_2 || this.chainType == CHAIN_1 || this.chainType == CHAIN_3 || this.chainType == CHAIN_4 || this.IsBlackHole();
 	}
 
 	public void DestroyMeIm()
@@ -2734,8 +2734,8 @@ public class GameCube : MonoBehaviour
 
 	public void DestroyMeByPower()
 	{
-		// A cube reacts to at most one power hit. Later power hits are ignored because this flag
-		// is never cleared in the code shown.
+		// A cube reacts to at most one power hit. Later power hits are ignored until the engine
+		// clears this flag.
 		if (this.HaveDestroyedByPower)
 		{
 			return;
@@ -2763,20 +2763,20 @@ public class GameCube : MonoBehaviour
 			this.ChangeCubeType(81);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyEffectPurple) as GameObject;
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
+			effect.transform.parent = base.transform.parent.parent;
+			effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		}
 		else if (this._type == 81)
 		{
 			this.ChangeCubeType(82);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.DestroyEffectPurple) as GameObject;
-			gameObject2.transform.parent = base.transform.parent.parent;
-			gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject2.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
+			effect.transform.parent = base.transform.parent.parent;
+			effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		}
 		else if (this._type == 82)
 		{
@@ -2787,10 +2787,10 @@ public class GameCube : MonoBehaviour
 			this.ChangeCubeType(80);
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, this._type, this);
 			this.SniffSelectJump();
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.DestroyEffectPurple) as GameObject;
-			gameObject3.transform.parent = base.transform.parent.parent;
-			gameObject3.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
-			gameObject3.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyEffectPurple);
+			effect.transform.parent = base.transform.parent.parent;
+			effect.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			effect.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
 		}
 		else if (this._type == 46)
 		{
@@ -2807,16 +2807,16 @@ public class GameCube : MonoBehaviour
 		else if (this._type == 48)
 		{
 			UnityEngine.Debug.Log("GameCube  flower gather   enter");
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
-			gameObject4.transform.parent = base.transform.parent.parent;
-			gameObject4.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite = gameObject4.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite.spriteName = "cubeFlower3";
-			uISprite.depth = 50;
-			GatherBullet component = gameObject4.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component.targetTransform = GameTopBannerView.GetInstance()._flowerSprite.transform;
-			component.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "cubeFlower3";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._flowerSprite.transform;
+			gatherBullet.cubeType = this._type;
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -2832,16 +2832,16 @@ public class GameCube : MonoBehaviour
 		else if (this._type == 32 && !this.IsChained())
 		{
 			this.SetCubeType(33, false);
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
-			gameObject5.transform.parent = base.transform.parent.parent;
-			gameObject5.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-			gameObject5.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite2 = gameObject5.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite2.spriteName = "cubeEgg3";
-			uISprite2.depth = 50;
-			GatherBullet component2 = gameObject5.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component2.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-			component2.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "cubeEgg3";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+			gatherBullet.cubeType = this._type;
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, false);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -2873,7 +2873,7 @@ public class GameCube : MonoBehaviour
 		if (this._type == 31)
 		{
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, 32, this);
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this._selected = false;
 			this.SetCubeType(32, false);
 			// The golden background is set at the last settled cell, not the current one.
@@ -2882,19 +2882,19 @@ public class GameCube : MonoBehaviour
 		else if (this._type == 32)
 		{
 			GameEngine.GetInstance().NotifyCubeTypeChanged(this._xCo, this._yCo, 32, this);
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this._selected = false;
 			this.SetCubeType(33, false);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.GatherBulletPrefab) as GameObject;
-			gameObject.transform.parent = base.transform.parent.parent;
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			UISprite uISprite = gameObject.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
-			uISprite.spriteName = "cubeEgg3";
-			uISprite.depth = 50;
-			GatherBullet component = gameObject.GetComponent(typeof(GatherBullet)) as GatherBullet;
-			component.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
-			component.cubeType = this._type;
+			GameObject bullet = UnityEngine.Object.Instantiate(this.GatherBulletPrefab);
+			bullet.transform.parent = base.transform.parent.parent;
+			bullet.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.01f);
+			bullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			UISprite bulletSprite = bullet.transform.Find("s").GetComponent(typeof(UISprite)) as UISprite;
+			bulletSprite.spriteName = "cubeEgg3";
+			bulletSprite.depth = 50;
+			GatherBullet gatherBullet = bullet.GetComponent(typeof(GatherBullet)) as GatherBullet;
+			gatherBullet.targetTransform = GameTopBannerView.GetInstance()._gatherFruit2.transform;
+			gatherBullet.cubeType = this._type;
 			GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, true);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -2902,10 +2902,10 @@ public class GameCube : MonoBehaviour
 
 	public void InvokeDestroyMushroomEffect()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, -100f);
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+		effect.transform.parent = base.transform;
+		effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+		effect.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	public void DestroyKey()
@@ -2931,17 +2931,17 @@ public class GameCube : MonoBehaviour
 			return false;
 		}
 		GameEngine.GetInstance().DestoryCubeCurrentFrameFlag = true;
-		GameObject gameObject;
+		GameObject spawned;
 		if (type == 3)
 		{
-			gameObject = (UnityEngine.Object.Instantiate(this.coinsLightPrefab) as GameObject);
-			gameObject.transform.parent = base.transform.parent;
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
-			gameObject = (UnityEngine.Object.Instantiate(this.coinsBulletPrefab) as GameObject);
-			gameObject.transform.parent = GameTopBannerView.GetInstance().transform;
-			gameObject.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
+			spawned = UnityEngine.Object.Instantiate(this.coinsLightPrefab);
+			spawned.transform.parent = base.transform.parent;
+			spawned.transform.localScale = new Vector3(1f, 1f, 1f);
+			spawned.transform.localPosition = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, base.transform.localPosition.z - 10f);
+			spawned = UnityEngine.Object.Instantiate(this.coinsBulletPrefab);
+			spawned.transform.parent = GameTopBannerView.GetInstance().transform;
+			spawned.transform.localScale = new Vector3(GameEngine.GetInstance().tileWidth, GameEngine.GetInstance().tileHeight, 1f);
+			spawned.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z - 0.1f);
 		}
 		else
 		{
@@ -2986,11 +2986,11 @@ public class GameCube : MonoBehaviour
 		GameObject randomTrappedTarget = GameEngine.GetInstance().GetRandomTrappedTarget(type);
 		if (randomTrappedTarget != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab) as GameObject;
-			gameObject2.transform.parent = base.transform.parent;
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject2.transform.localPosition = base.transform.localPosition;
-			FruitTrappedBulletScript fruitTrappedBulletScript = gameObject2.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
+			GameObject trappedBullet = UnityEngine.Object.Instantiate(this.fruitTrappedBulletPrefab);
+			trappedBullet.transform.parent = base.transform.parent;
+			trappedBullet.transform.localScale = new Vector3(1f, 1f, 1f);
+			trappedBullet.transform.localPosition = base.transform.localPosition;
+			FruitTrappedBulletScript fruitTrappedBulletScript = trappedBullet.GetComponent(typeof(FruitTrappedBulletScript)) as FruitTrappedBulletScript;
 			fruitTrappedBulletScript.FlyToFruit(randomTrappedTarget);
 		}
 		return true;
@@ -3010,33 +3010,33 @@ public class GameCube : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.cubePowerPrefab) as GameObject;
-		gameObject.transform.parent = base.transform;
-		gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-		gameObject.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
-		gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, 0f);
-		CubePowerScript cubePowerScript = gameObject.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+		GameObject cubePower = UnityEngine.Object.Instantiate(this.cubePowerPrefab);
+		cubePower.transform.parent = base.transform;
+		cubePower.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+		cubePower.transform.localPosition = new Vector3(0f, 0f, 0f);
+		cubePower.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
+		cubePower.transform.localPosition = new Vector3(cubePower.transform.localPosition.x, cubePower.transform.localPosition.y, 0f);
+		CubePowerScript cubePowerScript = cubePower.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
 		// Each power that is set is handed to the flying power object and cleared here. If several
 		// are set, the last one checked decides the PowerType.
 		if (this._powerBomb)
 		{
-			cubePowerScript.PowerType = 1;
+			cubePowerScript.PowerType = POWER_BOMB;
 			this._powerBomb = false;
 		}
 		if (this.PowerDestroyRow)
 		{
-			cubePowerScript.PowerType = 2;
+			cubePowerScript.PowerType = POWER_DESTROY_ROW;
 			this.PowerDestroyRow = false;
 		}
 		if (this._powerDestroyColum)
 		{
-			cubePowerScript.PowerType = 3;
+			cubePowerScript.PowerType = POWER_DESTROY_COLUM;
 			this._powerDestroyColum = false;
 		}
 		if (this._powerDestroyThisType)
 		{
-			cubePowerScript.PowerType = 5;
+			cubePowerScript.PowerType = POWER_DESTROY_THIS_TYPE;
 			this._powerDestroyThisType = false;
 		}
 		cubePowerScript.FlyToRandomFruit();
@@ -3088,12 +3088,12 @@ public class GameCube : MonoBehaviour
 					// valid for positioning the egg bullet below.
 					UnityEngine.Object.Destroy(base.gameObject);
 					GameEngine.GetInstance().NotifyCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY, true);
-					GameObject gameObject = UnityEngine.Object.Instantiate(this.EggBulletPrefab) as GameObject;
-					gameObject.transform.parent = base.transform.parent;
+					GameObject eggBullet = UnityEngine.Object.Instantiate(this.EggBulletPrefab);
+					eggBullet.transform.parent = base.transform.parent;
 					// The bullet is named so it can be found by name elsewhere.
-					gameObject.name = "eggBullet";
-					gameObject.transform.localPosition = base.transform.localPosition;
-					EggBulletScript eggBulletScript = gameObject.GetComponent(typeof(EggBulletScript)) as EggBulletScript;
+					eggBullet.name = "eggBullet";
+					eggBullet.transform.localPosition = base.transform.localPosition;
+					EggBulletScript eggBulletScript = eggBullet.GetComponent(typeof(EggBulletScript)) as EggBulletScript;
 					eggBulletScript.FlyTo(GameEngine.GetInstance()._lastEggScript);
 					eggBulletScript.SetType(this._type);
 				}
@@ -3107,7 +3107,7 @@ public class GameCube : MonoBehaviour
 		{
 			if (this.Selected)
 			{
-				this.SetSelectedType(0);
+				this.SetSelectedType(SELECTED_NONE);
 				this._selected = false;
 				this.SetCubeType(this._type, false);
 				GameEngine.GetInstance().NotifyTrappedCubeDestroyed(this._xCo, this._yCo, base.gameObject, this._lastCOX, this._lastCOY);
@@ -3128,37 +3128,37 @@ public class GameCube : MonoBehaviour
 		// survives in every one of these cases.
 		if (this.IsSpreadIce())
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.DestroyIceEffectPrefab) as GameObject;
-			gameObject2.transform.parent = base.transform;
-			gameObject2.transform.localPosition = new Vector3(0f, 0f, -100f);
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyIceEffectPrefab);
+			effect.transform.parent = base.transform;
+			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.DisableSpreadIce();
 			GameEngine.GetInstance().IceDestroyed = true;
 			if (!StageManager.GetInstance().BackgroundBlockGold(this._xCo, this._yCo))
 			{
 				StageManager.GetInstance().SetBackgroundBlank(this._xCo, this._yCo);
 			}
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this.Selected = false;
 			GameEngine.GetInstance().NotifyCubeIceNChained(this._xCo, this._yCo, this._type, base.gameObject);
 			if (this._cubePowerObj != null)
 			{
 				this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-				CubePowerScript cubePowerScript2 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-				cubePowerScript2.FlyToRandomFruit();
+				CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+				cubePowerScript.FlyToRandomFruit();
 				this._cubePowerObj = null;
 			}
 		}
 		else if (this.IsChain1())
 		{
-			GameObject gameObject3 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
-			gameObject3.transform.parent = base.transform;
-			gameObject3.transform.localPosition = new Vector3(0f, 0f, -100f);
-			gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+			effect.transform.parent = base.transform;
+			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.DisableChain();
 			StageManager.GetInstance().SetBackgroundBlank(this._xCo, this._yCo);
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this.Selected = false;
 			GameEngine.GetInstance().NotifyCubeNChained(this._xCo, this._yCo, this._type, base.gameObject);
 			MusicManager.GetInstance().PlaySE(16, 100, 2);
@@ -3166,19 +3166,19 @@ public class GameCube : MonoBehaviour
 			{
 				this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-				CubePowerScript cubePowerScript3 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-				cubePowerScript3.FlyToRandomFruit();
+				CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+				cubePowerScript.FlyToRandomFruit();
 				this._cubePowerObj = null;
 			}
 		}
 		else if (this.IsChain2())
 		{
-			GameObject gameObject4 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
-			gameObject4.transform.parent = base.transform;
-			gameObject4.transform.localPosition = new Vector3(0f, 0f, -100f);
-			gameObject4.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+			effect.transform.parent = base.transform;
+			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.EnableChain1();
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this.Selected = false;
 			StageManager.GetInstance().SetBackgroundChain1(this._xCo, this._yCo);
 			MusicManager.GetInstance().PlaySE(16, 100, 2);
@@ -3186,19 +3186,19 @@ public class GameCube : MonoBehaviour
 			{
 				this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-				CubePowerScript cubePowerScript4 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-				cubePowerScript4.FlyToRandomFruit();
+				CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+				cubePowerScript.FlyToRandomFruit();
 				this._cubePowerObj = null;
 			}
 		}
 		else if (this.IsChain3())
 		{
-			GameObject gameObject5 = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab) as GameObject;
-			gameObject5.transform.parent = base.transform;
-			gameObject5.transform.localPosition = new Vector3(0f, 0f, -100f);
-			gameObject5.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject effect = UnityEngine.Object.Instantiate(this.DestroyRockEffectPrefab);
+			effect.transform.parent = base.transform;
+			effect.transform.localPosition = new Vector3(0f, 0f, -100f);
+			effect.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.EnableChain2(true);
-			this.SetSelectedType(0);
+			this.SetSelectedType(SELECTED_NONE);
 			this.Selected = false;
 			StageManager.GetInstance().SetBackgroundChain1(this._xCo, this._yCo);
 			MusicManager.GetInstance().PlaySE(16, 100, 2);
@@ -3206,8 +3206,8 @@ public class GameCube : MonoBehaviour
 			{
 				this._cubePowerObj.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
 				this._cubePowerObj.transform.localPosition = new Vector3(this._cubePowerObj.transform.localPosition.x, this._cubePowerObj.transform.localPosition.y, 0f);
-				CubePowerScript cubePowerScript5 = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
-				cubePowerScript5.FlyToRandomFruit();
+				CubePowerScript cubePowerScript = this._cubePowerObj.GetComponent(typeof(CubePowerScript)) as CubePowerScript;
+				cubePowerScript.FlyToRandomFruit();
 				this._cubePowerObj = null;
 			}
 		}
@@ -3349,36 +3349,36 @@ public class GameCube : MonoBehaviour
 		{
 			this._powerBomb = false;
 			// Powers are fired from the last settled cell, not the current coordinates.
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 1, this, -1);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.bombSplashPrefab) as GameObject;
-			gameObject.transform.parent = base.transform;
-			gameObject.name = "powerTag";
-			gameObject.transform.localPosition = new Vector3(0f, 0f, -3f);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_BOMB, this, -1);
+			GameObject splash = UnityEngine.Object.Instantiate(this.bombSplashPrefab);
+			splash.transform.parent = base.transform;
+			splash.name = "powerTag";
+			splash.transform.localPosition = new Vector3(0f, 0f, -3f);
 			// The splash is placed on the cube first and then moved to the power panel, so it
 			// starts at the cube's position but outlives the cube.
-			gameObject.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
-			BombPowerScript bombPowerScript = gameObject.GetComponent(typeof(BombPowerScript)) as BombPowerScript;
+			splash.transform.parent = GameEngine.GetInstance()._powerPanel.transform;
+			BombPowerScript bombPowerScript = splash.GetComponent(typeof(BombPowerScript)) as BombPowerScript;
 			bombPowerScript.TargetMatrix = 3;
 		}
 		if (this._powerDestroyColum)
 		{
 			this._powerDestroyColum = false;
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 3, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_DESTROY_COLUM, this, -1);
 		}
 		if (this._powerDestroyCross)
 		{
 			this._powerDestroyCross = false;
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 4, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_DESTROY_CROSS, this, -1);
 		}
 		if (this._powerDestroyRow)
 		{
 			this._powerDestroyRow = false;
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 2, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_DESTROY_ROW, this, -1);
 		}
 		if (this._powerDestroyThisType)
 		{
 			this._powerDestroyThisType = false;
-			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, 5, this, -1);
+			GameEngine.GetInstance().InvokePowerGemEx(this._lastCOX, this._lastCOY, POWER_DESTROY_THIS_TYPE, this, -1);
 		}
 	}
 
@@ -3412,40 +3412,40 @@ public class GameCube : MonoBehaviour
 		{
 			this._pendingDestroy = false;
 		}
-		GameObject gameObject = base.transform.Find("Background").gameObject;
-		UIImageButton uIImageButton = base.gameObject.GetComponent(typeof(UIImageButton)) as UIImageButton;
-		UISprite uISprite = gameObject.GetComponent(typeof(UISprite)) as UISprite;
+		GameObject child = base.transform.Find("Background").gameObject;
+		UIImageButton imageButton = base.gameObject.GetComponent(typeof(UIImageButton)) as UIImageButton;
+		UISprite backgroundSprite = child.GetComponent(typeof(UISprite)) as UISprite;
 		switch (type)
 		{
-		case 1:
-			gameObject = (UnityEngine.Object.Instantiate(this._powerBombPrefab) as GameObject);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		case POWER_BOMB:
+			child = UnityEngine.Object.Instantiate(this._powerBombPrefab);
+			child.transform.parent = base.transform;
+			child.transform.localPosition = new Vector3(0f, 0f, 0f);
+			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._powerBomb = true;
 			break;
-		case 2:
-			gameObject = (UnityEngine.Object.Instantiate(this._powerDestroyColumPrefab) as GameObject);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		case POWER_DESTROY_ROW:
+			child = UnityEngine.Object.Instantiate(this._powerDestroyColumPrefab);
+			child.transform.parent = base.transform;
+			child.transform.localPosition = new Vector3(0f, 0f, 0f);
+			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this.PowerDestroyRow = true;
 			break;
-		case 3:
-			gameObject = (UnityEngine.Object.Instantiate(this._powerDestroyRowPrefab) as GameObject);
-			gameObject.transform.parent = base.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		case POWER_DESTROY_COLUM:
+			child = UnityEngine.Object.Instantiate(this._powerDestroyRowPrefab);
+			child.transform.parent = base.transform;
+			child.transform.localPosition = new Vector3(0f, 0f, 0f);
+			child.transform.localScale = new Vector3(1f, 1f, 1f);
 			this._powerDestroyColum = true;
 			break;
-		case 4:
+		case POWER_DESTROY_CROSS:
 			this._powerDestroyCross = true;
 			break;
-		case 5:
-			uIImageButton.normalSprite = "FruitSuper";
-			uIImageButton.hoverSprite = "FruitSuper";
-			uIImageButton.pressedSprite = "FruitSuper";
-			uISprite.spriteName = "FruitSuper";
+		case POWER_DESTROY_THIS_TYPE:
+			imageButton.normalSprite = "FruitSuper";
+			imageButton.hoverSprite = "FruitSuper";
+			imageButton.pressedSprite = "FruitSuper";
+			backgroundSprite.spriteName = "FruitSuper";
 			this._powerDestroyThisType = true;
 			break;
 		}

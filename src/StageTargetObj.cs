@@ -73,7 +73,7 @@ public class StageTargetObj : MonoBehaviour {
 		HideObjs();
 		
 		switch(StageManager.GetInstance().StageMode){
-		case 1:
+		case StageManager.STAGE_MODE_SCORE:
 			targetScoreObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetScoreLabel.text = "Get score : "+StageManager.GetInstance().TargetScore;
 			
@@ -84,7 +84,7 @@ public class StageTargetObj : MonoBehaviour {
 			}
 			
 			break;
-		case 2:
+		case StageManager.STAGE_MODE_MUD_CLEAR:
 			targetMudObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetMudLabel.text = "Clear all this mud";
 			
@@ -93,13 +93,13 @@ public class StageTargetObj : MonoBehaviour {
 			}
 			
 			break;
-		case 3:
+		case StageManager.STAGE_MODE_GATHER:
 			// Mode 3 never adds a moves line.
 			targetGatherObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetGatherLabel.text = "Classic Level!";
 			
 			break;
-		case 4:
+		case StageManager.STAGE_MODE_DIAMOND:
 			targetDiamondObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetDiamondLabel.text = "Bring "+StageManager.GetInstance().TargetDiamondNum+" diamonds to the bottom.";
 			
@@ -108,7 +108,7 @@ public class StageTargetObj : MonoBehaviour {
 			}
 			
 			break;
-		case 5:
+		case StageManager.STAGE_MODE_MUSHROOM:
 			targetMushroomObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetMushroomLabel.text = "Clear all mushrooms";
 			
@@ -118,7 +118,7 @@ public class StageTargetObj : MonoBehaviour {
 			
 			break;
 		
-		case 7:
+		case StageManager.STAGE_MODE_ENEMY:
 			targetEnemyObj.transform.localPosition = new Vector3(0, 0, 0);
 			
 			targetEnemyLabel.text = "Clear all enemies";
@@ -129,7 +129,7 @@ public class StageTargetObj : MonoBehaviour {
 			
 			
 			break;
-		case 10:
+		case StageManager.STAGE_MODE_EGG:
 			targetEggObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetEggLabel.text = "Birth your birds";
 			
@@ -139,7 +139,7 @@ public class StageTargetObj : MonoBehaviour {
 			
 			
 			break;
-		case 11:
+		case StageManager.STAGE_MODE_FLOWER:
 			targetFlowerObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetFlowerLabel.text = "Grow your flowers";
 			
@@ -149,7 +149,7 @@ public class StageTargetObj : MonoBehaviour {
 			
 			
 			break;
-		case 12:
+		case StageManager.STAGE_MODE_PIG:
 			targetPigObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetPigLabel.text = "Catch pigs";
 			
@@ -159,7 +159,7 @@ public class StageTargetObj : MonoBehaviour {
 			
 			
 			break;
-		case 6:
+		case StageManager.STAGE_MODE_RESCUE:
 			targetRescueObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetRescueLabel.text = "Rescue trapped fruits";
 			
@@ -169,7 +169,7 @@ public class StageTargetObj : MonoBehaviour {
 			
 			
 			break;
-		case 8:
+		case StageManager.STAGE_MODE_RESCUE_FROM_MUD:
 			targetFromMudRescueObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetFromMudRescueLabel.text = "Rescue mud fruits";
 			
@@ -178,7 +178,7 @@ public class StageTargetObj : MonoBehaviour {
 			}
 			
 			break;
-		case 9:
+		case StageManager.STAGE_MODE_COLOR_SQE:
 			targetColorSeqObj.transform.localPosition = new Vector3(0, 0, 0);
 			targetColorSeqLabel.text = "Fullfill colored fruits.";
 			

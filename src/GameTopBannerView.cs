@@ -199,7 +199,7 @@ public class GameTopBannerView : MonoBehaviour {
         // the objects as they were.
         switch (StageManager.GetInstance().StageMode)
         {
-            case StageManager.STAGE_MODE_TARGET_SCORE:
+            case StageManager.STAGE_MODE_SCORE:
                 targetScoreObj.SetActive(true);
                 targetMudObj.SetActive(false);
                 targetGatherObj.SetActive(false);
@@ -213,7 +213,7 @@ public class GameTopBannerView : MonoBehaviour {
                 targetFlowerObj.SetActive(false);
                 targetPigObj.SetActive(false);
                 break;     
-            case StageManager.STAGE_MODE_MUD:
+            case StageManager.STAGE_MODE_MUD_CLEAR:
                 targetScoreObj.SetActive(false);
                 targetMudObj.SetActive(true);
                 targetGatherObj.SetActive(false);
@@ -241,7 +241,7 @@ public class GameTopBannerView : MonoBehaviour {
                 targetFlowerObj.SetActive(false);
                 targetPigObj.SetActive(false);
                 break;
-            case StageManager.STAGE_MODE_CHOCOLATE:
+            case StageManager.STAGE_MODE_DIAMOND:
                 targetScoreObj.SetActive(false);
                 targetMudObj.SetActive(false);
                 targetGatherObj.SetActive(false);
@@ -311,7 +311,7 @@ public class GameTopBannerView : MonoBehaviour {
                 targetFlowerObj.SetActive(false);
                 targetPigObj.SetActive(false);
                 break;
-            case StageManager.STAGE_MODE_COLOR_SEQ:
+            case StageManager.STAGE_MODE_COLOR_SQE:
                 targetScoreObj.SetActive(false);
                 targetMudObj.SetActive(false);
                 targetGatherObj.SetActive(false);
@@ -412,9 +412,9 @@ public class GameTopBannerView : MonoBehaviour {
         int stageMode = StageManager.GetInstance().StageMode;
         switch (stageMode)
         {
-            case StageManager.STAGE_MODE_TARGET_SCORE:
+            case StageManager.STAGE_MODE_SCORE:
                 break;        
-            case StageManager.STAGE_MODE_MUD:
+            case StageManager.STAGE_MODE_MUD_CLEAR:
                 int mudNum = StageManager.GetInstance().GetMudNum();
                 int mudTargetNum = StageManager.GetInstance().GetTargetMud();
                 // Shows the cleared amount, not the remainder. With a target of 20 and 5 left, the
@@ -482,7 +482,7 @@ public class GameTopBannerView : MonoBehaviour {
                 _gatherObj3.SetActive(StageManager.GetInstance().GetGatherEnabled(3));
 
                 break;
-            case StageManager.STAGE_MODE_CHOCOLATE:
+            case StageManager.STAGE_MODE_DIAMOND:
                 _diamondLabel.text = StageManager.GetInstance().DiamondNum.ToString() + "/" + StageManager.GetInstance().TargetDiamondNum;
                 break;
             case StageManager.STAGE_MODE_MUSHROOM:
@@ -524,7 +524,7 @@ public class GameTopBannerView : MonoBehaviour {
                 _rescueFromMudLabel.text = (rescueFromMudNum).ToString() + "/" + (rescueFromMudTargetnNum).ToString();
                 _rescueFromMudFillSprite.fillAmount = 1 - (rescueFromMudNum * 1.0f / rescueFromMudTargetnNum);
                 break;
-            case StageManager.STAGE_MODE_COLOR_SEQ:
+            case StageManager.STAGE_MODE_COLOR_SQE:
                 int count = StageManager.GetInstance().ColorSeqCount;
                 int targetCount = StageManager.GetInstance().TargetColorSeqCount;
 

@@ -116,11 +116,11 @@ public class GameTopBannerView : MonoBehaviour {
     /// </summary>
     public int GetStageStars()
     {
-        int num = 0;
-        if (_star1.fillAmount >= 1) num++;
-        if (_star2.fillAmount >= 1) num++;
-        if (_star3.fillAmount >= 1) num++;
-        return num;
+        int starCount = 0;
+        if (_star1.fillAmount >= 1) starCount++;
+        if (_star2.fillAmount >= 1) starCount++;
+        if (_star3.fillAmount >= 1) starCount++;
+        return starCount;
     }
 
     /// <summary>

@@ -178,8 +178,7 @@ public class GameTopBannerView : MonoBehaviour {
 
         _scoreSLider.transform.localPosition = new Vector3(-_scoreSLider.transform.localScale.x / 2, _scoreSLider.transform.localPosition.y, _scoreSLider.transform.localPosition.z);
 
-        var t = iTween.Hash("position", new Vector3(this.transform.localPosition.x, (SHOW_POS_Y + MyUIRoot.GetInstance().GetMagicHeight()), this.transform.localPosition.z), "time", tweenTime, "islocal", true, "onComplete", "OnWindowShowComplete", "onCompleteTarget", this.gameObject);
-        iTween.MoveTo(this.gameObject, t);
+        iTween.MoveTo(this.gameObject, iTween.Hash("position", new Vector3(this.transform.localPosition.x, (SHOW_POS_Y + MyUIRoot.GetInstance().GetMagicHeight()), this.transform.localPosition.z), "time", tweenTime, "islocal", true, "onComplete", "OnWindowShowComplete", "onCompleteTarget", this.gameObject));
         GameBottomViewBanner.GetInstance().ShowWindow();
         // A score of zero or less is taken as the first show of the stage. Only then do the review
         // window, the startup move and the stage goal banner run. The review window is offered on

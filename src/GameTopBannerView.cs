@@ -614,7 +614,7 @@ public class GameTopBannerView : MonoBehaviour {
         {
             // The effect copies the star's parent, scale and position, with z offset by 0.1 from
             // the star.
-            GameObject starScaleOut = Instantiate(GameEngine.GetInstance().starScaleOutPrefab) as GameObject;
+            GameObject starScaleOut = Instantiate(GameEngine.GetInstance().starScaleOutPrefab);
             starScaleOut.transform.parent = _star1.transform.parent;
             starScaleOut.transform.localScale = new Vector3(_star1.transform.localScale.x, _star1.transform.localScale.y, _star1.transform.localScale.z);
             starScaleOut.transform.localPosition = new Vector3(_star1.transform.localPosition.x, _star1.transform.localPosition.y, _star1.transform.localPosition.z - 0.1f);
@@ -622,7 +622,7 @@ public class GameTopBannerView : MonoBehaviour {
 
         if (starCompleted2)
         {
-            GameObject starScaleOut = Instantiate(GameEngine.GetInstance().starScaleOutPrefab) as GameObject;
+            GameObject starScaleOut = Instantiate(GameEngine.GetInstance().starScaleOutPrefab);
             starScaleOut.transform.parent = _star2.transform.parent;
             starScaleOut.transform.localScale = new Vector3(_star2.transform.localScale.x, _star2.transform.localScale.y, _star2.transform.localScale.z);
             starScaleOut.transform.localPosition = new Vector3(_star2.transform.localPosition.x, _star2.transform.localPosition.y, _star2.transform.localPosition.z - 0.1f);
@@ -630,7 +630,7 @@ public class GameTopBannerView : MonoBehaviour {
 
         if (starCompleted3)
         {
-            GameObject starScaleOut = Instantiate(GameEngine.GetInstance().starScaleOutPrefab) as GameObject;
+            GameObject starScaleOut = Instantiate(GameEngine.GetInstance().starScaleOutPrefab);
             starScaleOut.transform.parent = _star3.transform.parent;
             starScaleOut.transform.localScale = new Vector3(_star3.transform.localScale.x, _star3.transform.localScale.y, _star3.transform.localScale.z);
             starScaleOut.transform.localPosition = new Vector3(_star3.transform.localPosition.x, _star3.transform.localPosition.y, _star3.transform.localPosition.z - 0.1f);
@@ -644,7 +644,7 @@ public class GameTopBannerView : MonoBehaviour {
 
         // Every call spawns a new flash effect behind the moves label, sized 100 by 120, under the
         // label's parent.
-        GameObject whiteSquareScaleOut = Instantiate(GameEngine.GetInstance().whiteSquareScaleOutPrefab) as GameObject;
+        GameObject whiteSquareScaleOut = Instantiate(GameEngine.GetInstance().whiteSquareScaleOutPrefab);
         whiteSquareScaleOut.transform.parent = _movesLabel.transform.parent;
         whiteSquareScaleOut.transform.localScale = new Vector3(100, 120, 1);
         whiteSquareScaleOut.transform.localPosition = new Vector3(_movesLabel.transform.localPosition.x, _movesLabel.transform.localPosition.y, _movesLabel.transform.localPosition.z - 0.1f);

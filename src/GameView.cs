@@ -152,7 +152,7 @@ public class GameView : MonoBehaviour {
 		MusicManager.GetInstance().PlaySE(5, 100, 3);
 		
 		_showAnimFlag = true;
-		GameObject tempObj = Instantiate(spirteTextPrefab) as GameObject;
+		GameObject tempObj = Instantiate(spirteTextPrefab);
 		tempObj.transform.parent = _gameoverPanel.transform;
 		// Zero scale lets SpriteUpInDownOut1 grow the sprite in from nothing.
 		tempObj.transform.localScale = new Vector3(0,0,0);
@@ -165,7 +165,7 @@ public class GameView : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.3f);
 		
-		tempObj = Instantiate(spirteTextPrefab) as GameObject;
+		tempObj = Instantiate(spirteTextPrefab);
 		tempObj.transform.parent = _gameoverPanel.transform;
 		tempObj.transform.localScale = new Vector3(0,0,0);
 		tempObj.transform.localPosition = new Vector3(60,-40,-10);
@@ -204,7 +204,7 @@ public class GameView : MonoBehaviour {
 		
 		_showAnimFlag = true;
 		
-		GameObject tempObj = Instantiate(spirteTextPrefab) as GameObject;
+		GameObject tempObj = Instantiate(spirteTextPrefab);
 		tempObj.transform.parent = _gameoverPanel.transform;
 		tempObj.transform.localScale = new Vector3(0,0,0);
 		tempObj.transform.localPosition = new Vector3(-70,90,-10);
@@ -216,7 +216,7 @@ public class GameView : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.3f);
 		
-		tempObj = Instantiate(spirteTextPrefab) as GameObject;
+		tempObj = Instantiate(spirteTextPrefab);
 		tempObj.transform.parent = _gameoverPanel.transform;
 		tempObj.transform.localScale = new Vector3(0,0,0);
 		tempObj.transform.localPosition = new Vector3(60,-40,-10);

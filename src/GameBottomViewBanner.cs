@@ -201,7 +201,7 @@ public class GameBottomViewBanner : MonoBehaviour {
                 // 时间道具
                 MusicManager.GetInstance().PlaySE(19,100,2);
 
-                    GameObject bullet = Instantiate(timePropBulletPrefab) as GameObject;
+                    GameObject bullet = Instantiate(timePropBulletPrefab);
                     bullet.transform.parent = transform.parent;
                     bullet.transform.localScale = new Vector3(50, 50, 1);
 

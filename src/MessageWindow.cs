@@ -168,7 +168,7 @@ public class MessageWindow : MonoBehaviour
 			_dialog = null;	
 		}
 		
-		_window = Instantiate(warningWindowPrefab) as GameObject;
+		_window = Instantiate(warningWindowPrefab);
 		_window.transform.parent = gameObject.transform;
 		_window.transform.localScale = new Vector3(1,1,1);
 		_window.transform.localPosition = new Vector3(0,0,-22);
@@ -192,7 +192,7 @@ public class MessageWindow : MonoBehaviour
 			_dialog = null;
 		}
 		
-		_window = Instantiate(messageWindowPrefab) as GameObject;
+		_window = Instantiate(messageWindowPrefab);
 		_window.transform.parent = gameObject.transform;
 		_window.transform.localScale = new Vector3(1,1,1);
 		_window.transform.localPosition = new Vector3(0,0,-24);
@@ -318,7 +318,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_reviewWindow = Instantiate(reviewWindowPrefab) as GameObject;
+		_reviewWindow = Instantiate(reviewWindowPrefab);
 		_reviewWindow.transform.parent = gameObject.transform;
 		_reviewWindow.transform.localScale = new Vector3(1,1,1);
 		_reviewWindow.transform.localPosition = new Vector3(0,0,-11);
@@ -361,7 +361,7 @@ public class MessageWindow : MonoBehaviour
 		// is already open, so pausing happens at most once per window.
 		GameEngine.GetInstance().GamePause();
 		
-		_pauseWindow = Instantiate(pauseWindowPrefab) as GameObject;
+		_pauseWindow = Instantiate(pauseWindowPrefab);
 		_pauseWindow.transform.parent = gameObject.transform;
 		_pauseWindow.transform.localScale = new Vector3(1,1,1);
 		_pauseWindow.transform.localPosition = new Vector3(0,0,-11);
@@ -402,7 +402,7 @@ public class MessageWindow : MonoBehaviour
 		// The first argument passes the constant's value, 10.
 		MusicManager.GetInstance().PlaySE(MESSAGE_WINDOW_NEW_GAME_WARNING_2, 100, 2);
 		
-		_splashTimeBannerObject = Instantiate(splashTimeBannerPrefab) as GameObject;
+		_splashTimeBannerObject = Instantiate(splashTimeBannerPrefab);
 		_splashTimeBannerObject.transform.parent = gameObject.transform;
 		_splashTimeBannerObject.transform.localScale = new Vector3(1,1,1);
 		_splashTimeBannerObject.transform.localPosition = new Vector3(0,1136,-11);
@@ -454,7 +454,7 @@ public class MessageWindow : MonoBehaviour
 			}
 		}
 
-		_stageTargetBanner = Instantiate(stageTargetBannerPrefab) as GameObject;
+		_stageTargetBanner = Instantiate(stageTargetBannerPrefab);
 		_stageTargetBanner.transform.parent = gameObject.transform;
 		_stageTargetBanner.transform.localScale = new Vector3(1,1,1);
 		_stageTargetBanner.transform.localPosition = new Vector3(0,1136,-11);
@@ -892,7 +892,7 @@ public class MessageWindow : MonoBehaviour
 		
 		CrossPromotionIndex = cIndex;
 		
-		_crossPromotionWindow = Instantiate(crossPromitionWindowPrefab) as GameObject;
+		_crossPromotionWindow = Instantiate(crossPromitionWindowPrefab);
 		_crossPromotionWindow.transform.parent = gameObject.transform;
 		_crossPromotionWindow.transform.localScale = new Vector3(1,1,1);
 		_crossPromotionWindow.transform.localPosition = new Vector3(0,1136,-10);
@@ -934,7 +934,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_stageDescWindow = Instantiate(stageDescWindowPrefab) as GameObject;
+		_stageDescWindow = Instantiate(stageDescWindowPrefab);
 		_stageDescWindow.transform.parent = gameObject.transform;
 		_stageDescWindow.transform.localScale = new Vector3(1,1,1);
 		_stageDescWindow.transform.localPosition = new Vector3(0,0,-10);
@@ -958,7 +958,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_houseAdWindow = Instantiate(houseAdWindowPrefab) as GameObject;
+		_houseAdWindow = Instantiate(houseAdWindowPrefab);
 		_houseAdWindow.transform.parent = gameObject.transform;
 		_houseAdWindow.transform.localScale = new Vector3(1,1,1);
 		_houseAdWindow.transform.localPosition = new Vector3(0,0,-10);
@@ -981,7 +981,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_settingWindow = Instantiate(settingWindowPrefab) as GameObject;
+		_settingWindow = Instantiate(settingWindowPrefab);
 		_settingWindow.transform.parent = gameObject.transform;
 		_settingWindow.transform.localScale = new Vector3(1,1,1);
 		_settingWindow.transform.localPosition = new Vector3(0,0,-10);
@@ -1029,7 +1029,7 @@ public class MessageWindow : MonoBehaviour
 			friendName = FacebookLeaderboardPannel.GetInstance().GetFriendNameByFacebookId(fid);	
 		}
 			
-		_friendAppRequestWindow = Instantiate(friendAppRequestWindowPrefab) as GameObject;
+		_friendAppRequestWindow = Instantiate(friendAppRequestWindowPrefab);
 		_friendAppRequestWindow.transform.parent = gameObject.transform;
 		_friendAppRequestWindow.transform.localScale = new Vector3(1,1,1);
 		_friendAppRequestWindow.transform.localPosition = new Vector3(0,1136,-10);
@@ -1087,7 +1087,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_stageFailedWindow = Instantiate(stageFailedWindowPrefab) as GameObject;
+		_stageFailedWindow = Instantiate(stageFailedWindowPrefab);
 		_stageFailedWindow.transform.parent = gameObject.transform;
 		_stageFailedWindow.transform.localScale = new Vector3(1,1,1);
 		_stageFailedWindow.transform.localPosition = new Vector3(0,0,-7);
@@ -1178,7 +1178,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_freeCoinsWindow = Instantiate(freeCoinsWindowPrefab) as GameObject;
+		_freeCoinsWindow = Instantiate(freeCoinsWindowPrefab);
 		_freeCoinsWindow.transform.parent = gameObject.transform;
 		_freeCoinsWindow.transform.localScale = new Vector3(1,1,1);
 		_freeCoinsWindow.transform.localPosition = new Vector3(0,0,-10);
@@ -1202,7 +1202,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_dailyShareWindow = Instantiate(dailyShareWindowPrefab) as GameObject;
+		_dailyShareWindow = Instantiate(dailyShareWindowPrefab);
 		_dailyShareWindow.transform.parent = gameObject.transform;
 		_dailyShareWindow.transform.localScale = new Vector3(1,1,1);
 		_dailyShareWindow.transform.localPosition = new Vector3(0,0,-10);

@@ -399,8 +399,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		// The first argument passes the constant's value, 10.
-		MusicManager.GetInstance().PlaySE(MESSAGE_WINDOW_NEW_GAME_WARNING_2, 100, 2);
+		MusicManager.GetInstance().PlaySE(10, 100, 2);
 		
 		_splashTimeBannerObject = Instantiate(splashTimeBannerPrefab);
 		_splashTimeBannerObject.transform.parent = gameObject.transform;
@@ -728,11 +727,11 @@ public class MessageWindow : MonoBehaviour
 			_stageTargetBanner = null;
 		}
 		CloseDialog();
-		// MESSAGE_WINDOW_NEW_GAME_WARNING_2 is 10, so this offers the review window on stages 10,
+		// This offers the review window on stages 10,
 		// 20, 30 and so on, until UserRewardManager reports the review as rewarded. The banner is
 		// already destroyed and CloseDialog has run by then, so the review window opens on a
 		// cleared stack, and StartupViewWindowMove still runs after it.
-		if((UserManager.GetInstance().Stage % MESSAGE_WINDOW_NEW_GAME_WARNING_2 == 0) && !UserRewardManager.GetInstance().ReviewRewarded)
+		if((UserManager.GetInstance().Stage % 10 == 0) && !UserRewardManager.GetInstance().ReviewRewarded)
 		{
 			ShowReviewWindow();
 		}

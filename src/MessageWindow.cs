@@ -421,7 +421,7 @@ public class MessageWindow : MonoBehaviour
 		_splashTimeTannerIndex = 0;
 	}
 	
-	public void ShowTrainingBanner(string text, bool timed, int targetP)
+	public void ShowTrainingBanner(string text, bool timed, int targetPos)
 	{
 		// A second request while a banner exists is dropped, not queued. Any follow-up step must
 		// therefore wait until the previous banner has been destroyed, or destroy it itself (see
@@ -439,17 +439,17 @@ public class MessageWindow : MonoBehaviour
 		_timedFlag = timed;
 		 
 		 
-		trainingTargetPos = targetP;
+		trainingTargetPos = targetPos;
 
 		// Only untimed banners are raised by 42 when an ad banner will show. For example, a
-		// targetP of 20 becomes 62, so the slide-in overshoots to 22 and then settles at 62. Timed
+		// targetPos of 20 becomes 62, so the slide-in overshoots to 22 and then settles at 62. Timed
 		// banners keep their position.
 		if(!timed)
 		{
 			if(AdBannerManager.WillDisplayAD())
 			{
 				trainingTargetPos += 42;
-				targetP += 42;
+				targetPos += 42;
 			}
 		}
 
@@ -458,8 +458,8 @@ public class MessageWindow : MonoBehaviour
 		_stageTargetBanner.transform.localScale = new Vector3(1,1,1);
 		_stageTargetBanner.transform.localPosition = new Vector3(0,1136,-11);
 
-		UILabel b = _stageTargetBanner.transform.Find("Label").GetComponent(typeof(UILabel)) as UILabel;
-		b.text = text;
+		UILabel label = _stageTargetBanner.transform.Find("Label").GetComponent(typeof(UILabel)) as UILabel;
+		label.text = text;
 		
 		//hide white bg
 		UISprite bg = _stageTargetBanner.transform.Find("SlicedSprite (whiteBg)").GetComponent(typeof(UISprite)) as UISprite;
@@ -1037,14 +1037,14 @@ public class MessageWindow : MonoBehaviour
 		UITexture profile = _friendAppRequestWindow.transform.Find("FriendProfile-Texture").GetComponent(typeof(UITexture)) as UITexture;
 		friendNameLabel.text = friendName;
 		message_Label.text = appRequestMessage;
-		Texture2D t = UserProfileImageManager.GetInstance().GetProfile(fid);
+		Texture2D profileTexture = UserProfileImageManager.GetInstance().GetProfile(fid);
 		// A downloaded profile texture gets its own material, so the shared default material is
 		// never changed; CloseFriendAppRequest destroys it. Without a texture the default player
 		// material is used as is.
-		if(t)
+		if(profileTexture)
 		{
 			profile.material = _friendProfileMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));	
-			profile.material.mainTexture = t;
+			profile.material.mainTexture = profileTexture;
 		}
 		else
 		{

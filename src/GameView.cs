@@ -152,12 +152,12 @@ public class GameView : MonoBehaviour {
 		MusicManager.GetInstance().PlaySE(5, 100, 3);
 		
 		_showAnimFlag = true;
-		GameObject tempObj = Instantiate(spirteTextPrefab);
-		tempObj.transform.parent = _gameoverPanel.transform;
+		GameObject textSprite = Instantiate(spirteTextPrefab);
+		textSprite.transform.parent = _gameoverPanel.transform;
 		// Zero scale lets SpriteUpInDownOut1 grow the sprite in from nothing.
-		tempObj.transform.localScale = new Vector3(0,0,0);
-		tempObj.transform.localPosition = new Vector3(-70,90,-10);
-		SpriteUpInDownOut1 script = tempObj.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+		textSprite.transform.localScale = new Vector3(0,0,0);
+		textSprite.transform.localPosition = new Vector3(-70,90,-10);
+		SpriteUpInDownOut1 script = textSprite.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		script.SpriteName = "Text-Game";
 		script.Depth = 100;
 		script.InYOffsetPos = 200;
@@ -165,11 +165,11 @@ public class GameView : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.3f);
 		
-		tempObj = Instantiate(spirteTextPrefab);
-		tempObj.transform.parent = _gameoverPanel.transform;
-		tempObj.transform.localScale = new Vector3(0,0,0);
-		tempObj.transform.localPosition = new Vector3(60,-40,-10);
-		script = tempObj.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+		textSprite = Instantiate(spirteTextPrefab);
+		textSprite.transform.parent = _gameoverPanel.transform;
+		textSprite.transform.localScale = new Vector3(0,0,0);
+		textSprite.transform.localPosition = new Vector3(60,-40,-10);
+		script = textSprite.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		script.SpriteName = "Text-Over";
 		script.Depth = 100;
 		script.InYOffsetPos = 200;
@@ -204,11 +204,11 @@ public class GameView : MonoBehaviour {
 		
 		_showAnimFlag = true;
 		
-		GameObject tempObj = Instantiate(spirteTextPrefab);
-		tempObj.transform.parent = _gameoverPanel.transform;
-		tempObj.transform.localScale = new Vector3(0,0,0);
-		tempObj.transform.localPosition = new Vector3(-70,90,-10);
-		SpriteUpInDownOut1 script = tempObj.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+		GameObject textSprite = Instantiate(spirteTextPrefab);
+		textSprite.transform.parent = _gameoverPanel.transform;
+		textSprite.transform.localScale = new Vector3(0,0,0);
+		textSprite.transform.localPosition = new Vector3(-70,90,-10);
+		SpriteUpInDownOut1 script = textSprite.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		script.SpriteName = "Text-You";
 		script.Depth = 100;
 		script.InYOffsetPos = 200;
@@ -216,11 +216,11 @@ public class GameView : MonoBehaviour {
 		
 		yield return new WaitForSeconds(0.3f);
 		
-		tempObj = Instantiate(spirteTextPrefab);
-		tempObj.transform.parent = _gameoverPanel.transform;
-		tempObj.transform.localScale = new Vector3(0,0,0);
-		tempObj.transform.localPosition = new Vector3(60,-40,-10);
-		script = tempObj.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
+		textSprite = Instantiate(spirteTextPrefab);
+		textSprite.transform.parent = _gameoverPanel.transform;
+		textSprite.transform.localScale = new Vector3(0,0,0);
+		textSprite.transform.localPosition = new Vector3(60,-40,-10);
+		script = textSprite.GetComponent(typeof(SpriteUpInDownOut1)) as SpriteUpInDownOut1;
 		script.SpriteName = "Text-Win";
 		script.Depth = 100;
 		script.InYOffsetPos = 200;
@@ -566,28 +566,28 @@ public class GameView : MonoBehaviour {
 	/// Zero or negative values are ignored; above 80 a praise text shows too, e.g. 150 shows
 	/// "Great!".
 	/// </summary>
-	public void AddScoreByCombo(int v){
-		if(v<=0){
+	public void AddScoreByCombo(int comboScore){
+		if(comboScore<=0){
 			return;
 		}
-		FloatingTextManager.GetInstance().DisplayTextAt(transform,280,280,"+"+v.ToString());
-		if(v > 300){
+		FloatingTextManager.GetInstance().DisplayTextAt(transform,280,280,"+"+comboScore.ToString());
+		if(comboScore > 300){
 			FloatingTextManager.GetInstance().DisplayTextAt(transform,220,200,"Wowooooo!",1.5f,0.2f);
-		}else if(v > 200){
+		}else if(comboScore > 200){
 			FloatingTextManager.GetInstance().DisplayTextAt(transform,220,200,"Excelent!",1.5f,0.2f);
-		}else if(v > 120){
+		}else if(comboScore > 120){
 			FloatingTextManager.GetInstance().DisplayTextAt(transform,220,200,"Great!",1.5f,0.2f);
-		}else if(v > 80){
+		}else if(comboScore > 80){
 			FloatingTextManager.GetInstance().DisplayTextAt(transform,220,200,"Good!",1.5f,0.2f);
 		}
-		AddScore(v);
+		AddScore(comboScore);
 	}
 	
 	/// <summary>
 	/// The label counts up to the new total over several frames through SetNumber.
 	/// </summary>
-	public void AddScore(int v){
-		_score += v;
+	public void AddScore(int points){
+		_score += points;
 		_scoreScript.SetNumber(_score);
 	}
 	

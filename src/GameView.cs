@@ -93,7 +93,7 @@ public class GameView : MonoBehaviour {
 		}
 	}
 	
-	void OnApplicationFocus(bool lose){
+	void OnApplicationFocus(bool hasFocus){
 		
 	}
 	

@@ -82,10 +82,10 @@ public class PopupWindowBodyScript : MonoBehaviour {
 		private GameObject _targetObject;
 		private Vector3 _origPosition;
 
-		public DelayedObject(GameObject o , Vector3 v)
+		public DelayedObject(GameObject targetObject , Vector3 origPosition)
 		{
-			_targetObject = o;
-			_origPosition = v;
+			_targetObject = targetObject;
+			_origPosition = origPosition;
 		}
 
 		public GameObject TargetObject
@@ -173,24 +173,24 @@ public class PopupWindowBodyScript : MonoBehaviour {
 		iTween.FadeTo(windowCloseButtonSprite.gameObject,iTween.Hash("alpha",1,"time",POP_WINDOW_TWEEN_CLOSEBUTTON_ALPHA_IN));
 		
 		//弹出子对象开始
-		foreach (DelayedObject obj in windowDelayedObjects)
+		foreach (DelayedObject delayedObject in windowDelayedObjects)
 		{
 			//需要显示子对象之前，我们先把它放回原位
 
-			obj.TargetObject.transform.localPosition = obj.OrigPosition;
+			delayedObject.TargetObject.transform.localPosition = delayedObject.OrigPosition;
 
 			//如果我们希望它们的大小是按照从小往大慢慢长出来
 			if (popWindowDelayedObjectsScaleInFlag)
 			{
 				// This flag is private and never set true here, so the fade branch is the one that
 				// runs.
-				Vector3 scale = obj.TargetObject.transform.localScale;
-				obj.TargetObject.transform.localScale = scale * POP_WINDOW_DLAY_OBJECTS_START_SCALE;
+				Vector3 scale = delayedObject.TargetObject.transform.localScale;
+				delayedObject.TargetObject.transform.localScale = scale * POP_WINDOW_DLAY_OBJECTS_START_SCALE;
 
-				iTween.ScaleTo(obj.TargetObject,iTween.Hash("scale",scale,"time",POP_WINDOW_TWEEN_DELAY_OBJECTS_IN,"islocal",true));
+				iTween.ScaleTo(delayedObject.TargetObject,iTween.Hash("scale",scale,"time",POP_WINDOW_TWEEN_DELAY_OBJECTS_IN,"islocal",true));
 			}
 			else
-				iTween.FadeFrom(obj.TargetObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_BACKGROUND_ALPHA_IN));
+				iTween.FadeFrom(delayedObject.TargetObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_BACKGROUND_ALPHA_IN));
 
 			// Staggers the children so they appear one after another.
 			yield return new WaitForSeconds(POP_WINDOW_TIME_BEFORE_DELAYED_OBJECTS_GAP);
@@ -240,16 +240,16 @@ public class PopupWindowBodyScript : MonoBehaviour {
 	{
 		_tweenOutFlag = true;
 		
-		foreach (DelayedObject obj in windowDelayedObjects)
+		foreach (DelayedObject delayedObject in windowDelayedObjects)
 		{
 			if (popWindowDelayedObjectsScaleInFlag)
 			{
-				Vector3 scale = obj.TargetObject.transform.localScale;
-				iTween.ScaleTo(obj.TargetObject,iTween.Hash("scale",scale * POP_WINDOW_DLAY_OBJECTS_END_SCALE
+				Vector3 scale = delayedObject.TargetObject.transform.localScale;
+				iTween.ScaleTo(delayedObject.TargetObject,iTween.Hash("scale",scale * POP_WINDOW_DLAY_OBJECTS_END_SCALE
 				                                            ,"time",POP_WINDOW_TWEEN_DELAY_OBJECTS_OUT,"islocal",true));
 			}
 			else
-				iTween.FadeTo(obj.TargetObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_DELAY_OBJECTS_OUT));
+				iTween.FadeTo(delayedObject.TargetObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_DELAY_OBJECTS_OUT));
 
 		}
 

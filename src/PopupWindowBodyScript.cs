@@ -257,9 +257,9 @@ public class PopupWindowBodyScript : MonoBehaviour {
 
 		iTween.FadeTo(windowBgSprite.gameObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_BACKGROUND_ALPHA_OUT));
 		
-		iTween.FadeTo(windowBlackCoverSprite.gameObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_BACKGROUND_ALPHA_IN));
+		iTween.FadeTo(windowBlackCoverSprite.gameObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_BACKGROUND_ALPHA_OUT));
 
-		iTween.FadeTo(windowTitleLabel.gameObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_BACKGROUND_ALPHA_IN));
+		iTween.FadeTo(windowTitleLabel.gameObject,iTween.Hash("alpha",0,"time",POP_WINDOW_TWEEN_BACKGROUND_ALPHA_OUT));
 		
 		//动画进入背景
 		Vector3 windowOrigPos = transform.localPosition;

@@ -109,10 +109,10 @@ public class MapPanel : MonoBehaviour
 			Debug.Log ("MapPanel   GetStagePosition  000");
 			return new Vector3 (0, 0, 0);
 		}
-		Vector3 p = stages [targetStage - 1].transform.localPosition;
+		Vector3 stagePos = stages [targetStage - 1].transform.localPosition;
 		// Takes the stage's local position and shifts x and y by this panel's local offset; z is
 		// left unshifted.
-		return new Vector3 (p.x + transform.localPosition.x, stages [targetStage - 1].transform.localPosition.y + transform.localPosition.y, stages [targetStage - 1].transform.localPosition.z);
+		return new Vector3 (stagePos.x + transform.localPosition.x, stages [targetStage - 1].transform.localPosition.y + transform.localPosition.y, stages [targetStage - 1].transform.localPosition.z);
 	}
 	public Vector3 GetStagePosition (int targetStage)
 	{
@@ -179,8 +179,8 @@ public class MapPanel : MonoBehaviour
 			return;
 		}
 		
-		StageClickScript _script = stages [stage - 1].GetComponent (typeof(StageClickScript)) as StageClickScript;
-		_script.UpdateStatus ();
+		StageClickScript stageClick = stages [stage - 1].GetComponent (typeof(StageClickScript)) as StageClickScript;
+		stageClick.UpdateStatus ();
 
 		UpdateCloudMusk ();
 	}

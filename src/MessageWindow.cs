@@ -168,7 +168,7 @@ public class MessageWindow : MonoBehaviour
 			_dialog = null;	
 		}
 		
-		_window = Instantiate(warningWindowPrefab) as GameObject;
+		_window = Instantiate(warningWindowPrefab);
 		_window.transform.parent = gameObject.transform;
 		_window.transform.localScale = new Vector3(1,1,1);
 		_window.transform.localPosition = new Vector3(0,0,-22);
@@ -192,7 +192,7 @@ public class MessageWindow : MonoBehaviour
 			_dialog = null;
 		}
 		
-		_window = Instantiate(messageWindowPrefab) as GameObject;
+		_window = Instantiate(messageWindowPrefab);
 		_window.transform.parent = gameObject.transform;
 		_window.transform.localScale = new Vector3(1,1,1);
 		_window.transform.localPosition = new Vector3(0,0,-24);
@@ -318,7 +318,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_reviewWindow = Instantiate(reviewWindowPrefab) as GameObject;
+		_reviewWindow = Instantiate(reviewWindowPrefab);
 		_reviewWindow.transform.parent = gameObject.transform;
 		_reviewWindow.transform.localScale = new Vector3(1,1,1);
 		_reviewWindow.transform.localPosition = new Vector3(0,0,-11);
@@ -361,7 +361,7 @@ public class MessageWindow : MonoBehaviour
 		// is already open, so pausing happens at most once per window.
 		GameEngine.GetInstance().GamePause();
 		
-		_pauseWindow = Instantiate(pauseWindowPrefab) as GameObject;
+		_pauseWindow = Instantiate(pauseWindowPrefab);
 		_pauseWindow.transform.parent = gameObject.transform;
 		_pauseWindow.transform.localScale = new Vector3(1,1,1);
 		_pauseWindow.transform.localPosition = new Vector3(0,0,-11);
@@ -399,10 +399,9 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		// The first argument passes the constant's value, 10.
-		MusicManager.GetInstance().PlaySE(MESSAGE_WINDOW_NEW_GAME_WARNING_2, 100, 2);
+		MusicManager.GetInstance().PlaySE(10, 100, 2);
 		
-		_splashTimeBannerObject = Instantiate(splashTimeBannerPrefab) as GameObject;
+		_splashTimeBannerObject = Instantiate(splashTimeBannerPrefab);
 		_splashTimeBannerObject.transform.parent = gameObject.transform;
 		_splashTimeBannerObject.transform.localScale = new Vector3(1,1,1);
 		_splashTimeBannerObject.transform.localPosition = new Vector3(0,1136,-11);
@@ -422,7 +421,7 @@ public class MessageWindow : MonoBehaviour
 		_splashTimeTannerIndex = 0;
 	}
 	
-	public void ShowTrainingBanner(string text, bool timed, int targetP)
+	public void ShowTrainingBanner(string text, bool timed, int targetPos)
 	{
 		// A second request while a banner exists is dropped, not queued. Any follow-up step must
 		// therefore wait until the previous banner has been destroyed, or destroy it itself (see
@@ -440,27 +439,27 @@ public class MessageWindow : MonoBehaviour
 		_timedFlag = timed;
 		 
 		 
-		trainingTargetPos = targetP;
+		trainingTargetPos = targetPos;
 
 		// Only untimed banners are raised by 42 when an ad banner will show. For example, a
-		// targetP of 20 becomes 62, so the slide-in overshoots to 22 and then settles at 62. Timed
+		// targetPos of 20 becomes 62, so the slide-in overshoots to 22 and then settles at 62. Timed
 		// banners keep their position.
 		if(!timed)
 		{
 			if(AdBannerManager.WillDisplayAD())
 			{
 				trainingTargetPos += 42;
-				targetP += 42;
+				targetPos += 42;
 			}
 		}
 
-		_stageTargetBanner = Instantiate(stageTargetBannerPrefab) as GameObject;
+		_stageTargetBanner = Instantiate(stageTargetBannerPrefab);
 		_stageTargetBanner.transform.parent = gameObject.transform;
 		_stageTargetBanner.transform.localScale = new Vector3(1,1,1);
 		_stageTargetBanner.transform.localPosition = new Vector3(0,1136,-11);
 
-		UILabel b = _stageTargetBanner.transform.Find("Label").GetComponent(typeof(UILabel)) as UILabel;
-		b.text = text;
+		UILabel label = _stageTargetBanner.transform.Find("Label").GetComponent(typeof(UILabel)) as UILabel;
+		label.text = text;
 		
 		//hide white bg
 		UISprite bg = _stageTargetBanner.transform.Find("SlicedSprite (whiteBg)").GetComponent(typeof(UISprite)) as UISprite;
@@ -728,11 +727,11 @@ public class MessageWindow : MonoBehaviour
 			_stageTargetBanner = null;
 		}
 		CloseDialog();
-		// MESSAGE_WINDOW_NEW_GAME_WARNING_2 is 10, so this offers the review window on stages 10,
+		// This offers the review window on stages 10,
 		// 20, 30 and so on, until UserRewardManager reports the review as rewarded. The banner is
 		// already destroyed and CloseDialog has run by then, so the review window opens on a
 		// cleared stack, and StartupViewWindowMove still runs after it.
-		if((UserManager.GetInstance().Stage % MESSAGE_WINDOW_NEW_GAME_WARNING_2 == 0) && !UserRewardManager.GetInstance().ReviewRewarded)
+		if((UserManager.GetInstance().Stage % 10 == 0) && !UserRewardManager.GetInstance().ReviewRewarded)
 		{
 			ShowReviewWindow();
 		}
@@ -892,7 +891,7 @@ public class MessageWindow : MonoBehaviour
 		
 		CrossPromotionIndex = cIndex;
 		
-		_crossPromotionWindow = Instantiate(crossPromitionWindowPrefab) as GameObject;
+		_crossPromotionWindow = Instantiate(crossPromitionWindowPrefab);
 		_crossPromotionWindow.transform.parent = gameObject.transform;
 		_crossPromotionWindow.transform.localScale = new Vector3(1,1,1);
 		_crossPromotionWindow.transform.localPosition = new Vector3(0,1136,-10);
@@ -934,7 +933,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_stageDescWindow = Instantiate(stageDescWindowPrefab) as GameObject;
+		_stageDescWindow = Instantiate(stageDescWindowPrefab);
 		_stageDescWindow.transform.parent = gameObject.transform;
 		_stageDescWindow.transform.localScale = new Vector3(1,1,1);
 		_stageDescWindow.transform.localPosition = new Vector3(0,0,-10);
@@ -958,7 +957,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_houseAdWindow = Instantiate(houseAdWindowPrefab) as GameObject;
+		_houseAdWindow = Instantiate(houseAdWindowPrefab);
 		_houseAdWindow.transform.parent = gameObject.transform;
 		_houseAdWindow.transform.localScale = new Vector3(1,1,1);
 		_houseAdWindow.transform.localPosition = new Vector3(0,0,-10);
@@ -981,7 +980,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_settingWindow = Instantiate(settingWindowPrefab) as GameObject;
+		_settingWindow = Instantiate(settingWindowPrefab);
 		_settingWindow.transform.parent = gameObject.transform;
 		_settingWindow.transform.localScale = new Vector3(1,1,1);
 		_settingWindow.transform.localPosition = new Vector3(0,0,-10);
@@ -1029,7 +1028,7 @@ public class MessageWindow : MonoBehaviour
 			friendName = FacebookLeaderboardPannel.GetInstance().GetFriendNameByFacebookId(fid);	
 		}
 			
-		_friendAppRequestWindow = Instantiate(friendAppRequestWindowPrefab) as GameObject;
+		_friendAppRequestWindow = Instantiate(friendAppRequestWindowPrefab);
 		_friendAppRequestWindow.transform.parent = gameObject.transform;
 		_friendAppRequestWindow.transform.localScale = new Vector3(1,1,1);
 		_friendAppRequestWindow.transform.localPosition = new Vector3(0,1136,-10);
@@ -1038,14 +1037,14 @@ public class MessageWindow : MonoBehaviour
 		UITexture profile = _friendAppRequestWindow.transform.Find("FriendProfile-Texture").GetComponent(typeof(UITexture)) as UITexture;
 		friendNameLabel.text = friendName;
 		message_Label.text = appRequestMessage;
-		Texture2D t = UserProfileImageManager.GetInstance().GetProfile(fid);
+		Texture2D profileTexture = UserProfileImageManager.GetInstance().GetProfile(fid);
 		// A downloaded profile texture gets its own material, so the shared default material is
 		// never changed; CloseFriendAppRequest destroys it. Without a texture the default player
 		// material is used as is.
-		if(t)
+		if(profileTexture)
 		{
 			profile.material = _friendProfileMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));	
-			profile.material.mainTexture = t;
+			profile.material.mainTexture = profileTexture;
 		}
 		else
 		{
@@ -1087,7 +1086,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_stageFailedWindow = Instantiate(stageFailedWindowPrefab) as GameObject;
+		_stageFailedWindow = Instantiate(stageFailedWindowPrefab);
 		_stageFailedWindow.transform.parent = gameObject.transform;
 		_stageFailedWindow.transform.localScale = new Vector3(1,1,1);
 		_stageFailedWindow.transform.localPosition = new Vector3(0,0,-7);
@@ -1178,7 +1177,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_freeCoinsWindow = Instantiate(freeCoinsWindowPrefab) as GameObject;
+		_freeCoinsWindow = Instantiate(freeCoinsWindowPrefab);
 		_freeCoinsWindow.transform.parent = gameObject.transform;
 		_freeCoinsWindow.transform.localScale = new Vector3(1,1,1);
 		_freeCoinsWindow.transform.localPosition = new Vector3(0,0,-10);
@@ -1202,7 +1201,7 @@ public class MessageWindow : MonoBehaviour
 			
 		Hide();
 		
-		_dailyShareWindow = Instantiate(dailyShareWindowPrefab) as GameObject;
+		_dailyShareWindow = Instantiate(dailyShareWindowPrefab);
 		_dailyShareWindow.transform.parent = gameObject.transform;
 		_dailyShareWindow.transform.localScale = new Vector3(1,1,1);
 		_dailyShareWindow.transform.localPosition = new Vector3(0,0,-10);
